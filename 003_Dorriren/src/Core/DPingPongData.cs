@@ -1,0 +1,12 @@
+namespace Dorriren.Core {
+	/// <summary>
+	/// PingPongDataクラス。
+	/// </summary>
+	public class DPingPongData : DData {
+		/// <summary>
+		/// コンストラクタ
+		/// </summary>
+		public DPingPongData() {
+		}
+	}
+}
