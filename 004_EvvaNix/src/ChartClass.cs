@@ -11,7 +11,7 @@ namespace EvvaNix
 	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	[Guid("F280EAFC-5482-4BB0-9BF6-63F8856530FC")]
 	[ComImport]
-	public class ChartClass : IChart, Chart, _IChartEvents_Event
+	public partial class ChartClass : IChart, Chart, _IChartEvents_Event
 	{
 		/// <summary>
 		/// Every member here is an extern InternalCall whose call the runtime forwards to the COM

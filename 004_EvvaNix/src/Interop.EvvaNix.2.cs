@@ -7,7 +7,7 @@ namespace EvvaNix {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("7A50E810-E69A-4082-9ECB-5D14A2C3F503")]
     [System.Runtime.InteropServices.TypeLibTypeAttribute(4160)]
-    public interface IChart {
+    public partial interface IChart {
         
         // メソッド: GetChartPlus
         // 説明: 追加チャート指標設定取得
