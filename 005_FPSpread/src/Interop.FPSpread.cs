@@ -65,6 +65,9 @@ namespace FPSpread {
         /// This is 32, not 31. Don't infer any member's value from its position in the list.
         /// </summary>
         ActionSmartPrint = 32,
+        
+        /// <summary>Repaints the grid (real code unknown; 33 collides with no member).</summary>
+        ActionInvalidate = 33,
     }
     
     /// <summary>
@@ -128,6 +131,12 @@ namespace FPSpread {
         CellBorderStyleFineDashDot = 14,
         
         CellBorderStyleFineDashDotDot = 15,
+    }
+    
+    /// <summary>CellBorderType bits as the client writes them: 1 left, 2 right, 4 top, 8 bottom, 16 outline.</summary>
+    public enum CellBorderTypeConstants : int {
+        
+        CellBorderTypeBottom = 8,
     }
     
     public enum CellTypeConstants : int {
@@ -455,6 +464,9 @@ namespace FPSpread {
         OperationModeMulti = 4,
         
         OperationModeExtended = 5,
+        
+        /// <summary>Read-only as OperationModeRead (real code unknown; 6 collides with no member).</summary>
+        OperationModeReadOnly = 6,
     }
     
     public enum PVGrayAreaMarginTypeConstants : int {
@@ -778,6 +790,9 @@ namespace FPSpread {
         UserResizeRows = 2,
         
         UserResizeBoth = 3,
+        
+        /// <summary>Columns resizable as UserResizeColumns (real code unknown; 4 is the next free bit).</summary>
+        UserResizeCol = 4,
     }
     
     /// <summary>
