@@ -135,6 +135,16 @@ namespace Dorriren.Core {
             TICKER = 3,
             HIDE = 4
         }
+        /// <summary>
+        /// チャートの画面分割種別を定義（short型のScreenTypeと比較するため定数）
+        /// </summary>
+        public sealed class SCREEN_TYPE {
+            private SCREEN_TYPE() { }
+            /// <summary>
+            /// 指標なし（主チャートのみ）
+            /// </summary>
+            public const short FIRST = 0;
+        }
         #endregion
     }
 }

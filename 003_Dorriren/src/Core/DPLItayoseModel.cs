@@ -1,5 +1,3 @@
-using Lanmevel.DB;
-using Lanmevel.Renkei;
 
 namespace Dorriren.Core
 {

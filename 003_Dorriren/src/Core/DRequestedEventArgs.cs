@@ -8,7 +8,7 @@ namespace Dorriren.Core {
 		/// <summary>
 		/// 要求の種類。
 		/// </summary>
-		public enum REQ_TYPE {START = 0, STOP = 1}
+		public enum REQ_TYPE {START = 0, STOP = 1, COMPLETE = 2}
 
 		/// <summary>
 		/// 要求の結果。

@@ -7,7 +7,7 @@ namespace Dorriren.Core
 	/// SNAP_SHOT_M.
 	/// </summary>
 	public class DSSView : DView {
-		public enum SNAP_SHOT_TYPE { SNAP_SHOT_LIST = 0,PORT_FOLIO = 1};//一覧or参照
+		public enum SNAP_SHOT_TYPE { SNAP_SHOT_LIST = 0,PORT_FOLIO = 1,HANYOU = SNAP_SHOT_LIST,FX_LIST = SNAP_SHOT_LIST,NOMAL = SNAP_SHOT_LIST,NORMAL = SNAP_SHOT_LIST,COMMON = SNAP_SHOT_LIST,CUSTOM = SNAP_SHOT_LIST,LALL = SNAP_SHOT_LIST};//一覧or参照（汎用・FXその他の一覧などの呼び名はすべて一覧）
 
 		public DSSView() {
 		}

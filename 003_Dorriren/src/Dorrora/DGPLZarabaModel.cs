@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 
 using Dorriren.Core;
-using Dorriren.Core.DPLModel;
+using static Dorriren.Core.DPLModel;
 
 namespace Dorriren.Dorrora
 {

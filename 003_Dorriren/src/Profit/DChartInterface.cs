@@ -1,5 +1,4 @@
 using Dorriren.Core;
-using Wexer;
 
 namespace Dorriren.Profit
 {

@@ -3,9 +3,7 @@ using System.Collections;
 using System.Data.OleDb;
 using System.Data;
 
-using Wexer;
 using Dorriren.Core;
-using Dorriren.Core.ChartMProvider;
 
 namespace Dorriren.Profit
 {

@@ -5,9 +5,7 @@ using System.ComponentModel;
 
 using Dorriren.Core;
 
-using Gravity;
 
-using FxServicesESign.FSescm;
 
 namespace Dorriren.Profit
 {

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 
 using Dorriren.Core;
-using Dorriren.Core.DFileIO;
-using Dorriren.Form;
 
 namespace Dorriren.Profit
 {

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.OleDb;
-using Dorriren.Custom;
 using Dorriren.Core;
 namespace Dorriren.Profit
 {

@@ -8,7 +8,6 @@ using System.Web;
 using Dorriren.Core;
 using Dorriren.Dorrora;
 
-using Dorriren.HyperLink;
 
 namespace Dorriren.Profit
 {

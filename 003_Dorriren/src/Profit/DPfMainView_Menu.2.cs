@@ -8,10 +8,8 @@ using System.Security.Cryptography;
 using System.ComponentModel;
 using System.Data.OleDb;
 
-using AxFPSpreadADO;
 
 using Dorriren.Core;
-using Dorriren.License;
 
 
 namespace Dorriren.Profit

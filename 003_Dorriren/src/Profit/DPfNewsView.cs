@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using Dorriren.Core;
 using Dorriren.Elrevan;
 using Dorriren.Dorrora;
-using Dorriren.Zoo;
 
 namespace Dorriren.Profit
 {

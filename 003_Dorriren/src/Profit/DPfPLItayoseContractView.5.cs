@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Collections;
 using Dorriren.Core;
-using FPSpreadADO;
 using Dorriren.Dorrora;
 
 namespace Dorriren.Profit

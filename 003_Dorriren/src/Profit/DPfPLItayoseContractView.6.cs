@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Dorriren.Core;
-using Dorriren.Core.DPLModel;
+using static Dorriren.Core.DPLModel;
 
 namespace Dorriren.Profit {
     public partial class DPfPLItayoseContractView : DPfPLView, IMasterUpdateable {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using FPSpread;
 
 using Dorriren.Core;
-using Dorriren.Share;
 using Dorriren.Dorrora;
 
 namespace Dorriren.Profit

@@ -2118,6 +2118,31 @@ namespace Dorriren.Profit
 			}
 		}
 
+		//限月別情報画面出力処理を行う。
+		private void Contract_Click(object sender, EventArgs e)
+		{
+			System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
+
+			DPfPLItayoseContractFormStatus contract = new DPfPLItayoseContractFormStatus(FormStatus.SearchCode, FormStatus.MenuName,
+				DConstFormStatus.DI_TYPE.MDI, DConstFormStatus.VIEW_TYPE.NOMAL, DConstFormStatus.CATEGORY.PRICELIST_CONTRACT);
+			contract.ContractMonth = ((DMenuItemEx)sender).MenuName;
+			((IFontable_fs)contract).UserFont = ((IFontable_fs)FormStatus).UserFont;
+			contract.RealMode = RealMode;
+
+			DView view = contract.CreateView(MdiParent);
+			if (view != null)
+			{
+				((DPfPLView)view).CloseDate = CloseDate;
+				((DPfPLView)view).RealMode = RealMode;
+				((DPfPLView)view).PastDate = PastDate;
+				view.Show();
+
+				view.RequestStart();
+				view.WindowState = view.FormStatus.WindowState;
+				Refresh();
+			}
+		}
+
 		//ビューチャート画面出力処理を行う。
 		private void ViewChart_Click(object sender, EventArgs e)
 		{

@@ -1972,6 +1972,29 @@ namespace Dorriren.Profit
 				this.Refresh();
 			}
 		}
+
+		/// <summary>
+		/// 限月別情報
+		/// </summary>
+		protected void Contract_Click(object sender, System.EventArgs e)
+		{
+			System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
+			DPfPLZarabaContractFormStatus mStatus = new DPfPLZarabaContractFormStatus(FormStatus.SearchCode, FormStatus.MenuName, Dorriren.Core.DConstFormStatus.DI_TYPE.MDI, Dorriren.Core.DConstFormStatus.VIEW_TYPE.NOMAL, Dorriren.Core.DConstFormStatus.CATEGORY.PRICELIST_CONTRACT);
+			mStatus.ContractMonth = ((Dorriren.Core.DMenuItemEx)sender).MenuName;
+			((Dorriren.Core.IFontable_fs)mStatus).UserFont = ((Dorriren.Core.IFontable_fs)FormStatus).UserFont;
+			mStatus.RealMode = RealMode;
+			Dorriren.Core.DView mView = mStatus.CreateView(MdiParent);
+			if (mView != null)
+			{
+				((DPfPLView)mView).CloseDate = CloseDate;
+				((DPfPLView)mView).RealMode = RealMode;
+				((DPfPLView)mView).PastDate = PastDate;
+				mView.Show();
+				mView.RequestStart();
+				mView.WindowState = mView.FormStatus.WindowState;
+				this.Refresh();
+			}
+		}
 		#endregion
 
 		private void DrawFiveBreakLine()

@@ -1,5 +1,4 @@
 using Dorriren.Core;
-using Dorriren.Portable;
 using System.Windows.Forms;
 
 namespace Dorriren.Profit

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using FPSpread;
 using Dorriren.Core;
-using Dorriren.Core.DPLModel;
+using static Dorriren.Core.DPLModel;
 using System.Text;
 
 namespace Dorriren.Profit

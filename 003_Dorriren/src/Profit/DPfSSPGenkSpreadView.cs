@@ -16,7 +16,7 @@ using System.Data;
 using System.Data.OleDb;
 
 using Dorriren.Core;
-using Dorriren.Core.DPLModel;
+using static Dorriren.Core.DPLModel;
 
 namespace Dorriren.Profit
 {

@@ -9,7 +9,7 @@ using System.Text;
 using System.Drawing.Printing;
 
 using Dorriren.Core;
-using Dorriren.Core.DPLModel;
+using static Dorriren.Core.DPLModel;
 
 namespace Dorriren.Profit
 {

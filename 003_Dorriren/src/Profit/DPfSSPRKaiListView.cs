@@ -6,7 +6,7 @@ using System.Data.OleDb;
 using AxFPSpread;
 
 using Dorriren.Core;
-using Dorriren.Core.DConstFormStatus;
+using static Dorriren.Core.DConstFormStatus;
 
 namespace Dorriren.Profit
 {

@@ -7,7 +7,7 @@ using System.Resources;
 using System.Text;
 using System.Windows.Forms;
 using Dorriren.Core;
-using Dorriren.Core.DPLModel;
+using static Dorriren.Core.DPLModel;
 
 namespace Dorriren.Profit
 {

@@ -7,8 +7,6 @@ namespace Dorriren.Profit
 	using System.Data;
 	using System.Data.OleDb;
 	using System.Windows.Forms;
-	using SsPrint = FarPoint.Win.Spread;
-    using FarPoint.Win.Spread;
 	using Dorriren.Dorrora;
 	using Dorriren.Core;
 

@@ -8,7 +8,7 @@ using System.Data.OleDb;
 using System.Text;
 using System.Web;
 using Dorriren.Core;
-using Dorriren.Core.DPLModel;
+using static Dorriren.Core.DPLModel;
 
 namespace Dorriren.Profit
 {

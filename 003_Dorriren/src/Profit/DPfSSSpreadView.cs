@@ -5,7 +5,7 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 using Dorriren.Profit;
 using Dorriren.Core;
-using Dorriren.Core.DPLModel;
+using static Dorriren.Core.DPLModel;
 using FPSpread;
 
 namespace Dorriren.Profit

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Dorriren.Core;
-using Dorriren.Core.DConstFormStatus;
+using static Dorriren.Core.DConstFormStatus;
 
 namespace Dorriren.Profit
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using Dorriren.Core;
-using Dorriren.Core.queue;
 
 namespace Dorriren.Profit
 {

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Dorriren.Core;
-using Dorriren.GridUI;
 
 namespace Dorriren.Profit
 {
