@@ -12,6 +12,8 @@ namespace Dorriren.Core {
 	///     SubIndex 0 = the instrument itself / all months, 1.. = contract-month index;
 	///     ContractMonth is the month text of that index as the price record's field 10 gives it ("" for 0).
 	///     A record with no group means no previous-day data.
+	///     Field ids are those Dorrora/DGPLBeforePriceModel reads (4000 previous close, 4001 its
+	///     date as text Convert.ToDateTime reads, e.g. 2026/12/11; 5000-5013, 7000-7009).
 	/// </remarks>
 	public class DPLBeforePriceCreator : DCreator {
 		/// <summary>

@@ -13,6 +13,8 @@ namespace Dorriren.Core {
 	///     SubIndex 0 = the instrument itself / all months, 1.. = contract-month index.
 	///     Fields keep their wire order (a sign-code field comes before its price).
 	///     A PAST_PRICE record with no group means no data for that day.
+	///     Field ids and value texts are those the models read (Dorrora/DGPLZarabaModel,
+	///     DGPLItayoseModel, DGPLOptionModel; dates yyyyMMdd, times HHmmss, numbers as text).
 	///   PRICE_REFRESH_NONE 21, PRICE_DELAY_REFRESH_NONE 22 (no data for the code; RefreshFlg true):
 	///     [u16 type][s StockCode]
 	///     or as REFRESHHEADER 449 carrying 21/22:

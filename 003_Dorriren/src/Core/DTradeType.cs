@@ -179,7 +179,8 @@ namespace Dorriren.Core
 			INDEX,				//日経指数（ディレイ）
 			INDEXREAL,			//日経指数（リアル）
 			OTHER,				//その他
-			NOTHING				//無し
+			NOTHING,				//無し
+			NONE
 		}
 
 	}

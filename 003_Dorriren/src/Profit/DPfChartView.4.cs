@@ -12,21 +12,7 @@ namespace Dorriren.Profit
 {
 	public partial class DPfChartView : DChartView,IMasterUpdateable, IColorChangeable, IPrintable, ICopyable
 	{
-		protected AxEvvaNix.AxChart Chart
-		{
-			get
-			{
-				return 	mChart;
-			}
-		}
-
-
 		#region 　メンバー変数
-
-		//色取得
-		private DSetupColor				mSetClr;
-
-		private DPfChartInterfaceControl 	mChartInterfaceCntrol;
 
 		//通貨単位倍率取得
 		private string			mExchange		= "";

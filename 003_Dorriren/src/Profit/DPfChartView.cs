@@ -63,10 +63,6 @@ namespace Dorriren.Profit
         /// <summary>水平スクロールバー</summary>
         private System.Windows.Forms.HScrollBar mHorizontalScrollBar;
 
-        /// <summary>為替市場</summary>
-        private string mExchange;
-        /// <summary>為替市場ドル/円</summary>
-        private string mExchange2;
         /// <summary>最終日時メッセージフラグ</summary>
         private bool mLastDateTimeMsgFlag;
         /// <summary>最終日時メッセージの戻り値</summary>
@@ -97,7 +93,7 @@ namespace Dorriren.Profit
         private bool mTradeFlag;
         protected bool mPLFlg;
         /// <summary>銘柄リストメイカー</summary>
-        private DStockListMaker mChartListMaker;
+        private DStockListMaker mChartListMaker = new DStockListMaker();
         /// <summary>ティック受信フラグ</summary>
         private bool mTickReqFlg;
         /// <summary>印刷データ受信フラグ</summary>

@@ -29,7 +29,7 @@ namespace Dorriren.Profit
 			VisibleChanged += new EventHandler(Form_VisibleChanged);
 
 			lbl1 = new Label();
-			lbl1.Text = "メンテナンス情報を確認中です";
+			lbl1.Text = "マスタデータを確認中です";
 			lbl1.AutoSize = true;
 			lbl1.Font = new Font(Font.FontFamily, 11);
 			lbl1.Location = new Point(25, 30);

@@ -149,7 +149,7 @@ namespace Dorriren.Profit
 		/*
 		 * フォントサイズ設定値
 		 */
-		private float[] mFontSize = new float[]{7f,8f,9f,10f,11f,12f,14f,16f,18f,20f,22f,24f,26f,28f,36f,48f,72f};
+		private static float[] mFontSize = new float[]{7f,8f,9f,10f,11f,12f,14f,16f,18f,20f,22f,24f,26f,28f,36f,48f,72f};
 
 		//自動ダウンロードキャンセルフラグ
 		private bool mAutoDLCancelFlag = false;

@@ -187,7 +187,7 @@ namespace Dorriren.Profit
         break;
       }
       //フォント
-      this.FontMode = !lm.AutoFontFlag;
+      FontMode = !lm.AutoFontFlag;
       mMenuView_AutoFont.Checked = lm.AutoFontFlag;
       lm.LayoutCall (this);
       //自動整列
@@ -412,7 +412,7 @@ namespace Dorriren.Profit
           break;
         }
         //フォント
-        this.FontMode = !layoutmaker.AutoFontFlag;
+        FontMode = !layoutmaker.AutoFontFlag;
         mMenuView_AutoFont.Checked = layoutmaker.AutoFontFlag;
         layoutmaker.LayoutCall( this );
         //自動整列
@@ -476,7 +476,7 @@ namespace Dorriren.Profit
       }
     }
     private void MenuView_Popup( object sender, System.EventArgs e ) {
-      this.mMenuView_AutoFont.Checked = !this.FontMode;
+      this.mMenuView_AutoFont.Checked = !FontMode;
       this.mMenuView_FontDlg.Enabled =  ActiveMdiChild is IFontable_v;
     }
     private void MenuView_Tlbar( object sender, System.EventArgs e ) {
@@ -521,8 +521,8 @@ namespace Dorriren.Profit
     private void MenuView_AutoFont( object sender, System.EventArgs e ) {
       // The menu item's Checked still holds its old state here. FontMode takes that old value, and
       // the tick is then flipped, so Checked always equals !FontMode, as MenuView_Popup expects.
-      this.FontMode = this.mMenuView_AutoFont.Checked;
-      this.mMenuView_AutoFont.Checked = !this.FontMode;
+      FontMode = this.mMenuView_AutoFont.Checked;
+      this.mMenuView_AutoFont.Checked = !FontMode;
       DViewContainer container = DViewContainer.Instance;
       foreach( DView view in container ){
         if( view is IFontable_v ){
@@ -565,7 +565,7 @@ namespace Dorriren.Profit
           if ( DialogResult.OK == view.ShowDialog() ) {
             // Choosing a font by hand switches off automatic font mode. The chosen font is also
             // kept per category, so views of the same kind can share it.
-            this.FontMode = true;
+            FontMode = true;
             switch( ((DView)ActiveMdiChild).FormStatus.Category ){
             case DConstFormStatus.CATEGORY.PRICELIST:
             case DConstFormStatus.CATEGORY.PRICELIST_SAYABLOCK:

@@ -462,7 +462,7 @@ public partial class DPfMainView : Dorriren.Core.DSubMenuView
 					+ " " + ((DPfSystemStatus)DSystemStatus.Instance).LoginUrl		// ④
 					+ " \"" + tempName				// ⑤
 					+ "*"
-					+ base.mArgumentStr
+					+ this.mArgumentStr
 					+ "\"";
 
 				//プロセスを起動する
@@ -1187,7 +1187,7 @@ public partial class DPfMainView : Dorriren.Core.DSubMenuView
 
 		string paramList = DPfWebTradeFormStatus.CreateParams("", "", "", "");
 
-		lviewBase = base.NavigateTradeWeb(ListItems, paramList);
+		lviewBase = this.NavigateTradeWeb(ListItems, paramList);
 
 		if(lviewBase != null)
 			SetMdiClientEvent(lviewBase);

@@ -13,6 +13,14 @@ namespace Dorriren.Profit
     public class DPfNSikyoView : DPfNewsView, IFontable_v
     {
     /// <summary>
+    /// コンストラクタ
+    /// </summary>
+    /// <param name="fstatus">画面ステータス（DPfNSikyoFormStatus）</param>
+    public DPfNSikyoView(DFormStatus fstatus) : base(fstatus)
+    {
+    }
+
+    /// <summary>
     /// 次へ
     /// </summary>
     protected override void CheckNextBack()

@@ -41,10 +41,10 @@ namespace Dorriren.Profit
 		bool					mRecievePrintData	= false;
 		// ニュース本体
 		DNewsBodyModel.DNewsBodyDetail	mBodyDetail;
-		DSetupColor				mSetClrNews			= new DSetupColor("other",FRM_CATEGORY);	// 色見本とニュースとだぶるため独自に設定
+		DSetupColor				mSetClrNews			= null;	// 色見本とニュースとだぶるため独自に設定（FormInitでFrmCategoryの色を読む）
 		string					mNewsCode			="";	// 表示しているニュースコード
 		//見出し表示時の画面
-		DPfNNewsView			mHeadLineV			= null;
+		DPfNewsView			mHeadLineV			= null;
 		//メインを識別
 		DPfMainView				mMain				=null;
 		#endregion
@@ -53,6 +53,14 @@ namespace Dorriren.Profit
 		/// </summary>
 		public bool ReceivePrintData	{	get	{ return mRecievePrintData;}
 			set	{	mRecievePrintData = value;}	}
+		/// <summary>
+		/// 色設定の種類（DB値参照用）
+		/// </summary>
+		protected virtual string FrmCategory { get { return FRM_CATEGORY; } }
+		/// <summary>
+		/// 見出し画面のカテゴリ
+		/// </summary>
+		protected virtual DConstFormStatus.CATEGORY HeadLineCategory { get { return DConstFormStatus.CATEGORY.NEWS; } }
 		#region Constructor
 		/// <summary>
 		/// ConstructorでDeclaration Viewに遷移する画面ステータスを定義する。
@@ -201,6 +209,7 @@ namespace Dorriren.Profit
 		private void FormInit()
 		{
 			// 色合わせ
+			mSetClrNews = new DSetupColor("other", FrmCategory);
 			ReColorFix(mSetClrNews);
 
 			// 見出し建値
@@ -215,7 +224,7 @@ namespace Dorriren.Profit
 			// The loop has no break, so the last visible news view in the container wins. If there
 			// is none, mHeadLineV stays null, and every handler that reaches through it will
 			// throw.
-			foreach (DView v in conViewer) if(v.FormStatus.Category == DConstFormStatus.CATEGORY.NEWS && v.FormStatus.ViewType != DConstFormStatus.VIEW_TYPE.HIDE) mHeadLineV = (DPfNNewsView) v;
+			foreach (DView v in conViewer) if(v.FormStatus.Category == HeadLineCategory && v.FormStatus.ViewType != DConstFormStatus.VIEW_TYPE.HIDE) mHeadLineV = (DPfNewsView) v;
 		}
 		/// <summary>
 		/// FormSize
@@ -241,7 +250,8 @@ namespace Dorriren.Profit
 			}
 			// フォーム保存設定
 			FormStatus.Size = this.Size;
-			mHeadLineV.nbvHW  =this.Size;
+			if(mHeadLineV is DPfNSikyoView) ((DPfNSikyoView)mHeadLineV).sbvHW = this.Size;
+			else mHeadLineV.nbvHW  =this.Size;
 			FormStatus.WindowState = this.WindowState;
 		}
 		/// <summary>
@@ -389,7 +399,7 @@ namespace Dorriren.Profit
 		{
 			try {
 				ReColorFix(setupcolor);
-				mSetClrNews.ColorItemCreate("other",FRM_CATEGORY,0);
+				mSetClrNews.ColorItemCreate("other",FrmCategory,0);
 			} catch{}
 		}
 		/// <summary>
@@ -398,8 +408,8 @@ namespace Dorriren.Profit
 		/// <param name="setupColor"></param>
 		private void ReColorFix(DSetupColor setupcolor)
 		{
-			mTxtBody.ForeColor   = setupcolor.GetColorCode("other",FRM_CATEGORY,"1");	// 　文字色
-			mTxtBody.BackColor   = setupcolor.GetColorCode("other",FRM_CATEGORY,"2");	// 　背景色
+			mTxtBody.ForeColor   = setupcolor.GetColorCode("other",FrmCategory,"1");	// 　文字色
+			mTxtBody.BackColor   = setupcolor.GetColorCode("other",FrmCategory,"2");	// 　背景色
 		}
 		/// <summary>
 		///	画面クリア

@@ -22,7 +22,7 @@ namespace Dorriren.Profit
 		protected const float PRINT_LINE_MARGIN = -3;
 		protected const float PRINT_BORDER_SURPLUS = 7;
 		protected const float PRINT_BORDER_COL_SURPLUS = 5;
-		private string DATE_NOT_FOUND ="";
+		private string DATE_NOT_FOUND ="該当するニュースはありません";
 		/// <summary>見出し</summary>
 		protected AxFPSpread.AxvaSpread mSprHead;
 		#region コントロール
@@ -226,6 +226,148 @@ namespace Dorriren.Profit
 		}
 		#endregion
 
+		#region コンストラクタ
+		/// <summary>
+		/// 見出しビューを作成する（ニュース・市況）
+		/// </summary>
+		/// <param name="fstatus">画面ステータス（IFontable_fsであること）</param>
+		public DPfNewsView(DFormStatus fstatus) : base(fstatus)
+		{
+			InitializeComponent();
+
+			//内部変数の初期化
+			mFrmName = DSystemStatus.Instance.GetCategoryName(fstatus.Category);
+			if(fstatus.Category == DConstFormStatus.CATEGORY.MARKET)
+				mFrmCategory = "market";
+			else
+				mFrmCategory = "news";
+			mSetClrNews = new DSetupColor("other", mFrmCategory);
+			mNewsCode = "";
+			mNewsCodeReserve = "";
+			mNewsGetType = "4";
+			mDateList = new DateTime[32];
+			mDMDBNewsItem = new ArrayList();
+			mNewsCodeGroup = new ArrayList();
+			mDCategory = new ArrayList();
+			GetDBCatName();
+			mMenuNameList = GetMenuNameList();
+			if(mMenuNameList == null) mMenuNameList = new ArrayList();
+
+			this.mPnlTop = new System.Windows.Forms.Panel();
+			this.mLstDate = new System.Windows.Forms.ComboBox();
+			this.mWebBrowser = new AxSHDocVw.AxWebBrowser();
+			this.mPnlBottom = new System.Windows.Forms.Panel();
+			this.mTxtHeadTitle = new System.Windows.Forms.TextBox();
+			this.mTxtHeadTime = new System.Windows.Forms.TextBox();
+			this.mTxtBody = new System.Windows.Forms.TextBox();
+			this.mCmdNew = new System.Windows.Forms.Button();
+			this.mCmdOld = new System.Windows.Forms.Button();
+			this.mPnlTop.SuspendLayout();
+			this.mPnlBottom.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// mLstDate（見出しの年月日）
+			// 
+			this.mLstDate.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.mLstDate.Location = new System.Drawing.Point(0, 0);
+			this.mLstDate.Name = "mLstDate";
+			this.mLstDate.Size = new System.Drawing.Size(100, 20);
+			this.mLstDate.TabIndex = 0;
+			this.mLstDate.SelectedIndexChanged += new System.EventHandler(this.mLstDate_SelectedIndexChanged);
+			this.mLstDate.Click += new System.EventHandler(this.mLstDate_Click);
+			// 
+			// mSprHead（見出し）
+			// 
+			this.mSprHead.Location = new System.Drawing.Point(0, 20);
+			this.mSprHead.TabIndex = 1;
+			this.mSprHead.KeyDownEvent += new AxFPSpread._DSpreadEvents_KeyDownEventHandler(this.mSprHead_KeyDown);
+			this.mSprHead.DblClick += new AxFPSpread._DSpreadEvents_DblClickEventHandler(this.mSprHead_DblClick);
+			this.mSprHead.LeaveRow += new AxFPSpread._DSpreadEvents_LeaveRowEventHandler(this.mSprHead_LeaveRow);
+			// 
+			// mWebBrowser（HTMLニュース、見出しの下に重ねる）
+			// 
+			this.mWebBrowser.Location = new System.Drawing.Point(0, 20);
+			this.mWebBrowser.Name = "mWebBrowser";
+			this.mWebBrowser.TabStop = false;
+			this.mWebBrowser.DocumentComplete += new AxSHDocVw.DWebBrowserEvents2_DocumentCompleteEventHandler(this.WebBrowser_DocumentComplete);
+			// 
+			// mPnlTop
+			// 
+			this.mPnlTop.Controls.AddRange(new System.Windows.Forms.Control[] {
+																				  this.mLstDate,
+																				  this.mSprHead,
+																				  this.mWebBrowser});
+			this.mPnlTop.Dock = System.Windows.Forms.DockStyle.Top;
+			this.mPnlTop.Name = "mPnlTop";
+			// 
+			// 本文（印刷・コピー用）
+			// 
+			this.mTxtHeadTitle.Location = new System.Drawing.Point(0, 0);
+			this.mTxtHeadTitle.Name = "mTxtHeadTitle";
+			this.mTxtHeadTitle.ReadOnly = true;
+			this.mTxtHeadTitle.Size = new System.Drawing.Size(300, 19);
+			this.mTxtHeadTitle.TabStop = false;
+			this.mTxtHeadTime.Location = new System.Drawing.Point(303, 0);
+			this.mTxtHeadTime.Name = "mTxtHeadTime";
+			this.mTxtHeadTime.ReadOnly = true;
+			this.mTxtHeadTime.Size = new System.Drawing.Size(100, 19);
+			this.mTxtHeadTime.TabStop = false;
+			this.mCmdNew.Location = new System.Drawing.Point(406, 0);
+			this.mCmdNew.Name = "mCmdNew";
+			this.mCmdNew.Size = new System.Drawing.Size(40, 19);
+			this.mCmdNew.Text = "新";
+			this.mCmdNew.Click += new System.EventHandler(this.mCmdNew_Click);
+			this.mCmdOld.Location = new System.Drawing.Point(447, 0);
+			this.mCmdOld.Name = "mCmdOld";
+			this.mCmdOld.Size = new System.Drawing.Size(40, 19);
+			this.mCmdOld.Text = "旧";
+			this.mCmdOld.Click += new System.EventHandler(this.mCmdOld_Click);
+			this.mTxtBody.Location = new System.Drawing.Point(0, 22);
+			this.mTxtBody.Multiline = true;
+			this.mTxtBody.Name = "mTxtBody";
+			this.mTxtBody.ReadOnly = true;
+			this.mTxtBody.ScrollBars = System.Windows.Forms.ScrollBars.Both;
+			this.mTxtBody.Size = new System.Drawing.Size(487, 100);
+			this.mTxtBody.TabStop = false;
+			this.mTxtBody.WordWrap = false;
+			// 
+			// mPnlBottom（見出しの下の残り）
+			// 
+			this.mPnlBottom.Controls.AddRange(new System.Windows.Forms.Control[] {
+																					 this.mTxtHeadTitle,
+																					 this.mTxtHeadTime,
+																					 this.mCmdNew,
+																					 this.mCmdOld,
+																					 this.mTxtBody});
+			this.mPnlBottom.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.mPnlBottom.Name = "mPnlBottom";
+			// 
+			// DPfNewsView
+			// 
+			this.Controls.Add(this.mPnlBottom);
+			this.Controls.Add(this.mPnlTop);
+			this.SizeChanged += new System.EventHandler(this.FormSizeChanged);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.FormClosing);
+			this.Text = mFrmName;
+			this.mPnlBottom.ResumeLayout(false);
+			this.mPnlTop.ResumeLayout(false);
+			this.ResumeLayout(false);
+
+			//表示前の大きさ（以後はFormSizeChangedで合わせる）
+			mSplPosY = (Height-35);
+			mPnlTop.Height = mSplPosY;
+			mSprHead.Size = new System.Drawing.Size(Width-10, mSplPosY-20);
+			mWebBrowser.Size = mSprHead.Size;
+
+			CreatePopUpMenu();
+
+			//初期化中は日付リストの選択で要求しない（要求は呼出し側のRequestStartで行う）
+			mFirstFlag = true;
+			FormInit();
+			mFirstFlag = false;
+		}
+		#endregion
+
 		#region イベント関数
 		//フォームインスタンス時
 		private void FormInit()
@@ -280,7 +422,7 @@ namespace Dorriren.Profit
 				{
 					continue;
 				}
-				if(obj.FormStatus.ViewType != DConstFormStatus.VIEW_TYPE.NOMAL)
+				if(obj.FormStatus.ViewType != DConstFormStatus.VIEW_TYPE.OTHER)
 				{
 					continue;
 				}
@@ -723,6 +865,37 @@ namespace Dorriren.Profit
 			return false;
 		}
 
+		//見出し行の本文を要求する
+		private void CallNewsBody(int row)
+		{
+			if(row < 1 || row > mSprHead.MaxRows) return;
+
+			mSprHead.Row = row;
+			mSprHead.Col = (int)ColFormat.NewsCode;
+			string code = mSprHead.Text.Trim();
+
+			mSprHead.Col = (int)ColFormat.ReceiveDate;
+			string recv = mSprHead.Text.Trim();
+
+			mSprHead.Col = (int)ColFormat.NewsTime;
+			string time = mSprHead.Text.Trim();
+
+			GetLine1Body(code, recv, time);
+		}
+
+		//見出し（ニュースコード・受信時間・データ日付）の本文を要求する
+		private void GetLine1Body(string code, string recv, string time)
+		{
+			//見出しのない行（該当するニュースはありません）は要求しない
+			if(code == "" || recv == "" || time == "") return;
+
+			mNewsCode = code;
+			mNewsDate = DFormatDateTime.ToDateTime(recv);	//受信時間の本文
+			mNewsGetType = "4";								//種別（現在）
+			mFlagBody = true;								//本文要求フラグ
+			RequestStart();									//要求開始
+		}
+
 		protected void NewsBody(DNewsBodyModel.DNewsBodyDetail bodydetail)
 		{
 			this.KeepActiveRow();
@@ -939,7 +1112,7 @@ namespace Dorriren.Profit
 			foreach(DView obj in vc)
 			{
 				tempCategoryFlg = false;
-				if(obj.FormStatus.Category == DConstFormStatus.CATEGORY.NEWS_BODY && obj.FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.NOMAL)
+				if(obj.FormStatus.Category == DConstFormStatus.CATEGORY.NEWS_BODY && obj.FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.OTHER)
 				{
 					if(FormStatus.Category==DConstFormStatus.CATEGORY.NEWS)
 					{										
@@ -947,7 +1120,7 @@ namespace Dorriren.Profit
 						break;
 					}
 				}
-				else if(obj.FormStatus.Category == DConstFormStatus.CATEGORY.MARKET_BODY && obj.FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.NOMAL)
+				else if(obj.FormStatus.Category == DConstFormStatus.CATEGORY.MARKET_BODY && obj.FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.OTHER)
 				{
 					if(FormStatus.Category==DConstFormStatus.CATEGORY.MARKET)
 					{										
@@ -1865,7 +2038,7 @@ namespace Dorriren.Profit
 			foreach(DView v in vc)
 			{
 				if(v.FormStatus.Category == DConstFormStatus.CATEGORY.NEWS_BODY
-					&& v.FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.NOMAL)
+					&& v.FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.OTHER)
 				{
 					((IFontable_fs)v.FormStatus).UserFont = ((IFontable_fs)FormStatus).UserFont;
 					tar = (DPfNewsBodyView)v;

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using System.Collections;
 using Dorriren.Core;
@@ -787,6 +788,120 @@ namespace Dorriren.Profit
                     DisplayValue(info.matchVolume, null, SPREAD_COL_COUNT, 2, DataType.Volume);
                 }
             }
+        }
+
+        /// <summary>受信した一項目をスプレッドに表示する</summary>
+        /// <param name="d">データ</param>
+        /// <param name="category">アイテム</param>
+        /// <param name="type">値タイプ</param>
+        /// <remarks>
+        /// Only the month selected in the combo box is drawn; the other months are drawn when they
+        /// are selected. The term and previous-day categories are called with today's value and
+        /// redraw the stored figures against it.
+        /// </remarks>
+        private void DisplayPartialData(DPLModel.DPLDetails d, DataCategory category, DataType type)
+        {
+            ItayoseInfo info = mCmbContract.SelectedItem as ItayoseInfo;
+            if (info == null || info.contractIndex != d.ContractMonthIndex)
+                return;
+
+            int row, col;
+            GetCell(category, out row, out col);
+            try
+            {
+                switch (type)
+                {
+                    case DataType.Agree:
+                    case DataType.Temp:
+                        DisplayValue(d, type == DataType.Agree ? info.previousRate : null, col, row, type);
+                        // The current-price cell follows the latest session stage.
+                        GetCell(DataCategory.Saishin, out row, out col);
+                        DisplayValue(GetCurrentPrice(info), null, col, row, type);
+                        break;
+                    case DataType.Hana:
+                    case DataType.SellOrder:
+                    case DataType.BuyOrder:
+                        // These cells are shared by all sessions; an earlier session must not
+                        // overwrite the one being shown.
+                        if (ChkDispBasetu(category, info.dispBasetu))
+                            DisplayValue(d, null, col, row, type);
+                        break;
+                    case DataType.Term:
+                        if (ChkTermData(info, d, category))
+                        {
+                            DisplayValue(d, null, col, row, DataType.Normal);
+                            mSpread.Col = col;
+                            mSpread.Row = row + 1;
+                            mSpread.ForeColor = PriceForeColor;
+                            mSpread.BackColor = PriceBackColor;
+                            mSpread.Text = FontFormat(TMFormat(RequestDate), ((IFontable_fs)FormStatus).UserFont);
+                        }
+                        break;
+                    case DataType.Volume:
+                        switch (category)
+                        {
+                            case DataCategory.VolumeZenjitsu:
+                            case DataCategory.MatchVolumeZenjitsu:
+                                DisplayPreviousValue(info, category);
+                                break;
+                            case DataCategory.TermHighestVolume:
+                            case DataCategory.TermLowestVolume:
+                            case DataCategory.TermHighestMatchVolume:
+                            case DataCategory.TermLowestMatchVolume:
+                                // Today's volume replaces the term low only once the lowest
+                                // may be shown (mDispLowestFlg), as in DisplayPrevious.
+                                if (ChkTermData(info, d, category) && (category != DataCategory.TermLowestVolume || mDispLowestFlg))
+                                {
+                                    DisplayValue(d, null, col, row, DataType.Volume);
+                                    mSpread.Col = col;
+                                    mSpread.Row = row + 1;
+                                    mSpread.Text = FontFormat(TMFormat(RequestDate), ((IFontable_fs)FormStatus).UserFont);
+                                }
+                                break;
+                            default:
+                                DisplayValue(d, null, col, row, DataType.Volume);
+                                break;
+                        }
+                        break;
+                    default:
+                        DisplayValue(d, null, col, row, type);
+                        break;
+                }
+            }
+            catch (FormatException)
+            {
+                // A value that is not a number leaves the cell as it was.
+            }
+        }
+
+        /// <summary>項目名を表示する</summary>
+        private void MakeHeaderTitle()
+        {
+            string[] basetu = { "前場１節", "前場２節", "前場３節", "後場１節", "後場２節", "後場３節" };
+            string[] fourPrice = { "始値", "高値", "安値", "最新値", "前日比", "花" };
+            string[] term = { "期間高値", "日付", "期間安値", "日付", "売寄", "買寄" };
+            string[] volume = { "出来高", "前日比", "最高出来高", "日付", "最低出来高", "日付" };
+            string[] matchVolume = { "取組高", "前日比", "最高取組高", "日付", "最低取組高", "日付" };
+
+            for (int i = 0; i < 6; i++)
+            {
+                int row = (int)RowFormatBasetu.Morning1 + i;
+                SetTitle(basetu[i], (int)ColFormat.Basetu, row);
+                SetTitle(fourPrice[i], (int)ColFormat.FourPrice, row);
+                SetTitle(term[i], (int)ColFormat.Term, row);
+                SetTitle(volume[i], (int)ColFormat.Volume, row);
+                SetTitle(matchVolume[i], (int)ColFormat.MatchVolume, row);
+            }
+        }
+
+        private void SetTitle(string title, int col, int row)
+        {
+            mSpread.Col = col;
+            mSpread.Row = row;
+            mSpread.ForeColor = PriceForeColor;
+            mSpread.BackColor = PriceBackColor;
+            mSpread.TypeHAlign = FPSpread.TypeHAlignConstants.TypeHAlignCenter;
+            mSpread.Text = FontFormat(title, ((IFontable_fs)FormStatus).UserFont);
         }
 
         // 値を表示

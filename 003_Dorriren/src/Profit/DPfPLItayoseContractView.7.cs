@@ -48,6 +48,12 @@ namespace Dorriren.Profit
 		/// Each session has a provisional (Temp) state followed by its settled state, and the order
 		/// follows the day's sessions.
 		/// </summary>
+		/// <summary>
+		/// Request phases held in ReqFlg: MASTER finds the close date and restarts, START
+		/// subscribes to the prices and builds the grid, BEFORE_PRICE receives the previous-day and
+		/// term figures.
+		/// </summary>
+		private enum FID_REQ { FID_REQ_MASTER = 0, FID_REQ_START, FID_REQ_BEFORE_PRICE }
 		private enum BasetuFormat { None, Morning1Temp, Morning1, Morning2Temp, Morning2, Morning3Temp, Morning3, After1Temp, After1, After2Temp, After2, After3Temp, After3 }
 		/// <summary>
 		/// Holds every value shown for one contract month; a field left null means that value has

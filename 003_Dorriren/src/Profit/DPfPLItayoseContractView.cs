@@ -200,6 +200,144 @@ namespace Dorriren.Profit
 			}
 		}
 
+		/// <summary>
+		/// Refills the contract combo from the known months (index 1 and up) and selects the month
+		/// of the form status, or the first month when it is not among them.
+		/// </summary>
+		private void ContractCmbInit()
+		{
+			if (mCmbContract == null)
+				return;
+
+			DPfPLItayoseContractFormStatus fs = (DPfPLItayoseContractFormStatus)FormStatus;
+			// The handler is detached while the list is rebuilt, so filling the combo does not
+			// count as a user choice.
+			mCmbContract.SelectedIndexChanged -= new System.EventHandler(ChgContract);
+			mCmbContract.Items.Clear();
+			mSelectedIndex = 0;
+			foreach (ItayoseInfo info in mRecieveDataList)
+			{
+				if (info.contractIndex < 1)
+					continue;
+				if (info.contractName == fs.ContractMonth)
+					mSelectedIndex = mCmbContract.Items.Count;
+				mCmbContract.Items.Add(info);
+			}
+			if (mCmbContract.Items.Count > 0)
+			{
+				mCmbContract.SelectedIndex = mSelectedIndex;
+				fs.ContractMonth = ((ItayoseInfo)mCmbContract.SelectedItem).contractName;
+			}
+			mCmbContract.SelectedIndexChanged += new System.EventHandler(ChgContract);
+		}
+
+		/// <summary>
+		/// 限月の切り替え：選んだ限月を記録し、値を表示し直す
+		/// </summary>
+		private void ChgContract(object sender, System.EventArgs e)
+		{
+			if (mCmbContract.SelectedItem == null || mCmbContract.SelectedIndex == mSelectedIndex)
+				return;
+
+			mSelectedIndex = mCmbContract.SelectedIndex;
+			((DPfPLItayoseContractFormStatus)FormStatus).ContractMonth = ((ItayoseInfo)mCmbContract.SelectedItem).contractName;
+			if (ReqFlg > 1)
+			{
+				mSpread.ReDraw = false;
+				ClearData();
+				DisplayData();
+				DisplayPrevious();
+				mSpread.ReDraw = true;
+			}
+		}
+
+		private void CmbGotFocus(object sender, System.EventArgs e)
+		{
+			((DPfPLItayoseContractFormStatus)FormStatus).CmbActiveFlg = true;
+		}
+
+		private void CmbLostFocus(object sender, System.EventArgs e)
+		{
+			((DPfPLItayoseContractFormStatus)FormStatus).CmbActiveFlg = false;
+		}
+
+		/// <summary>
+		/// Empties the value columns, so no figure of the month shown before stays on screen.
+		/// </summary>
+		private void ClearData()
+		{
+			for (int col = (int)ColFormat.BasetuData; col <= SPREAD_COL_COUNT; col += 2)
+			{
+				for (int row = FIRST_ROW_INDEX; row <= mSpread.MaxRows; row++)
+				{
+					mSpread.Col = col;
+					mSpread.Row = row;
+					mSpread.ForeColor = PriceForeColor;
+					mSpread.BackColor = PriceBackColor;
+					mSpread.Text = "";
+				}
+			}
+		}
+
+		/// <summary>
+		/// 現在の色設定を再適用する
+		/// </summary>
+		protected override void ReColorFix(DSetupColor setupcolor, string func)
+		{
+			// Colour keys "1" to "18" are read from the "itayose" table, as on the auction board.
+			string tbl = "itayose";
+			PriceForeColor = setupcolor.GetColorCode(func, tbl, "1");
+			PriceBackColor = setupcolor.GetColorCode(func, tbl, "2");
+			RuledLineColor = setupcolor.GetColorCode(func, tbl, "3");
+			RateEqualForeColor = setupcolor.GetColorCode(func, tbl, "4");
+			RateEqualRevForeColor = setupcolor.GetColorCode(func, tbl, "5");
+			RateEqualRevBackColor = setupcolor.GetColorCode(func, tbl, "6");
+			RatePlusForeColor = setupcolor.GetColorCode(func, tbl, "7");
+			RatePlusRevForeColor = setupcolor.GetColorCode(func, tbl, "8");
+			RatePlusRevBackColor = setupcolor.GetColorCode(func, tbl, "9");
+			RateMinusForeColor = setupcolor.GetColorCode(func, tbl, "10");
+			RateMinusRevForeColor = setupcolor.GetColorCode(func, tbl, "11");
+			RateMinusRevBackColor = setupcolor.GetColorCode(func, tbl, "12");
+			StopHForeColor = setupcolor.GetColorCode(func, tbl, "13");
+			StopLForeColor = setupcolor.GetColorCode(func, tbl, "14");
+			KawaseForeColor = setupcolor.GetColorCode(func, tbl, "15");
+			KawaseRevForeColor = setupcolor.GetColorCode(func, tbl, "16");
+			KawaseRevBackColor = setupcolor.GetColorCode(func, tbl, "17");
+			TempForeColor = setupcolor.GetColorCode(func, tbl, "18");
+
+			ForeColor = PriceForeColor;
+			BackColor = PriceBackColor;
+			mStockNameLbl.ForeColor = PriceForeColor;
+			mStockNameLbl.BackColor = PriceBackColor;
+			mExchangeLbl.ForeColor = KawaseForeColor;
+			mExchangeLbl.BackColor = PriceBackColor;
+			// The colours are also applied while the base constructor runs, before the label and
+			// combo exist.
+			if (mPlAddLbl == null)
+				return;
+			mPlAddLbl.ForeColor = PriceForeColor;
+			mPlAddLbl.BackColor = PriceBackColor;
+			mCmbContract.ForeColor = PriceForeColor;
+			mCmbContract.BackColor = PriceBackColor;
+
+			mSpread.ReDraw = false;
+			mSpread.Row = -1;
+			mSpread.Col = -1;
+			mSpread.BackColor = PriceBackColor;
+			mSpread.GrayAreaBackColor = PriceBackColor;
+			mSpread.SelBackColor = PriceBackColor;
+			MakeHeaderTitle();
+			if (mCmbContract.SelectedItem != null)
+			{
+				DisplayData();
+				DisplayPrevious();
+			}
+			DrawHeaderLine();
+			DrawFooterLine();
+			DrawDashLine();
+			mSpread.ReDraw = true;
+		}
+
 		#endregion
 
 		/// <param name="requestContextArray"></param>
