@@ -60,6 +60,15 @@ namespace Dorriren.Profit
 			Volume,
 		}
 
+		//リクエストの段階（ReqFlg、-1 は初回）
+		private enum RequestStep
+		{
+			LAST_CLOSE = -1,	//終値（最終取引日）要求
+			FIRST = 0,			//直近値要求
+			FIRST_STEP = 1,		//前日終値要求
+			NORMAL = 2			//通常
+		}
+
 		#endregion
 
 		string JPRealDate = "";//jp用rel日付

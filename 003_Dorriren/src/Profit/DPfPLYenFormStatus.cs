@@ -76,6 +76,16 @@ namespace Dorriren.Profit {
 #endregion
 
 #region 列挙型
+		/// <summary>
+		/// リクエストの段階（ReqFlg の値、-1 は初回）
+		/// </summary>
+		private static class Flg {
+			public const int KENNEIWATO		= -1;	//初回
+			public const int KENNEIAFTER	= 0;	//最終取引日の検索
+			public const int KENNEI			= 1;	//データ要求
+			public const int REAL			= 2;	//リアル
+		}
+
 		private enum ColFormat	{
 			Dummy			= 1,
 			Bid,

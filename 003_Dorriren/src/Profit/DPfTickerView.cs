@@ -107,6 +107,29 @@ namespace Dorriren.Profit
         // コンポーネントの初期化
 		private new System.ComponentModel.Container components = null;
 
+        /// <summary>
+        /// ティッカービューを作成します
+        /// </summary>
+        /// <param name="fstatus">DPfTickerFormStatus</param>
+        public DPfTickerView(DFormStatus fstatus) : base(fstatus)
+        {
+            InitializeComponent();
+
+            this.mFont = new System.Drawing.Font("MS UI Gothic", 9f);
+            this.newsInfoList = new ArrayList();
+            this.newsList = new ArrayList();
+
+            // 銘柄リスト（固定銘柄の数でラベルを作るので先に読む）
+            InitializeTickerList();
+            InitializeComp();
+            CreateRightClick();
+
+            // 色、相場帯、お知らせ帯
+            ReColor();
+            GetTickerInitializeView();
+            InitializeNewsList();
+        }
+
 		protected override void Dispose(bool disposing)
 		{
             mTimer.Stop();							// タイマは必ず停止して閉じます
@@ -196,7 +219,6 @@ namespace Dorriren.Profit
 			this.mNewsPbx.Image = new Bitmap( this.mNewsPbx.Size.Width, this.mNewsPbx.Size.Height );
 
 			// イベントハンドラの呼び出し
-			this.mRightClick.Popup += new EventHandler( RightClick_Popup );
 			this.MouseDown	+= new MouseEventHandler( this.TicMouseDown );
 			this.MouseMove	+= new MouseEventHandler( this.TicWhereAreWe );
 			// 
