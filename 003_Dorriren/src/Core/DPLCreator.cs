@@ -12,7 +12,9 @@ namespace Dorriren.Core {
 	///       GroupCount x { [i16 SubIndex][i16 FieldCount] FieldCount x { [i16 Fid][s Val] } }
 	///     SubIndex 0 = the instrument itself / all months, 1.. = contract-month index.
 	///     Fields keep their wire order (a sign-code field comes before its price).
-	///     A PAST_PRICE record with no group means no data for that day.
+	///     A PAST_PRICE record with no group means no data for that day. PastPrice's plgettype
+	///     (Profit/DPfPLView): 0 = the business day before targetdate (前営業日), 1 = targetdate
+	///     itself (カレンダー), 2 = the business day after it (翌営業日); field 5 gives the day sent.
 	///     Field ids and value texts are those the models read (Dorrora/DGPLZarabaModel,
 	///     DGPLItayoseModel, DGPLOptionModel; dates yyyyMMdd, times HHmmss, numbers as text).
 	///   PRICE_REFRESH_NONE 21, PRICE_DELAY_REFRESH_NONE 22 (no data for the code; RefreshFlg true):

@@ -349,6 +349,26 @@ namespace Dorriren.Profit
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(DPfChartView));
+			this.mLastRecvDateLabel = new TextBoxPlus();
+			this.mLastRecvTimeLabel = new TextBoxPlus();
+			this.mLastOpeningPriceLabel = new TextBoxPlus();
+			this.mLastHighestPriceLabel = new TextBoxPlus();
+			this.mLastLowestPriceLabel = new TextBoxPlus();
+			this.mLastClosingPriceLabel = new TextBoxPlus();
+			// 最終データのラベル（位置と大きさは SetLabelLocation で決める）
+			this.mLastRecvDateLabel.Name = "mLastRecvDateLabel";
+			this.mLastRecvTimeLabel.Name = "mLastRecvTimeLabel";
+			this.mLastOpeningPriceLabel.Name = "mLastOpeningPriceLabel";
+			this.mLastHighestPriceLabel.Name = "mLastHighestPriceLabel";
+			this.mLastLowestPriceLabel.Name = "mLastLowestPriceLabel";
+			this.mLastClosingPriceLabel.Name = "mLastClosingPriceLabel";
+			this.Controls.AddRange(new System.Windows.Forms.Control[] {
+				this.mLastRecvDateLabel,
+				this.mLastRecvTimeLabel,
+				this.mLastOpeningPriceLabel,
+				this.mLastHighestPriceLabel,
+				this.mLastLowestPriceLabel,
+				this.mLastClosingPriceLabel});
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 12);
 			this.Name = "DPfChartView";

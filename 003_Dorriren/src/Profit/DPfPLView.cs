@@ -89,8 +89,11 @@ namespace Dorriren.Profit
 		/// <summary>換算用の為替（当日・前日）</summary>
 		protected DPLModel.DPLDetails mExchange = null;
 		protected DPLModel.DPLDetails mPreviousExchange = null;
-		/// <summary>為替の時刻</summary>
+		/// <summary>為替の時刻と小数点桁数（未取得は -1）</summary>
 		private string mExchangeTime = "";
+		private int mExchangeDecimalPoint = -1;
+		/// <summary>レイアウトから大きさを受け取った画面は、表に合わせて大きさを変えない</summary>
+		private bool mSizeFromLayout = false;
 
 		/// <summary>フォントサイズ毎の列幅・行高（同じ添字）</summary>
 		protected float[] mLFontSize = new float[] { 9.0f, 11.0f, 14.0f };
@@ -109,10 +112,10 @@ namespace Dorriren.Profit
 		{
 			DPfPLFormStatus fs = (DPfPLFormStatus)fstatus;
 			mPastDate = fs.PastDate;
+			mSizeFromLayout = (fs.Size != Size.Empty);
 			mExchangeCode = stockInfo.exchangeCode;
 
 			InitializeControls();
-			InitializeChildView();
 			// ラベルができてから色を当て直す
 			ColorChange(new DSetupColor("souba"));
 		}
@@ -248,6 +251,7 @@ namespace Dorriren.Profit
 
 		/// <summary>
 		/// 子Viewの初期化を行います。(オーバーライド推奨)
+		/// 取り直しの前、受信データの一覧を空にした後に呼ばれる。
 		/// </summary>
 		protected virtual void InitializeChildView()
 		{
@@ -370,7 +374,8 @@ namespace Dorriren.Profit
 		protected void ExchangeValue(object sender, DPLModel.DPLDetails d)
 		{
 			if (d.Val == null || d.Val.Trim() == "") return;
-			mExchangeLbl.Text = ("為替 " + GetPriceWithComma(d.Val.Trim(), GetUnitPairStockDecimalPoint(mExchangeCode)) + GetJpnsTimeStyle(mExchangeTime)).Trim();
+			if (mExchangeDecimalPoint < 0) mExchangeDecimalPoint = GetUnitPairStockDecimalPoint(mExchangeCode);
+			mExchangeLbl.Text = ("為替 " + GetPriceWithComma(d.Val.Trim(), mExchangeDecimalPoint) + GetJpnsTimeStyle(mExchangeTime)).Trim();
 			if (d.Status == DPLModel.DPLDetails.STATUS.NORMAL)
 			{
 				mExchangeLbl.ForeColor = KawaseForeColor;
@@ -851,13 +856,13 @@ namespace Dorriren.Profit
 
 		/// <summary>
 		/// Places the spread under the labels and fits it to the window; with fit the window is
-		/// first sized to the whole spread.
+		/// first sized to the whole spread, unless the layout gave the window its size.
 		/// </summary>
 		protected void FormResize(bool fit)
 		{
 			if (mSpread == null) return;
 			mSpread.Top = mStockNameLbl.Bottom + 10;
-			if (fit && WindowState == FormWindowState.Normal)
+			if (fit && !mSizeFromLayout && WindowState == FormWindowState.Normal)
 				this.ClientSize = new Size(GetSpreadDispWidth() + CTL_MARGIN * 2, mSpread.Top + GetSpreadDispHeight() + CTL_MARGIN);
 			mSpread.Size = new Size(Math.Max(ClientSize.Width - CTL_MARGIN * 2, 0), Math.Max(ClientSize.Height - mSpread.Top - CTL_MARGIN, 0));
 			Centeringlbls();
@@ -917,7 +922,7 @@ namespace Dorriren.Profit
 
 		private void SetBorder(int col, int col2, int row, int row2, short type, FPSpread.CellBorderStyleConstants style, Color color)
 		{
-			if (row < 1 || row > mSpread.MaxRows) return;
+			if (row < 1 || row2 < row || row2 > mSpread.MaxRows) return;
 			mSpread.BlockMode = true;
 			mSpread.Col = col;
 			mSpread.Col2 = col2;
