@@ -141,7 +141,7 @@ namespace Dorriren.Profit
 			}
 		}
 
-		public Dorriren.Core.DChartInterface ChartInterface
+		public DChartInterface ChartInterface
 		{
 			get
 			{

@@ -92,7 +92,7 @@ namespace Dorriren.Profit
                 cmd.Parameters.AddWithValue("@contract_month", contractMonth ?? "");
                 OleDbDataReader dr = cmd.ExecuteReader();
                 if (dr.Read() && !dr.IsDBNull(0))
-                    index = Convert.ToInt32(dr.GetValue(0));
+                    index = dr.GetInt32(0);
                 dr.Close();
                 con.Close();
             }

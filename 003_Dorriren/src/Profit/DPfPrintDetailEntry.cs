@@ -271,7 +271,7 @@ namespace Dorriren.Profit
                         case DConstChartParameter.CONTRACT_TYPE.NEAR:
                             DispName += DEECT;
                             break;
-                        case DConstChartParameter.CONTRACT_TYPE.REJECT:
+                        case DConstChartParameter.CONTRACT_TYPE.FAR:
                             DispName += REJECT;
 
                             break;

@@ -2086,7 +2086,7 @@ namespace Dorriren.Profit
 		/// <param name="contentsType">機能メニュー区分
 		/// （相場表=1,チャート=2,ニュース=3,オプション=4）</param>
 		/// <returns>true..表示,false..非表示</returns>
-		private bool ChkUserLevel(int contentsType)
+		internal static bool ChkUserLevel(int contentsType)
 		{
 			int lv1 = ((DPfSystemStatus)DSystemStatus.Instance).UserLevel_1;
 

@@ -218,6 +218,7 @@ namespace Dorriren.Profit
                         do
                         {
                             detail = new DPfPrintDetailEntry();
+                            int tmpEntryNo, tmpDetailNo;
 
                             // This holds regist_contents_num, not the reservation's regist_num.
                             detail.RegistNum = rdr.GetInt16(6);
@@ -260,7 +261,6 @@ namespace Dorriren.Profit
                                 }
 
 
-                                int tmpEntryNo, tmpDetailNo;
                                 // 次のレコードを読んでループする
                                 if (rdr.Read())
                                 {
@@ -277,7 +277,7 @@ namespace Dorriren.Profit
                                     tmpDetailNo = -1;
                                 }
                                 tmpNo = tmpEntryNo;
-                            } while (entry.RegistNum == tmpNo && detail.RegistNum == tmpDetailNoHolder(ref tmpNo));
+                            } while (entry.RegistNum == tmpNo && detail.RegistNum == tmpDetailNo);
 
                             //看板プリントの場合はユーザーレベルをチェックしてから追加する
                             if (ChkUserLevel(detail.ContentsType))
