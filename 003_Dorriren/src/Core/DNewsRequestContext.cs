@@ -38,8 +38,34 @@ namespace Dorriren.Core {
 		/// <summary>
 		/// リアル要求時の日時。
 		/// </summary>
-		protected readonly DateTime REAL_DATE;
+		protected readonly DateTime REAL_DATE = DateTime.MinValue;
 
+		/// <summary>
+		/// ニュース見出し取得要求（リアル要求時は検索日時をREAL_DATEとする）
+		/// </summary>
+		public DNewsRequestContext(string searchCode, DateTime searchDate, bool realModeFlag) {
+			mSearchCode = searchCode;
+			mRealModeFlag = realModeFlag;
+			if (mRealModeFlag) mSearchDate = REAL_DATE;
+			else mSearchDate = searchDate;
+		}
+
+		/// <summary>
+		/// 新着ニュース取得要求（fromDate以降のニュース）
+		/// </summary>
+		public DNewsRequestContext(string searchCode, DateTime searchDate, bool realModeFlag, DateTime fromDate)
+			: this(searchCode, searchDate, realModeFlag) {
+			mFromDate = fromDate;
+			mLastNewsReqFlag = true;
+		}
+
+		/// <summary>
+		/// 印字用ニュース見出し取得要求
+		/// </summary>
+		public DNewsRequestContext(string searchCode, DateTime searchDate, bool realModeFlag, bool printModeFlag)
+			: this(searchCode, searchDate, realModeFlag) {
+			mPrintModeFlag = printModeFlag;
+		}
 
 		/// <summary>
 		/// プロパティ取得

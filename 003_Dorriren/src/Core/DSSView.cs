@@ -8,6 +8,8 @@ namespace Dorriren.Core
 	/// </summary>
 	public class DSSView : DView {
 		public enum SNAP_SHOT_TYPE { SNAP_SHOT_LIST = 0,PORT_FOLIO = 1,HANYOU = SNAP_SHOT_LIST,FX_LIST = SNAP_SHOT_LIST,NOMAL = SNAP_SHOT_LIST,NORMAL = SNAP_SHOT_LIST,COMMON = SNAP_SHOT_LIST,CUSTOM = SNAP_SHOT_LIST,LALL = SNAP_SHOT_LIST};//一覧or参照（汎用・FXその他の一覧などの呼び名はすべて一覧）
+		// SNAP_SHOT_M.layout_type の値（一覧画面の種類）
+		public static class LAYOUT_TYPE { public const string GPLGEN = "GPLGEN", GPLGENI = "GPLGENI", GPLRATE = "GPLRATE", GPLKAI = "GPLKAI", GPLRKAI = "GPLRKAI", GPLGENK = "GPLGENK", GPLCLICK = "GPLCLICK"; }
 
 		public DSSView() {
 		}

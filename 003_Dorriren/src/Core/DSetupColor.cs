@@ -10,6 +10,12 @@ namespace Dorriren.Core
 	///  グラフ色、ライン属性の管理クラス
 	/// </summary>
 	public class DSetupColor : ICloneable {
+		#region -- public const --
+		// 色テーブルの画面ID、種類ID
+		public const string CATEGORY_OTHER = "other";
+		public const string GROUP_SNAPSHOT = "snapshot";
+		#endregion
+
 		#region -- private variable --
 		/// <summary>
 		/// Holds every row loaded by the last ColorItemCreate call. Each lookup and setter scans it

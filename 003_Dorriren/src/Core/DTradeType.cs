@@ -180,7 +180,9 @@ namespace Dorriren.Core
 			INDEXREAL,			//日経指数（リアル）
 			OTHER,				//その他
 			NOTHING,				//無し
-			NONE
+			NONE,
+			VOID = NONE,		//無し（NONEの別名）
+			GITA = ITAYOSE		//"GITA"（板寄せの別名）
 		}
 
 	}

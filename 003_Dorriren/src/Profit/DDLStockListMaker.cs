@@ -108,7 +108,7 @@ namespace Dorriren.Profit
         {
           // OleDb binds ? placeholders by position, so the parameters must be added in this order;
           // their names are ignored.
-          cmd.CommandText = "Update STOCK_M Set data_flag = ? "
+          cmd.CommandText = "Update STOCK_M Set download_flag = ? "
                           + "Where stock_code = ? ";
           // Null arguments are sent as empty strings, not DBNull.
           cmd.Parameters.AddWithValue("@data_flag", DLflg ?? "");

@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Data.OleDb;
+using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
@@ -150,6 +151,133 @@ namespace Dorriren.Profit
         {
             mPrintSetDlg = new DPfPrintSetView();
             mPrintSetDlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// エントリの印刷内容を非表示画面で作成し、データを要求する。
+        /// 印刷はすべての画面のデータが揃った時（StartPrint）に行う。
+        /// </summary>
+        /// <param name="pe">印刷するエントリ</param>
+        /// <param name="dt">印刷対象日付</param>
+        /// <param name="type">印刷方法</param>
+        /// <returns>true:印刷開始 false:印刷できる画面がない</returns>
+        public bool CreateHiddenView(DPfPrintEntry pe, DateTime dt, PrintType type)
+        {
+            // 手動印刷は一度に一つだけ
+            if (type == PrintType.Manyual && mExecPe != null) return false;
+
+            // 非表示画面もメイン画面のMDI子画面として作成する
+            DPfMainView main = GetMainView();
+            if (main == null) return false;
+
+            pe.PrintType = type;
+            pe.StartPrintFlg = false;
+
+            // 画面をすべて作成してから要求を開始する（先に揃った画面だけで印刷しないように）
+            ArrayList views = new ArrayList();
+            foreach (DPfPrintDetailEntry de in pe.Detail)
+            {
+                de.PrintType = type;
+                de.PrintView = CreateDetailView(de, dt, type, main);
+                if (de.PrintView != null) views.Add(de.PrintView);
+            }
+            if (views.Count == 0) return false;
+
+            if (type == PrintType.Manyual)
+                mExecPe = pe;
+            else
+                mExecAutoPeArray.Add(pe);
+
+            foreach (DView view in views) view.RequestStart();
+            return true;
+        }
+
+        /// <summary>
+        /// 非表示画面のデータ受信通知。エントリのすべての画面のデータが揃ったら印刷する。
+        /// </summary>
+        /// <param name="view">データを受信した画面</param>
+        public void StartPrint(DView view)
+        {
+            DPfPrintEntry pe = FindExecEntry(view);
+            // 印刷中の画面でない、または印刷処理中
+            if (pe == null || pe.StartPrintFlg) return;
+
+            foreach (DPfPrintDetailEntry de in pe.Detail)
+            {
+                if (de.PrintView == null) continue;
+                if (!(de.PrintView is IPrintable) || !((IPrintable)de.PrintView).ReceivePrintData) return;
+            }
+
+            // 自動印刷は前回の印刷より後に配信された本文を受信した時だけ印刷する
+            if (pe.PrintType != PrintType.Manyual)
+            {
+                DPfNewsView news = view as DPfNewsView;
+                if (news == null || !news.DeliverFlg || news.ReceiveDate <= pe.PrintTime) return;
+            }
+
+            pe.StartPrintFlg = true;
+            try
+            {
+                PrintEntryExec(pe);
+            }
+            catch
+            {
+            }
+            pe.StartPrintFlg = false;
+
+            if (pe.PrintType == PrintType.Manyual)
+            {
+                EndManualPrint();
+            }
+            else
+            {
+                pe.PrintFlag = 1;
+                pe.PrintTime = DateTime.Now;
+                // 再送しないエントリは1回印刷したら終了
+                if (pe.RepeatFlag != 1)
+                {
+                    CloseHiddenView(pe);
+                    mExecAutoPeArray.Remove(pe);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 手動印刷を終了する（非表示画面を閉じ、印刷設定画面のボタンを戻す）
+        /// </summary>
+        public void EndManualPrint()
+        {
+            if (mExecPe == null) return;
+            CloseHiddenView(mExecPe);
+            mExecPe = null;
+            if (mPrintSetDlg != null && !mPrintSetDlg.IsDisposed) mPrintSetDlg.LockPrintBtn(true);
+        }
+
+        /// <summary>
+        /// 手動・自動のすべての印刷を終了する
+        /// </summary>
+        public void EndPrintAll()
+        {
+            EndManualPrint();
+            foreach (DPfPrintEntry pe in mExecAutoPeArray) CloseHiddenView(pe);
+            mExecAutoPeArray.Clear();
+        }
+
+        /// <summary>
+        /// 自動印刷エントリの非表示画面を作成する（配信されたら印刷する）
+        /// </summary>
+        public void CreateAutoPrintView()
+        {
+            DateTime today = DSystemStatus.Instance.DGToday;
+            foreach (DPfPrintEntry pe in mPrintEntryArray)
+            {
+                if (pe.AutoFlag != 1 || mExecAutoPeArray.Contains(pe)) continue;
+                // 印刷済フラグは当日の印刷のみ有効
+                if (pe.PrintTime.Date != today.Date) pe.PrintFlag = 0;
+                // 再送しないエントリは当日印刷済みなら作成しない
+                if (pe.RepeatFlag != 1 && pe.PrintFlag == 1) continue;
+                CreateHiddenView(pe, today, PrintType.Auto_Real);
+            }
         }
 
         #endregion
@@ -302,6 +430,374 @@ namespace Dorriren.Profit
             catch
             {
                 MessageBox.Show(MES_ERR_DB_READENTRY, MES_ERR_DB_TITLE);
+            }
+        }
+
+        /// <summary>
+        /// プリント予約リストをDBファイルに書き込む（全件を書き直す）
+        /// </summary>
+        public void UpdateEntry()
+        {
+            try
+            {
+                OleDbConnection cnn = DSystemStatus.Instance.ADOConnectUserMDB();
+                if (cnn == null)
+                {
+                    return;
+                }
+
+                OleDbTransaction trn = cnn.BeginTransaction();
+                OleDbCommand cmd = cnn.CreateCommand();
+                cmd.Transaction = trn;
+                cmd.CommandText = "DELETE * FROM PRINT_DETAIL_ENTRY";
+                cmd.ExecuteNonQuery();
+                cmd.CommandText = "DELETE * FROM PRINT_ENTRY";
+                cmd.ExecuteNonQuery();
+
+                mRegistNumMax = 0;
+                mRegistContentsNumMax = 0;
+                foreach (DPfPrintEntry entry in mPrintEntryArray)
+                {
+                    cmd.CommandText = "INSERT INTO PRINT_ENTRY (regist_num, regist_name, auto_flag, repeat_flag, print_time, print_flag) VALUES (?, ?, ?, ?, ?, ?)";
+                    cmd.Parameters.Clear();
+                    cmd.Parameters.AddWithValue("regist_num", Convert.ToInt16(entry.RegistNum));
+                    cmd.Parameters.AddWithValue("regist_name", entry.PrintEntryName);
+                    cmd.Parameters.AddWithValue("auto_flag", Convert.ToInt16(entry.AutoFlag));
+                    cmd.Parameters.AddWithValue("repeat_flag", Convert.ToInt16(entry.RepeatFlag));
+                    cmd.Parameters.AddWithValue("print_time", entry.PrintTime == DateTime.MinValue ? (object)DBNull.Value : entry.PrintTime);
+                    cmd.Parameters.AddWithValue("print_flag", Convert.ToInt16(entry.PrintFlag));
+                    cmd.ExecuteNonQuery();
+                    if (entry.RegistNum > mRegistNumMax) mRegistNumMax = entry.RegistNum;
+
+                    foreach (DPfPrintDetailEntry detail in entry.Detail)
+                    {
+                        InsertDetailParam(cmd, entry, detail, PARAM_DISP_NAME, detail.DispName);
+                        InsertDetailParam(cmd, entry, detail, PARAM_CONTENTS_TYPE, detail.ContentsType.ToString());
+                        InsertDetailParam(cmd, entry, detail, PARAM_REQUEST_CODE, detail.RequestCode);
+                        InsertDetailParam(cmd, entry, detail, PARAM_TRADE_TYPE, detail.TradeType);
+                        InsertDetailParam(cmd, entry, detail, PARAM_UNIT, detail.Unit);
+                        InsertDetailParam(cmd, entry, detail, PARAM_CONTRACT, detail.Contract);
+                        InsertDetailParam(cmd, entry, detail, PARAM_CONTRACT_TYPE, ((int)detail.ContractType).ToString());
+                        InsertDetailParam(cmd, entry, detail, PARAM_FOUR_PRICE_TYPE, detail.FourPriceType.ToString());
+                        if (detail.RegistNum > mRegistContentsNumMax) mRegistContentsNumMax = detail.RegistNum;
+                    }
+                    entry.EditFlg = false;
+                }
+
+                trn.Commit();
+                cnn.Close();
+            }
+            catch
+            {
+                MessageBox.Show(MES_ERR_DB_WRITEENTRY, MES_ERR_DB_TITLE);
+            }
+        }
+
+        /// <summary>
+        /// 終了時に自動印刷の印刷済フラグと時刻をDBファイルに書き込む
+        /// </summary>
+        public void UpdateEntryEnd()
+        {
+            // 配信を待っている自動印刷は終了時刻まで印刷済みとする
+            foreach (DPfPrintEntry entry in mExecAutoPeArray) entry.PrintTime = DateTime.Now;
+
+            try
+            {
+                OleDbConnection cnn = DSystemStatus.Instance.ADOConnectUserMDB();
+                if (cnn == null)
+                {
+                    return;
+                }
+
+                OleDbCommand cmd = cnn.CreateCommand();
+                cmd.CommandText = "UPDATE PRINT_ENTRY SET print_time = ?, print_flag = ? WHERE regist_num = ?";
+                foreach (DPfPrintEntry entry in mPrintEntryArray)
+                {
+                    if (entry.AutoFlag != 1) continue;
+                    cmd.Parameters.Clear();
+                    cmd.Parameters.AddWithValue("print_time", entry.PrintTime == DateTime.MinValue ? (object)DBNull.Value : entry.PrintTime);
+                    cmd.Parameters.AddWithValue("print_flag", Convert.ToInt16(entry.PrintFlag));
+                    cmd.Parameters.AddWithValue("regist_num", Convert.ToInt16(entry.RegistNum));
+                    cmd.ExecuteNonQuery();
+                }
+                cnn.Close();
+            }
+            catch
+            {
+                MessageBox.Show(MES_ERR_DB_WRITEENTRY, MES_ERR_DB_TITLE);
+            }
+        }
+
+        /// <summary>
+        /// 詳細情報のパラメータを1行書き込む
+        /// </summary>
+        private void InsertDetailParam(OleDbCommand cmd, DPfPrintEntry entry, DPfPrintDetailEntry detail, string paramName, string item)
+        {
+            cmd.CommandText = "INSERT INTO PRINT_DETAIL_ENTRY (regist_num, regist_contents_num, param_name, item) VALUES (?, ?, ?, ?)";
+            cmd.Parameters.Clear();
+            cmd.Parameters.AddWithValue("regist_num", Convert.ToInt16(entry.RegistNum));
+            cmd.Parameters.AddWithValue("regist_contents_num", Convert.ToInt16(detail.RegistNum));
+            cmd.Parameters.AddWithValue("param_name", paramName);
+            cmd.Parameters.AddWithValue("item", item == null ? (object)DBNull.Value : item);
+            cmd.ExecuteNonQuery();
+        }
+
+        #endregion
+
+        #region "印刷関連"
+
+        private void InitializeComponent()
+        {
+            this.Name = "DPfPrintManager";
+            this.Text = "DPfPrintManager";
+        }
+
+        /// <summary>
+        /// メイン画面を取得する（無い時はnull）
+        /// </summary>
+        private DPfMainView GetMainView()
+        {
+            foreach (DView v in DViewContainer.Instance)
+            {
+                if (v is DPfMainView) return (DPfMainView)v;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// 印刷中のエントリから画面を含むものを探す
+        /// </summary>
+        private DPfPrintEntry FindExecEntry(DView view)
+        {
+            ArrayList peArray = new ArrayList(mExecAutoPeArray);
+            if (mExecPe != null) peArray.Insert(0, mExecPe);
+            foreach (DPfPrintEntry pe in peArray)
+            {
+                foreach (DPfPrintDetailEntry de in pe.Detail)
+                {
+                    if (de.PrintView != null && de.PrintView == view) return pe;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// 印刷内容の非表示画面をFormStatusから作成する
+        /// </summary>
+        private DView CreateDetailView(DPfPrintDetailEntry de, DateTime dt, PrintType type, DPfMainView main)
+        {
+            // 当日は最新データ、過去はデータ日付で印刷する
+            bool realMode = (dt.Date == DSystemStatus.Instance.DGToday.Date);
+            DView view = null;
+
+            switch (de.ContentsType)
+            {
+                case (int)ContentsNo.PriceList:
+                case (int)ContentsNo.Option:
+                    DPfPLFormStatus plFs = CreatePLFormStatus(de);
+                    plFs.RealMode = realMode;
+                    plFs.PastDate = realMode ? "" : dt.ToString("yyyyMMdd");
+                    view = plFs.CreateView(main);
+                    // 限月の値(1～6)を限月コンボのインデックスにする
+                    if (view is DPfPLOptionView) ((DPfPLOptionView)view).PrintContractIndex = Convert.ToInt32(de.Contract) - 1;
+                    break;
+                case (int)ContentsNo.Chart:
+                    DPfChartNormalFormStatus chFs = new DPfChartNormalFormStatus(de.RequestCode, de.DispName, de.TradeType, de.Contract, de.ContractType, new DChartInterface(), DConstFormStatus.DI_TYPE.MDI, DConstFormStatus.VIEW_TYPE.HIDE);
+                    chFs.FourPriceType = (DConstChartParameter.FOUR_PRICE_TYPE)de.FourPriceType;
+                    chFs.RealMode = realMode;
+                    if (!realMode)
+                    {
+                        chFs.DisplayPriodMode = true;
+                        chFs.DisplayPriodEnd = dt.ToString("yyyy/MM/dd");
+                    }
+                    view = chFs.CreateView(main);
+                    break;
+                case (int)ContentsNo.News:
+                    DPfNSikyoFormStatus nFs = new DPfNSikyoFormStatus(de.RequestCode, de.DispName, DConstFormStatus.DI_TYPE.MDI, DConstFormStatus.VIEW_TYPE.HIDE);
+                    view = nFs.CreateView(main);
+                    if (view is DPfNewsView)
+                    {
+                        ((DPfNewsView)view).PrintAutoFlg = (type != PrintType.Manyual);
+                        if (!realMode) ((DPfNewsView)view).ReceiveDate = dt;
+                    }
+                    break;
+            }
+            return view;
+        }
+
+        /// <summary>
+        /// 取引種別から相場表のFormStatusを作成する
+        /// </summary>
+        private DPfPLFormStatus CreatePLFormStatus(DPfPrintDetailEntry de)
+        {
+            string code = de.RequestCode;
+            string name = de.DispName;
+            DConstFormStatus.DI_TYPE di = DConstFormStatus.DI_TYPE.MDI;
+            DConstFormStatus.VIEW_TYPE vt = DConstFormStatus.VIEW_TYPE.HIDE;
+
+            switch (new DTradeType(de.TradeType).TradeType)
+            {
+                case DTradeType.TRADE_TYPE.KAIGAI:
+                    if (de.Unit != null && de.Unit != "") name = name + " (" + de.Unit + ")";
+                    return new DPfPLKaigaiFormStatus(code, name, di, vt);
+                case DTradeType.TRADE_TYPE.ITAYOSE:
+                    return new DPfPLItayoseFormStatus(code, name, di, vt);
+                case DTradeType.TRADE_TYPE.OPTION:
+                    return new DPfPLOptionFormStatus(code, name, di, vt);
+                case DTradeType.TRADE_TYPE.GENBUTU:
+                case DTradeType.TRADE_TYPE.GENBUTUREAL:
+                case DTradeType.TRADE_TYPE.GENBUTUITA:
+                case DTradeType.TRADE_TYPE.GENBUTUITAREAL:
+                case DTradeType.TRADE_TYPE.GENBUTU_CLICK_REAL:
+                    return new DPfPLGenbutsuFormStatus(code, name, di, vt);
+                case DTradeType.TRADE_TYPE.GENBUTU_KAIGAI:
+                case DTradeType.TRADE_TYPE.GENBUTU_KAIGAI_REAL:
+                case DTradeType.TRADE_TYPE.GENBUTU_KAIGAI_ITA:
+                case DTradeType.TRADE_TYPE.GENBUTU_KAIGAI_ITA_REAL:
+                    return new DPfPLGenbutsuKaigaiFormStatus(code, name, di, vt);
+                case DTradeType.TRADE_TYPE.YEN:
+                case DTradeType.TRADE_TYPE.YENREAL:
+                case DTradeType.TRADE_TYPE.NYYEN:
+                case DTradeType.TRADE_TYPE.NYYENREAL:
+                    return new DPfPLYenFormStatus(code, name, di, vt);
+                case DTradeType.TRADE_TYPE.INDEX:
+                case DTradeType.TRADE_TYPE.INDEXREAL:
+                    return new DPfPLNikkeiAverageFormStatus(code, name, di, vt);
+                default:
+                    return new DPfPLZarabaFormStatus(code, name, di, vt);
+            }
+        }
+
+        /// <summary>
+        /// エントリの非表示画面を閉じる
+        /// </summary>
+        private void CloseHiddenView(DPfPrintEntry pe)
+        {
+            DPfMainView main = GetMainView();
+            foreach (DPfPrintDetailEntry de in pe.Detail)
+            {
+                DView view = de.PrintView;
+                de.PrintView = null;
+                if (view == null || view.IsDisposed) continue;
+                // 画面の更新処理中に呼ばれるため、閉じるのは処理が戻ってから
+                if (main != null && main.IsHandleCreated)
+                    main.BeginInvoke(new MethodInvoker(view.Close));
+                else
+                    view.Close();
+            }
+        }
+
+        /// <summary>
+        /// エントリの画面を1つの印刷ドキュメントで印刷する（手動のプレビュー指定時はプレビュー）
+        /// </summary>
+        private void PrintEntryExec(DPfPrintEntry pe)
+        {
+            bool manual = (pe.PrintType == PrintType.Manyual);
+            bool previewFlg = manual && pe.PreviewFlg;
+            DPfMainView main = GetMainView();
+            DPrintSettings ps = CreatePrintSettings();
+            PrintPreviewDialog dialog = new PrintPreviewDialog();
+            DPrintDocumentEx pd;
+
+            if (previewFlg)
+            {
+                if (main != null) dialog.Icon = (Icon)main.Icon.Clone();
+                pd = new DPrintDocumentEx(ps, dialog);
+            }
+            else
+            {
+                pd = new DPrintDocumentEx(ps);
+            }
+            if (main != null)
+            {
+                pd.PrinterSettings = main.PrinterSettings;
+                pd.DefaultPageSettings = main.PageSettings;
+            }
+            pd.PrinterSettings.Collate = true;
+
+            // 自動印刷はダイアログを出さずにプリンタへ出力する
+            if (manual)
+            {
+                PrintDialog printDlg = new PrintDialog();
+                printDlg.Document = pd;
+                if (printDlg.ShowDialog() == DialogResult.Cancel) return;
+            }
+
+            pd.PluralMode = false;
+            pd.DocumentName = pe.PrintEntryName;
+            // ヘッダに最大ページ数を表示する
+            pd.GetMaxPageMode = true;
+            DPrintSettings.SetExColorMode(pd);
+            foreach (DPfPrintDetailEntry de in pe.Detail)
+            {
+                if (de.PrintView is IPrintable) pd.Add((IPrintable)de.PrintView);
+            }
+            pe.PrintEx = pd;
+
+            if (previewFlg)
+            {
+                dialog.Document = pd;
+                dialog.Height = 600;
+                dialog.Width = 700;
+                dialog.StartPosition = FormStartPosition.CenterScreen;
+                dialog.ShowInTaskbar = true;
+                dialog.ShowDialog();
+            }
+            else
+            {
+                pd.Print();
+            }
+        }
+
+        /// <summary>
+        /// 印刷の共通設定を作成する
+        /// </summary>
+        private DPrintSettings CreatePrintSettings()
+        {
+            DPrintSettings printSettings = new DPrintSettings();
+
+            printSettings.Header = DPrintSettings.GetHeaderStr();
+            printSettings.HeaderMargin = 20;
+            printSettings.HeaderLayout = DPrintSettings.GetHeaderLayout();
+            printSettings.Footer = DPrintSettings.GetFooterStr();
+            printSettings.FooterMargin = 20;
+            printSettings.FooterLayout = DPrintSettings.GetFooterLayout();
+            printSettings.SectionMargin = 25;
+            printSettings.HeaderFont = new Font(PRINT_FONT, 12);
+            printSettings.HeaderPageCountFont = new Font(PRINT_FONT, 10);
+            printSettings.HeaderDateTimeFont = new Font(PRINT_FONT, 10);
+            printSettings.FooterFont = new Font(PRINT_FONT, 10);
+            printSettings.BodyFont = new Font(PRINT_FONT, 10);
+            printSettings.SubHeaderFont = new Font(PRINT_FONT, 10);
+            printSettings.RowHeaderFont = new Font(PRINT_FONT, 10);
+            printSettings.PrtColorMode = DPrintSettings.GetPrintColorMode();
+
+            return printSettings;
+        }
+
+        /// <summary>
+        /// 表示内容のユーザーレベルチェック（登録設定画面と同じ判定）
+        /// </summary>
+        private bool ChkUserLevel(int contentsType)
+        {
+            return DPfPrintEntrySetView.ChkUserLevel(contentsType);
+        }
+
+        /// <summary>
+        /// DBの線種の値をチャートの線種にする
+        /// </summary>
+        private DConstChartParameter.CONTRACT_TYPE ContractTypeSelect(short value)
+        {
+            switch ((ContractType)value)
+            {
+                case ContractType.Far:
+                    return DConstChartParameter.CONTRACT_TYPE.FAR;
+                case ContractType.Designate:
+                    return DConstChartParameter.CONTRACT_TYPE.DESIGNATE;
+                case ContractType.All:
+                    return DConstChartParameter.CONTRACT_TYPE.ALL;
+                default:
+                    return DConstChartParameter.CONTRACT_TYPE.NEAR;
             }
         }
 

@@ -17,6 +17,8 @@ namespace Dorriren.Profit
 	{
 		//定数
 		protected const string CLOSE_KEHAI = "****";
+		///<summary>一覧の気配の列（売気配=BID、買気配=ASK）</summary>
+		public enum COL { BID = 5, ASK = 6 }
 
 		#region フィールド
 		///<summary>スナップショット項目のリストを保持します。</summary>
