@@ -266,10 +266,10 @@ namespace Dorriren.Profit
 			}
 
 			// アラート線: 見本の値幅の上下
-			A_type[0] = (int)DConstChartParameter.ALERT_TYPE.UPPER;
-			A_type[1] = (int)DConstChartParameter.ALERT_TYPE.LOWER;
-			A_mode[0] = 1;
-			A_mode[1] = 1;
+			A_type[0] = (int)DConstChartParameter.ALERT_TYPE.OVER;
+			A_type[1] = (int)DConstChartParameter.ALERT_TYPE.UNDER;
+			A_mode[0] = (int)DConstChartParameter.ALERT_MODE.DISPLAY;
+			A_mode[1] = (int)DConstChartParameter.ALERT_MODE.DISPLAY;
 			A_price[0] = 1150;
 			A_price[1] = 950;
 		}
