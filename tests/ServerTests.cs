@@ -80,6 +80,28 @@ namespace Tests
 			}
 		}
 
+		/// <summary>
+		/// The fields of a price record (DPLCreator layout) by "sub-index/field id".
+		/// </summary>
+		private static System.Collections.Generic.Dictionary<string, string> Fields(byte[] rec)
+		{
+			int pos = 2;
+			Func<string> str = () => { int end = Array.IndexOf(rec, (byte)0, pos); string v = Encoding.ASCII.GetString(rec, pos, end - pos); pos = end + 1; return v; };
+			Func<int> i16 = () => { pos += 2; return BitConverter.ToInt16(rec, pos - 2); };
+			System.Collections.Generic.Dictionary<string, string> fields = new System.Collections.Generic.Dictionary<string, string>();
+			str();
+			for (int g = i16(); g > 0; g--)
+			{
+				int sub = i16();
+				for (int f = i16(); f > 0; f--)
+				{
+					string key = sub + "/" + i16();
+					fields[key] = str();
+				}
+			}
+			return fields;
+		}
+
 		[Fact]
 		public void LoginAnswersOK2ForAnAccountAndNGForAWrongPassword()
 		{
@@ -154,6 +176,27 @@ namespace Tests
 			byte[] none = Next(ns, 18, 21);
 			Assert.Equal(21, BitConverter.ToUInt16(none, 0));
 			Assert.Equal("NONE\0", Encoding.ASCII.GetString(none, 2, 5));
+		}
+
+		[Fact]
+		public void PastPriceSendsTheBusinessDayBeforeOrAfterTheDateByPlGetType()
+		{
+			// 2026/10/05 is a Monday, 2026/10/02 the Friday before it
+			NetworkStream ns = Connect("GET /\ncommand: PastPrice\nstockcode: GOLD\ntargetdate: 20261005\nplgettype: 0\n\n");
+			Assert.Equal("20261002", Fields(Next(ns, 4465))["1/5"]);
+			ns = Connect("GET /\ncommand: PastPrice\nstockcode: GOLD\ntargetdate: 20261002\nplgettype: 2\n\n");
+			Assert.Equal("20261005", Fields(Next(ns, 4465))["1/5"]);
+		}
+
+		[Fact]
+		public void ACallAuctionCodeGetsItsPricesAndVolumesPerSession()
+		{
+			// CORN's boards (market.txt) traded 690 and 149 lots by 09:00, the first session
+			NetworkStream ns = Connect("GET /\ncommand: Price-Start\nstockcode: CORN\n\n");
+			System.Collections.Generic.Dictionary<string, string> fields = Fields(Next(ns, 18));
+			Assert.Equal("32860", fields["1/16"]);
+			Assert.Equal("839", fields["0/1613"]);
+			Assert.False(fields.ContainsKey("0/1713"));
 		}
 	}
 }

@@ -657,7 +657,8 @@ namespace StubServer {
 		/// <summary>
 		/// The price fields of one contract month today: date, time, month, base (previous
 		/// close), then when it has traded: open, high, low (each behind its empty sign code),
-		/// current price, change and volume.
+		/// current price (not for a call-auction code, whose model reads 15/16 as its first
+		/// session: see AddSessions), change and volume.
 		/// </summary>
 		private static Records.Group PriceGroup(Stock s, int index, int month, Board b, DateTime now) {
 			Records.Group g = new Records.Group(index);
@@ -670,7 +671,7 @@ namespace StubServer {
 				g.Add(24, "").Add(25, Price(s, b.Open));
 				g.Add(28, "").Add(29, Price(s, b.High));
 				g.Add(30, "").Add(31, Price(s, b.Low));
-				g.Add(15, "").Add(16, Price(s, b.Last));
+				if (!s.Itayose) g.Add(15, "").Add(16, Price(s, b.Last));
 				g.Add(17, Price(s, b.Change));
 				g.Add(20, Count(b.Volume));
 			}
@@ -696,6 +697,7 @@ namespace StubServer {
 					stock.Boards.TryGetValue(months[i], out b);
 					groups.Add(PriceGroup(stock, i + 1, months[i], b, now));
 				}
+				AddSessions(stock, now.Date, DateTime.MinValue, groups);
 			}
 			Send(Records.Fields(Records.PRICE_REFRESH, code, groups));
 			Subscription sub = new Subscription();
@@ -707,13 +709,20 @@ namespace StubServer {
 
 		/// <summary>
 		/// PastPrice: the day's bar of each month listed that day (date, month, base, open, high,
-		/// low, close, change, volume); a record with no group when the day has none.
+		/// low, close, change, volume); a record with no group when the day has none. The day is
+		/// targetdate (plgettype 1 or empty), or the business day before it (0) or after it (2):
+		/// the nearest day on which a month of the code has a bar.
 		/// </summary>
 		private void PastPrice(Dictionary<string, string> req) {
 			string code = Get(req, "stockcode").Trim();
 			DateTime day = ParseDay(Get(req, "targetdate"));
 			Stock stock = mServer.Data.Find(code);
 			List<Records.Group> groups = new List<Records.Group>();
+			string getType = Get(req, "plgettype").Trim();
+			if (stock != null && (getType == "0" || getType == "2")) {
+				List<DateTime> days = stock.Months.SelectMany(m => mServer.Data.DailyBars(stock, m)).Select(b => b.Time.Date).ToList();
+				day = getType == "0" ? days.Where(d => d < day).DefaultIfEmpty().Max() : days.Where(d => d > day).DefaultIfEmpty().Min();
+			}
 			if (stock != null) {
 				List<int> months = LiveMonths(stock, day);
 				for (int i = 0; i < months.Count; i++) {
@@ -733,8 +742,75 @@ namespace StubServer {
 					g.Add(20, Count(bar.Volume));
 					groups.Add(g);
 				}
+				AddSessions(stock, day, DateTime.MinValue, groups);
 			}
 			Send(Records.Fields(Records.PAST_PRICE, code, groups));
+		}
+
+		/// <summary>
+		/// Start hours of the six sessions (節) of a call-auction day, morning 1-3 and afternoon
+		/// 1-3; a trade belongs to the last session begun at its time (an earlier one to the first).
+		/// </summary>
+		private static readonly int[] SessionHours = { 9, 10, 11, 13, 14, 15 };
+
+		private static int Session(DateTime t) {
+			int k = 0;
+			while (k + 1 < SessionHours.Length && t.Hour >= SessionHours[k + 1]) k++;
+			return k;
+		}
+
+		/// <summary>
+		/// The trades of one month on a day: its ticks, or else the day's bar as one trade at
+		/// its close in the last session.
+		/// </summary>
+		private List<Tick> DayTrades(Stock s, int month, DateTime day) {
+			List<Tick> trades = mServer.Data.Ticks(s, month).Where(t => t.Time.Date == day).ToList();
+			Bar bar = mServer.Data.DailyBars(s, month).FirstOrDefault(b => b.Time.Date == day);
+			if (trades.Count == 0 && bar != null) {
+				Tick t = new Tick();
+				t.Time = day.AddHours(SessionHours[SessionHours.Length - 1]);
+				t.Price = bar.Close;
+				t.Volume = bar.Volume;
+				trades.Add(t);
+			}
+			return trades;
+		}
+
+		/// <summary>
+		/// For a call-auction code, the session fields its model reads (the ids of the first
+		/// session plus 100 per session): to each month's group (sub-index = row of the months
+		/// listed on the day) per session traded its date, time, month and price (behind its
+		/// empty sign code) and the month's volume of the day (2313); and in front a group of
+		/// all months (sub-index 0) with each session's volume (1613 plus 100 per session).
+		/// Only the sessions with a trade after since are sent (MinValue: all).
+		/// </summary>
+		private void AddSessions(Stock s, DateTime day, DateTime since, List<Records.Group> groups) {
+			if (!s.Itayose) return;
+			List<int> months = LiveMonths(s, day);
+			double[] volumes = new double[SessionHours.Length];
+			bool[] fresh = new bool[SessionHours.Length];
+			for (int i = 0; i < months.Count; i++) {
+				List<Tick> trades = DayTrades(s, months[i], day);
+				Records.Group g = groups.FirstOrDefault(x => x.SubIndex == i + 1);
+				for (int k = 0; k < SessionHours.Length; k++) {
+					List<Tick> session = trades.Where(t => Session(t.Time) == k).ToList();
+					if (session.Count == 0) continue;
+					volumes[k] += session.Sum(t => t.Volume);
+					Tick last = session[session.Count - 1];
+					if (last.Time <= since) continue;
+					fresh[k] = true;
+					if (g != null) {
+						g.Add(k * 100 + 5, day.ToString("yyyyMMdd", Inv)).Add(k * 100 + 6, last.Time.ToString("HHmmss", Inv)).Add(k * 100 + 10, months[i].ToString(Inv));
+						g.Add(k * 100 + 15, "").Add(k * 100 + 16, Price(s, last.Price));
+					}
+				}
+				if (g != null && trades.Any(t => t.Time > since)) g.Add(2313, Count(trades.Sum(t => t.Volume)));
+			}
+			Records.Group all = new Records.Group(0);
+			for (int k = 0; k < SessionHours.Length; k++) {
+				if (fresh[k]) all.Add(k * 100 + 1613, Count(volumes[k]));
+			}
+			if (all.Fields.Count > 0) groups.Insert(0, all);
 		}
 
 		/// <summary>
@@ -876,6 +952,7 @@ namespace StubServer {
 						lock (data) {
 							List<Records.Group> groups = new List<Records.Group>();
 							groups.Add(s.Command == "price-start" ? PriceGroup(m.Key, index, m.Value.Month, m.Value, now) : KehaiGroup(m.Key, index, m.Value));
+							if (s.Command == "price-start") AddSessions(m.Key, now.Date, since, groups);
 							frames.Add(Records.Fields(s.Type, s.Code, groups));
 						}
 					}

@@ -66,6 +66,8 @@ namespace StubServer {
 		public int Decimals;
 		public double TickWidth;
 		public int Magnification;
+		/// <summary>Traded by call auction in sessions (板寄せ) rather than continuously.</summary>
+		public bool Itayose;
 		public List<int> Months = new List<int>();
 		public Dictionary<int, Board> Boards = new Dictionary<int, Board>();
 		public Dictionary<int, List<Bar>> Bars = new Dictionary<int, List<Bar>>();
@@ -127,6 +129,7 @@ namespace StubServer {
 							s.TickWidth = Num(f[3]);
 							s.Magnification = Int(f[4]);
 							s.Months = f[5].Split(',').Select(Int).OrderBy(m => m).ToList();
+							s.Itayose = f.Length > 6 && f[6] == "itayose";
 							s.Walk = new Random(s.Code.Aggregate(17, (h, c) => h * 31 + c));
 							data.Stocks[s.Code] = s;
 							break;
@@ -209,6 +212,16 @@ namespace StubServer {
 			}
 			foreach (Stock s in data.Stocks.Values) {
 				foreach (List<Bar> bars in s.Bars.Values) bars.Sort((a, b) => a.Time.CompareTo(b.Time));
+				// What a board has traded by its time counts as one trade then, unless the file has that day's ticks.
+				foreach (Board b in s.Boards.Values) {
+					List<Tick> ticks = ListOf(s.Ticks, b.Month);
+					if (b.Volume <= 0 || ticks.Any(t => t.Time.Date == b.Time.Date)) continue;
+					Tick first = new Tick();
+					first.Time = b.Time;
+					first.Price = b.Last;
+					first.Volume = first.TotalVolume = b.Volume;
+					ticks.Add(first);
+				}
 			}
 			return data;
 		}
