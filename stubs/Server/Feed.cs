@@ -353,6 +353,8 @@ namespace StubServer {
 			int offset = print ? Records.NEWS_PRINT_OFFSET : 0;
 			string code = Get(req, "newssearchcode");
 			DateTime date = Records.ParseTime(Get(req, "newssearchdate"));
+			// real mode sends the minimum date (year 1, which does not parse): today's headlines
+			if (date == DateTime.MinValue) date = now.Date;
 			List<NewsItem> items = mServer.Data.NewsOf(code).Where(n => n.Time.Date == date.Date && n.Time <= now).ToList();
 			if (items.Count == 0) {
 				Send(Records.NewsNone(Records.NEWS_REFRESH_NONE + offset, code, now, date));
