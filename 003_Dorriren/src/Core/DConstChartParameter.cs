@@ -29,6 +29,55 @@ namespace Dorriren.Core {
         public const string REQ_PRICE_TYPE_1DAY = "1-Day";
         public const string REQ_PRICE_TYPE_1WEEK = "1-Week";
         public const string REQ_PRICE_TYPE_1MONTH = "1-Month";
+        /// <summary>
+        /// チャート種別(short)。switch のラベルに使う。値は VIEW_TYPE と同じ
+        /// (ChartTypeToDLID の対応から)。差チャートは VIEW_TYPE の差チャートビットと MASK_SAYA の系列ビット。
+        /// </summary>
+        public const short cNONE = 0;
+        public const short cCANDLE = 1;
+        public const short cLINE = 2;
+        public const short cSETSU = 3;
+        public const short cAVERAGE = 4;
+        public const short cSMA = 5;
+        public const short cICHIMOKU = 6;
+        public const short cBOLLINGER = 7;
+        public const short cENVELOP = 8;
+        public const short cSAR = 9;
+        public const short cVOLDIST = 10;
+        public const short cRSI = 11;
+        public const short cMOVINGAVE = 12;
+        public const short cSTOCHASTICS = 13;
+        public const short cSLOWSTOC = 14;
+        public const short cRCI = 15;
+        public const short cMADIF = 16;
+        public const short cMACD = 17;
+        public const short cEXMOVING = 18;
+        public const short cOBV = 19;
+        public const short cVOLUME_ORIGI = 20;
+        public const short cBUYPOWER = 21;
+        public const short cGOOTONRATIO = 22;
+        public const short cSELFHOLD = 23;
+        public const short cSELFHOLDRATIO = 24;
+        public const short cPANDF_SU = 25;
+        public const short cPANDF_PER = 26;
+        public const short cNEWPRICE = 27;
+        public const short cMOVINGAVE2 = 28;
+        public const short cSEASONTREND1 = 29;
+        public const short TRENDLINE = 30;
+        public const short DATE = 31;
+        public const short VIEWCHART = 32;
+        public const short cESMA = 34;
+        public const short cTENKAWA = 58;
+        public const short cTENKAWA2 = 59;
+        public const short cSMA_HL2 = 63;
+        public const short cSAYA_CANDLE = 257;
+        public const short cSAME_CANDLE1 = 513;
+        public const short cSAME_LINE = 514;
+        public const short cTWO_CANDLE1 = 1025;
+        public const short cSAME_BAR = 2049;
+        public const short cSAME_CANDLE2 = 16897;
+        /// <summary>指標(インジケータ部)に置いた表示種別に足す値</summary>
+        public const short INDICATOR_KIND = 0x2000;
         #endregion
         #region 列挙型
         /// <summary>
@@ -55,6 +104,11 @@ namespace Dorriren.Core {
             FAR				= 1,     // 限月＋１
             DESIGNATE		= 2,     // 指定限月
             ALL				= 3      // 全限月
+            ,OLD			= NEAR,  // 期近つなぎ
+            LATE			= FAR,   // 先限つなぎ
+            NEAR_TOTAL		= NEAR,  // 期近つなぎ
+            NEXT_TOTAL		= FAR,   // 先限つなぎ
+            NONE			= -1     // 未選択
         }
         /// <summary>
         /// 描画ロジックIDを定義
@@ -178,6 +232,13 @@ namespace Dorriren.Core {
             /// Ends the chain at 126; a new member added after it continues the sequence at 127.
             /// </summary>
             DLID_SMA_HL2 = DLID_GRID_SELFSALEBUYBALANCE + 1 //        126 SMA-HL2
+            ,DLID_ESMA1 = 94,
+            DLID_ESMA2 = 95,
+            DLID_GRID_APPENDIX = 96,
+            DLID_MASTER = 97,
+            DLID_MASTER2 = 98,
+            DLID_HANDLE_RESIZE = 99,
+            DLID_TRENDLINE1_STOP = 100
         };
         /// <summary>
         /// 表示する足種を定義
@@ -190,6 +251,7 @@ namespace Dorriren.Core {
             TICK     = 10,  // ティック
             MIN1     = 20,  // 1分足
             MIN5     = 30,  // 5分足
+            FIVE_M   = MIN5, // 5分足(これより短い足は期間指定で一覧取得)
             MIN10    = 40,  // 10分足
             MIN15    = 50,  // 15分足
             MIN30    = 60,  // 30分足
@@ -254,6 +316,8 @@ namespace Dorriren.Core {
             /// </summary>
             SAME   = 512, // 差チャート1 (同チャート)
             THREE   = 16384 //3チャートの差
+            ,MASK_NSAYA_SAME_BAR3    = THREE | SAME | CANDLE_1 | CANDLE_2 | CANDLE_3,
+            MASK_NSAYA_SAME_CANDLE3 = THREE | SAME | CANDLE_1 | LINE_2 | LINE_3
         }
         /// <summary>
         /// セクションを定義
@@ -281,6 +345,10 @@ namespace Dorriren.Core {
             SEASON_TREND6 = 38,
             CHARTTHREE  = 8,
             MAX_MIN_DATE_VIEW =9
+            ,PLUS      = CHARTPLUS,
+            SUB1       = INDICATOR1,
+            SUB2_1     = INDICATOR2,
+            ASHI3      = INDICATOR1
         }
         /// <summary>
         /// 表示種別を定義
@@ -378,11 +446,88 @@ namespace Dorriren.Core {
             SAYA_THREE_SAMEVIEW   = 16896,
             SAYA_LINE_RATIO          = 4096,
             SAYA_LINE_RATIO_100      = 8192
+            ,LIFE_BAR = LIFEBAR,
+            DEFINE_PRICE_CHANGE = PANDF_PRICE,
+            DEFINE_PRICE_RATIO_CHANGE = PANDF_RATIO,
+            NONTIME_TICK = NEWPRICE,
+            INVESTOR_CONTRACT = BUYPOWER,
+            INVESTOR_BUY_AND_SELL = SELFHOLD,
+            BUY_OR_SELL = SELFHOLDRATIO,
+            NEW_SAYA_CANDLE = 257,
+            NEW_SAYA_LINE = 258,
+            NEW_SAYA_AVERAGE = 260,
+            NEW_SAYA_SAME_CANDLE = 513,
+            NEW_SAYA_SAME_CANDLE2 = 528,
+            NEW_SAYA_SAME_CANDLE3 = 576,
+            NEW_SAYA_SAME_LINE = 514,
+            NEW_SAYA_SAME_LINE2 = 544,
+            NEW_SAYA_SAME_LINE3 = 640,
+            NEW_SAYA_TWO = 1025,
+            NEW_SAYA_TWO2 = 1026,
+            NEW_SAYA_THREE_CANDLE = 16897,
+            NEW_SAYA_THREE_LINE = 16898,
+            SAYA_LINE = 257,
+            SAYA_AVERAGE = 258,
+            SAYA_SAME = 512,
+            SAYA_LINE_SAME = 513,
+            SAYA_SAME_LINE = 514,
+            SAYA_CANDLE_SAME = 515,
+            SAYA_THREE_CANDLE = 16896,
+            SAYA_THREE_LINE = 16897,
+            SAYA_SAME_K = 513,
+            SAYA_SAME_CANDLE = 2049,
+            FOUR_PRICE_BAR = 2049,
+            FOUR_PRICE_AREA = 2050,
+            FOUR_PRICE_MinuteBar = 1025,
+            FOUR_PRICE_MinuteArea = 1026
 
         }
         /// <summary>
         /// 値付けモードの区分を定義
         /// </summary>
+        /// <summary>
+        /// チャート種別(VIEW_TYPE の値を比較に使う)
+        /// </summary>
+        public static class CHART_TYPE
+        {
+            public const VIEW_TYPE NONE = VIEW_TYPE.NONE;
+            /// <summary>建玉系(開示系)の指標の先頭。これ以上は建玉データを要求する</summary>
+            public const VIEW_TYPE KAIJIKEI = VIEW_TYPE.INVESTOR_CONTRACT;
+        }
+        /// <summary>
+        /// 取引区分(チャートインターフェースの取引区分で比較する)
+        /// </summary>
+        public static class TRADE_TYPE
+        {
+            /// <summary>板寄せ(節足がある)</summary>
+            public const Dorriren.Profit.DChartInterface.TRADE_TYPE FUTURE = Dorriren.Profit.DChartInterface.TRADE_TYPE.ITAYOSE;
+            /// <summary>板寄せ(ItayoseFlag を立てる)</summary>
+            public const Dorriren.Profit.DChartInterface.TRADE_TYPE TOTAL = Dorriren.Profit.DChartInterface.TRADE_TYPE.ITAYOSE;
+        }
+        /// <summary>
+        /// 新値足チャートの線の番号(SetLineColor の線番号)
+        /// </summary>
+        public enum LINE_TYPE : short {
+            NEWPRICE    = 0,
+            AVIRAGE1    = 1,
+            AVIRAGE2    = 2,
+            AVIRAGE3    = 3,
+            ALERT_LINE2 = 4,
+            ALERT_LINE3 = 5
+        }
+        /// <summary>
+        /// テクニカルパラメータの種類(PutTechnicalParameter の第1引数)
+        /// </summary>
+        public enum TYPE : short {
+            BAR     = VIEW_TYPE.BAR,
+            TENKAWA = VIEW_TYPE.TENKAWA_LINE
+        }
+        /// <summary>
+        /// テクニカルパラメータのスタイル(PutTechnicalParameter の第2引数)
+        /// </summary>
+        public enum STYLE : short {
+            NONE = 0
+        }
         public enum VSCROLL_MODE : int {
             PARAMETER = 0,   // パラメータ基準
             PRICE     = 1    // 現実の値段基準

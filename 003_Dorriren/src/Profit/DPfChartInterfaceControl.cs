@@ -1308,7 +1308,7 @@ namespace Dorriren.Profit
 		
 			//tick in TSE 11 111
 		
-			if(SearchCode.Substring(0,5) == "4GTS1" || SearchCode == "3TSE11")
+			if(SearchCode.StartsWith("4GTS1") || SearchCode == "3TSE11")
 				FindAshiComboBoxItem(DConstChartParameter.FOUR_PRICE_TYPE.TICK).Enabled = false;
 
 		}

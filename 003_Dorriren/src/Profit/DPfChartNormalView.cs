@@ -167,6 +167,14 @@ namespace Dorriren.Profit
 
         }
 
+        /// <summary>
+        /// 分割損益ラインの表示削除通知。分割損益ラインを表示する画面はこのクライアントに無く、
+        /// チャートにも分割損益ラインは引かれていないので、消すものは無い。
+        /// </summary>
+        private void ReferenceLineShowFormExit(string stockCode, string contractMonth, string contractType)
+        {
+        }
+
         #region リクエスト系処理
 
 

@@ -85,10 +85,10 @@ namespace Dorriren.Profit
 
                     {
                         // Indicator
-                        IndicatorColorChange((short)pfstatus.IndicatorParameter1.ChartType, setupcolor);
+                        IndicatorColorChange(pfstatus.IndicatorParameter1.ChartType, setupcolor);
                         // Both indicator slots are applied. The two slots can hold the same
                         // indicator type, in which case its colours are sent twice.
-                        IndicatorColorChange((short)pfstatus.IndicatorParameter2.ChartType, setupcolor);
+                        IndicatorColorChange(pfstatus.IndicatorParameter2.ChartType, setupcolor);
                     }
                     break;
                 // Lifebar, point-and-figure, new-price and season-trend charts apply only their
@@ -177,8 +177,8 @@ namespace Dorriren.Profit
                             break;
                     }
                     // Indicator
-                    IndicatorColorChange((short)pfstat.IndicatorParameter1.ChartType, setupcolor);
-                    IndicatorColorChange((short)pfstat.IndicatorParameter2.ChartType, setupcolor);
+                    IndicatorColorChange(pfstat.IndicatorParameter1.ChartType, setupcolor);
+                    IndicatorColorChange(pfstat.IndicatorParameter2.ChartType, setupcolor);
 
                     break;
                 case (short)DConstChartParameter.VIEW_TYPE.SAYA_SAME:

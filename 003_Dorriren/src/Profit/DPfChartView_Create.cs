@@ -25,8 +25,6 @@ namespace Dorriren.Profit
         public DPfChartView(DPfChartFormStatus fstatus, bool hScrollBar, bool vScrollBar, bool fourPriceLabels, string titleName)
             : base(fstatus)
         {
-            InitializeComponent();
-
             this.mTitleName = titleName;
             this.mLastClosingPricePL = "";
             this.mLastClosingPriceCH = "";
@@ -34,7 +32,10 @@ namespace Dorriren.Profit
             this.plBuffer = new ArrayList();
             this.mSetClr = new DSetupColor();
 
+            // The chart, panel and scroll bars exist before InitializeComponent attaches the
+            // SizeChanged handler that lays them out with the labels.
             CreateChartControls(hScrollBar, vScrollBar);
+            InitializeComponent();
             // The labels are laid out by ChangeChartConfigure below.
             this.mFourPriceLabels = fourPriceLabels;
 

@@ -333,7 +333,11 @@ namespace Dorriren.Profit
 		{
 			ShowSelection();
 			if (tab.TabPages[tab.SelectedIndex].Name == "tabChart" && lstCKindCode.SelectedIndex >= 0)
+			{
 				ChartRequest();
+				SetColorChartSmp();
+				SetColorChartPVSmp();
+			}
 		}
 
 		private void lstSKindCode_SelectedIndexChanged(object sender, System.EventArgs e)
