@@ -82,7 +82,7 @@ namespace AutoUpgrade
 			public DAUGCongif(){
 				try{
 					XmlDocument xmldoc = new XmlDocument();
-					xmldoc.Load(Application.StartupPath+"\\AutoUpgrade.config");
+					xmldoc.Load(Application.StartupPath+"\\AutoUpGrade.config");
 					XmlNode node;
 					node = xmldoc.SelectSingleNode("//releaseversion");
 					if(node != null){
@@ -323,7 +323,7 @@ namespace AutoUpgrade
 		/// </summary>
 		private bool IsInTempPath(string fileName){
 			try{
-				string basePath = Path.GetFullPath(mTempPath).TrimEnd('\\') + "\\";
+				string basePath = Path.GetFullPath(mTempPath + "\\");
 				string fullPath = Path.GetFullPath(fileName);
 				return fullPath.Length > basePath.Length
 					&& fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);

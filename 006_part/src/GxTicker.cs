@@ -80,7 +80,7 @@ public class GxTicker
         // Starts the edition's executable from this launcher's own folder with the ticker option;
         // any start failure is swallowed and the launcher exits.
         Process.Start((Application.StartupPath + 
-          "\\" + strMainName),"-Ticker");
+          System.IO.Path.DirectorySeparatorChar + strMainName),"-Ticker");
       }
       catch (Exception e1)
       {
@@ -120,7 +120,8 @@ public class GxTicker
     {
       // Only the first matching process is brought forward; its main window handle is zero when it
       // has no visible main window.
-      SetForegroundWindow( (uint) ((int) p[0].MainWindowHandle));
+      if(Environment.OSVersion.Platform == PlatformID.Win32NT)
+        SetForegroundWindow( (uint) ((int) p[0].MainWindowHandle));
       Mutex wait_ticker = new Mutex(false,MUTEX_NAME_TICKER);
       // If the wait fails, another holder already owns the ticker mutex and this launcher just
       // closes its handle.

@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using AutoUpgrade;
+using Xunit;
+
+namespace Tests
+{
+	// The updater (001) against a listener of this test that answers ver=AUG with one file entry
+	// "releaseIndex,downloadUrl,fileName,execFlag,requiredBytes". The file served is the stand-in server's exe,
+	// which ends at once under another name.
+	public class UpdaterTests
+	{
+		[Fact]
+		public void TheFileEntryIsDownloadedWithItsReleaseIndexRunAndItsExecFlagKept()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			byte[] file = File.ReadAllBytes(typeof(StubServer.Server).Assembly.Location);
+			List<string> requests = new List<string>();
+			HttpListener listener = new HttpListener();
+			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			listener.Start();
+			new Thread(delegate()
+			{
+				try
+				{
+					while (true)
+					{
+						HttpListenerContext ctx = listener.GetContext();
+						lock (requests)
+						{
+							requests.Add(ctx.Request.RawUrl);
+						}
+						byte[] body = ctx.Request.Url.AbsolutePath == "/login"
+							? Encoding.UTF8.GetBytes("OK3\ndefault\n0\n0\nC001\n20250601090000\n20261213090000\noff\n1\n"
+								+ "7,http://127.0.0.1:" + port + "/pkg,setup.exe,1," + file.Length + "\n")
+							: file;
+						ctx.Response.OutputStream.Write(body, 0, body.Length);
+						ctx.Response.Close();
+					}
+				}
+				catch (Exception)
+				{
+				}
+			}) { IsBackground = true }.Start();
+			try
+			{
+				DAutoUpgradeMain.mExecFlag = false;
+				DAutoUpgradeMain form = new DAutoUpgradeMain("user0002", "pass0002", "off", "http://127.0.0.1:" + port + "/login", "");
+				// An error message of the updater waits for a click: after 30 seconds the message boxes are closed.
+				using (new System.Threading.Timer(delegate
+				{
+					foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+					{
+						if (open != form)
+						{
+							open.BeginInvoke(new MethodInvoker(open.Close));
+						}
+					}
+				}, null, 30000, 1000))
+				{
+					Application.Run(form);
+				}
+				Assert.Contains(requests, r => r.StartsWith("/pkg?id=user0002&") && r.EndsWith("&ri=7"));
+				Assert.True(DAutoUpgradeMain.mExecFlag);
+			}
+			finally
+			{
+				listener.Close();
+			}
+		}
+	}
+}
