@@ -18,7 +18,7 @@ CREATE TABLE STOCK_M (stock_code TEXT, chart_flag TEXT, download_flag TEXT, data
 
 INSERT INTO PRICE_MAINTENANCE VALUES (NULL);
 
--- the stocks of user.sql's STOCK_M
-INSERT INTO STOCK_M VALUES ('GOLD', '1', '0', '1', NULL);
+-- the stocks of user.sql's STOCK_M; GOLD starts as a download target, so the chart menus list it
+INSERT INTO STOCK_M VALUES ('GOLD', '1', '1', '1', NULL);
 INSERT INTO STOCK_M VALUES ('PLAT', '1', '0', '1', NULL);
 INSERT INTO STOCK_M VALUES ('CORN', '1', '0', '1', NULL);
