@@ -21,8 +21,8 @@ namespace Tests
 	public class ClientTests : IDisposable
 	{
 		private readonly Server server = new Server();
-		private readonly int httpPort = FreePort();
-		private readonly int feedPort = FreePort();
+		private readonly int httpPort = Ports.Free();
+		private readonly int feedPort = Ports.Free();
 		private readonly string folder = Path.Combine(Path.GetTempPath(), "ClientTests-" + Guid.NewGuid().ToString("N"));
 		private Process client;
 
@@ -47,15 +47,6 @@ namespace Tests
 			}
 			server.Stop();
 			Directory.Delete(folder, true);
-		}
-
-		private static int FreePort()
-		{
-			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint)l.LocalEndpoint).Port;
-			l.Stop();
-			return port;
 		}
 
 		private static string Run(string program, string arguments)

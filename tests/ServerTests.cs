@@ -15,8 +15,8 @@ namespace Tests
 	public class ServerTests : IDisposable
 	{
 		private readonly Server server = new Server();
-		private readonly int httpPort = FreePort();
-		private readonly int feedPort = FreePort();
+		private readonly int httpPort = Ports.Free();
+		private readonly int feedPort = Ports.Free();
 
 		public ServerTests()
 		{
@@ -26,15 +26,6 @@ namespace Tests
 		public void Dispose()
 		{
 			server.Stop();
-		}
-
-		private static int FreePort()
-		{
-			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint)l.LocalEndpoint).Port;
-			l.Stop();
-			return port;
 		}
 
 		private string Login(string query)

@@ -20,10 +20,7 @@ namespace Tests
 		[Fact]
 		public void TheFileEntryIsDownloadedWithItsReleaseIndexRunAndItsExecFlagKept()
 		{
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
+			int port = Ports.Free();
 			byte[] file = File.ReadAllBytes(typeof(StubServer.Server).Assembly.Location);
 			List<string> requests = new List<string>();
 			HttpListener listener = new HttpListener();

@@ -159,6 +159,14 @@ INSERT INTO NEWS_GENRE_M VALUES ('02', '農産物', NULL);
 -- 5 news and 10 market news (news search code)
 INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '2', '201', '貴金属', '0', 0, 1, 1, '0', NULL, 'SS01');
 INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '2', '202', '農産物', '0', 0, 2, 1, '0', NULL, 'SS02');
+-- the snapshot views' context menu (menu_type '1', main_menu_id 2)
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '2', '211', '貴金属', '1', 0, 1, 1, '0', NULL, 'SS01');
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '2', '212', '農産物', '1', 0, 2, 1, '0', NULL, 'SS02');
+-- my portfolio P01 (a snapshot code not in SNAP_SHOT_M opens a portfolio; contract_month -1 = near)
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '2', '203', 'ﾏｲﾎﾟｰﾄﾌｫﾘｵ1', '0', 0, 3, 1, '0', NULL, 'P01');
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '2', '213', 'ﾏｲﾎﾟｰﾄﾌｫﾘｵ1', '1', 0, 3, 1, '0', NULL, 'P01');
+INSERT INTO PORTFOLIO_M VALUES ('P01', 'ﾏｲﾎﾟｰﾄﾌｫﾘｵ1');
+INSERT INTO PORTFOLIO_LIST_M VALUES ('P01', 1, 'GOLD', -1);
 INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '3', '301', '金', '0', 0, 1, 1, '0', NULL, 'GOLD');
 INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '3', '302', '白金', '0', 0, 2, 1, '0', NULL, 'PLAT');
 INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '3', '303', 'とうもろこし', '0', 0, 3, 1, '0', NULL, 'CORN');
@@ -167,9 +175,21 @@ INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '18', '1802', '白金', '0',
 INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '18', '1803', 'とうもろこし', '0', 0, 3, 1, '0', NULL, 'CORN');
 INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '5', '501', '商品ニュース', '0', 0, 1, 1, '0', NULL, 'NEWS01');
 INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '10', '1001', '商品市況', '0', 0, 1, 1, '0', NULL, 'NEWS01');
+-- the news and market views' context menu (menu_type '1'): the items under each root row
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '5', '511', 'ニュース', '1', 0, 1, 1, '0', NULL, NULL);
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '5', '512', '商品ニュース', '1', 0, 1, 2, '511', NULL, 'NEWS01');
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '10', '1011', '市況', '1', 0, 1, 1, '0', NULL, NULL);
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '10', '1012', '商品市況', '1', 0, 1, 2, '1011', NULL, 'NEWS01');
+-- web views: 9 help, 12 convenience, 13 option (search_code = URL_M.url_code; the stand-in server has no such page)
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '9', '901', '操作説明', '0', 0, 1, 1, '0', NULL, 'uhelp');
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '12', '1201', '天気予報', '0', 0, 1, 1, '0', NULL, 'uweather');
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '13', '1301', 'インフォメーション', '0', 0, 1, 1, '0', NULL, 'uinfo');
+INSERT INTO URL_M VALUES ('uhelp', 'http://127.0.0.1:17080/help', NULL);
+INSERT INTO URL_M VALUES ('uweather', 'http://127.0.0.1:17080/weather', NULL);
+INSERT INTO URL_M VALUES ('uinfo', 'http://127.0.0.1:17080/info', NULL);
 
 -- colours (window_code, kind_code, item_code '1'..): price boards ('souba': zaraba, itayose), snapshot,
--- news and market news; DISP_COLOR_M, the user's colours, starts as a copy of the defaults
+-- news, market news and ticker; DISP_COLOR_M, the user's colours, starts as a copy of the defaults
 INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'zaraba', '1', 0, 0, 0, 0, NULL, 0);	-- 文字
 INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'zaraba', '2', 255, 255, 255, 0, NULL, 0);	-- 背景
 INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'zaraba', '3', 128, 128, 128, 0, NULL, 0);	-- 枠線
@@ -230,4 +250,13 @@ INSERT INTO DEFAULT_COLOR_M VALUES ('other', 'market', '3', 255, 255, 255, 0, NU
 INSERT INTO DEFAULT_COLOR_M VALUES ('other', 'market', '4', 0, 0, 128, 0, NULL, 0);	-- 上・下限値
 INSERT INTO DEFAULT_COLOR_M VALUES ('other', 'market', '5', 255, 0, 0, 0, NULL, 0);	-- アラートありヘッドライン
 INSERT INTO DEFAULT_COLOR_M VALUES ('other', 'market', '6', 0, 0, 0, 0, NULL, 0);	-- アラートなしヘッドライン
+INSERT INTO DEFAULT_COLOR_M VALUES ('other', 'ticker', '1', 0, 0, 0, 0, NULL, 0);	-- 背景
+INSERT INTO DEFAULT_COLOR_M VALUES ('other', 'ticker', '2', 0, 0, 0, 0, NULL, 0);	-- 相場帯背景
+INSERT INTO DEFAULT_COLOR_M VALUES ('other', 'ticker', '3', 0, 0, 0, 0, NULL, 0);	-- ニュース帯背景
+INSERT INTO DEFAULT_COLOR_M VALUES ('other', 'ticker', '4', 255, 255, 0, 0, NULL, 0);	-- 固定銘柄
+INSERT INTO DEFAULT_COLOR_M VALUES ('other', 'ticker', '5', 255, 255, 255, 0, NULL, 0);	-- ティッカー文字(通常)
+INSERT INTO DEFAULT_COLOR_M VALUES ('other', 'ticker', '6', 255, 64, 64, 0, NULL, 0);	-- ティッカー文字(上限アラート)
+INSERT INTO DEFAULT_COLOR_M VALUES ('other', 'ticker', '7', 64, 160, 255, 0, NULL, 0);	-- ティッカー文字(下限アラート)
+INSERT INTO DEFAULT_COLOR_M VALUES ('other', 'ticker', '8', 160, 160, 160, 0, NULL, 0);	-- ティッカー文字(過去アラート)
+INSERT INTO DEFAULT_COLOR_M VALUES ('other', 'ticker', '9', 0, 255, 0, 0, NULL, 0);	-- ニュース
 INSERT INTO DISP_COLOR_M SELECT * FROM DEFAULT_COLOR_M;
