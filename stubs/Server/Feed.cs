@@ -659,8 +659,9 @@ namespace StubServer {
 		/// <summary>
 		/// The price fields of one contract month today: date, time, month, base (previous
 		/// close), then when it has traded: open, high, low (each behind its empty sign code),
-		/// current price (not for a call-auction code, whose model reads 15/16 as its first
-		/// session: see AddSessions), change and volume.
+		/// current price, also as the latest close that the continuous-trading views show (neither
+		/// for a call-auction code, whose model reads 15/16 as its first session: see AddSessions),
+		/// the best sell and buy quotes (the same), change, volume and open interest (the same).
 		/// </summary>
 		private static Records.Group PriceGroup(Stock s, int index, int month, Board b, DateTime now) {
 			Records.Group g = new Records.Group(index);
@@ -670,12 +671,16 @@ namespace StubServer {
 			if (b == null) return g;
 			g.Add(21, Price(s, b.PrevClose));
 			if (b.Volume > 0) {
+				// the change before the prices: a view colours a new price by the change it holds
+				g.Add(17, Price(s, b.Change));
 				g.Add(24, "").Add(25, Price(s, b.Open));
 				g.Add(28, "").Add(29, Price(s, b.High));
 				g.Add(30, "").Add(31, Price(s, b.Low));
 				if (!s.Itayose) g.Add(15, "").Add(16, Price(s, b.Last));
-				g.Add(17, Price(s, b.Change));
+				if (!s.Itayose) g.Add(32, "").Add(33, Price(s, b.Last));
+				if (!s.Itayose) g.Add(18, b.SellPrice[0] != 0 ? Price(s, b.SellPrice[0]) : "").Add(19, b.BuyPrice[0] != 0 ? Price(s, b.BuyPrice[0]) : "");
 				g.Add(20, Count(b.Volume));
+				if (!s.Itayose) g.Add(414, Count(b.OpenInterest));
 			}
 			return g;
 		}
@@ -710,8 +715,8 @@ namespace StubServer {
 		}
 
 		/// <summary>
-		/// PastPrice: the day's bar of each month listed that day (date, month, base, open, high,
-		/// low, close, change, volume); a record with no group when the day has none. The day is
+		/// PastPrice: each month listed that day (date, month) with its bar of the day (base, open,
+		/// high, low, close, change, volume); a record with no group when the day has no bar. The day is
 		/// targetdate (plgettype 1 or empty), or the business day before it (0) or after it (2):
 		/// the nearest day on which a month of the code has a bar.
 		/// </summary>
@@ -727,23 +732,27 @@ namespace StubServer {
 			}
 			if (stock != null) {
 				List<int> months = LiveMonths(stock, day);
+				bool traded = false;
 				for (int i = 0; i < months.Count; i++) {
 					List<Bar> bars = mServer.Data.DailyBars(stock, months[i]);
 					int at = bars.FindIndex(b => b.Time.Date == day);
-					if (at < 0) continue;
-					Bar bar = bars[at];
+					// every listed month keeps its row (the views number their rows by sub-index)
 					Records.Group g = new Records.Group(i + 1);
 					g.Add(5, day.ToString("yyyyMMdd", Inv));
 					g.Add(10, months[i].ToString(Inv));
+					groups.Add(g);
+					if (at < 0) continue;
+					traded = true;
+					Bar bar = bars[at];
 					if (at > 0) g.Add(21, Price(stock, bars[at - 1].Close));
+					if (at > 0) g.Add(17, Price(stock, bar.Close - bars[at - 1].Close));
 					g.Add(24, "").Add(25, Price(stock, bar.Open));
 					g.Add(28, "").Add(29, Price(stock, bar.High));
 					g.Add(30, "").Add(31, Price(stock, bar.Low));
 					g.Add(32, "").Add(33, Price(stock, bar.Close));
-					if (at > 0) g.Add(17, Price(stock, bar.Close - bars[at - 1].Close));
 					g.Add(20, Count(bar.Volume));
-					groups.Add(g);
 				}
+				if (!traded) groups.Clear();
 				AddSessions(stock, day, DateTime.MinValue, groups);
 			}
 			Send(Records.Fields(Records.PAST_PRICE, code, groups));
@@ -817,10 +826,11 @@ namespace StubServer {
 
 		/// <summary>
 		/// lastclose, lastclose2, lastclose3: per month listed on todate, from the daily bars
-		/// before todate: the last close and its date, open interest and volume of that day, the
-		/// month's highest and lowest price, open interest and volume with their dates; and for
-		/// all months together (sub-index 0) the open interest and volume of that day with their
-		/// highest and lowest since the start of that year. A record with no group when there is
+		/// before todate: the last close and its date, volume and open interest of that day, the
+		/// month's highest and lowest price, volume and open interest with their dates; and for
+		/// all months together (sub-index 0) the volume and open interest of that day with their
+		/// highest and lowest since the start of that year (volume first: the views show 5000,
+		/// 5006, 7000 ... as 出来高 and 5001, 5010, 7001 ... as 取組高). A record with no group when there is
 		/// no earlier day.
 		/// </summary>
 		private void LastClose(Dictionary<string, string> req, int type) {
@@ -851,13 +861,13 @@ namespace StubServer {
 					Records.Group g = new Records.Group(i + 1);
 					g.ContractMonth = months[i].ToString(Inv);
 					g.Add(4000, Price(stock, last.Close)).Add(4001, Day(last.Time));
-					g.Add(5000, Count(last.OpenInterest)).Add(5001, Count(last.Volume));
+					g.Add(5000, Count(last.Volume)).Add(5001, Count(last.OpenInterest));
 					g.Add(5002, Price(stock, high.High)).Add(5003, Day(high.Time));
 					g.Add(5004, Price(stock, low.Low)).Add(5005, Day(low.Time));
-					g.Add(5006, Count(oiHigh.OpenInterest)).Add(5007, Day(oiHigh.Time));
-					g.Add(5008, Count(oiLow.OpenInterest)).Add(5009, Day(oiLow.Time));
-					g.Add(5010, Count(volHigh.Volume)).Add(5011, Day(volHigh.Time));
-					g.Add(5012, Count(volLow.Volume)).Add(5013, Day(volLow.Time));
+					g.Add(5006, Count(volHigh.Volume)).Add(5007, Day(volHigh.Time));
+					g.Add(5008, Count(volLow.Volume)).Add(5009, Day(volLow.Time));
+					g.Add(5010, Count(oiHigh.OpenInterest)).Add(5011, Day(oiHigh.Time));
+					g.Add(5012, Count(oiLow.OpenInterest)).Add(5013, Day(oiLow.Time));
 					groups.Add(g);
 				}
 			}
@@ -869,11 +879,11 @@ namespace StubServer {
 				KeyValuePair<DateTime, double[]> volHigh = year.OrderByDescending(kv => kv.Value[1]).First();
 				KeyValuePair<DateTime, double[]> volLow = year.OrderBy(kv => kv.Value[1]).First();
 				Records.Group g = new Records.Group(0);
-				g.Add(7000, Count(totals[lastDay][0])).Add(7001, Count(totals[lastDay][1]));
-				g.Add(7002, Count(oiHigh.Value[0])).Add(7003, Day(oiHigh.Key));
-				g.Add(7004, Count(oiLow.Value[0])).Add(7005, Day(oiLow.Key));
-				g.Add(7006, Count(volHigh.Value[1])).Add(7007, Day(volHigh.Key));
-				g.Add(7008, Count(volLow.Value[1])).Add(7009, Day(volLow.Key));
+				g.Add(7000, Count(totals[lastDay][1])).Add(7001, Count(totals[lastDay][0]));
+				g.Add(7002, Count(volHigh.Value[1])).Add(7003, Day(volHigh.Key));
+				g.Add(7004, Count(volLow.Value[1])).Add(7005, Day(volLow.Key));
+				g.Add(7006, Count(oiHigh.Value[0])).Add(7007, Day(oiHigh.Key));
+				g.Add(7008, Count(oiLow.Value[0])).Add(7009, Day(oiLow.Key));
 				groups.Insert(0, g);
 			}
 			Send(Records.BeforePrice(type, code, groups));
