@@ -743,8 +743,8 @@ namespace Dorriren.Profit
 
 		private void btn_cansel_Click(object sender, System.EventArgs e)
 		{
-			//キャンセルボタンが押された時の処理
-			Dispose();
+			//キャンセルボタンが押された時の処理（Closingで破棄する。モーダル中のDisposeはMonoで親画面の入力が戻らない）
+			Close();
 		}
 
 		private void DPfIconSetView_Closing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -818,7 +818,7 @@ namespace Dorriren.Profit
 					CK_flg = false;
 				}
 			}
-			Dispose();
+			Close();
 		}
 
 		/// <summary>

@@ -55,6 +55,7 @@ namespace Dorriren.Profit
 			CreateControls();
 
 			Resize += new EventHandler(Form_Resize);
+			Shown += new EventHandler(Form_Shown);
 			ApplyColors();
 			FontChange();
 			LayoutControls();
@@ -160,15 +161,27 @@ namespace Dorriren.Profit
 			for (int i = 0; i < mControls.Count; i++)
 			{
 				PfKehaiFControl ctl = (PfKehaiFControl)mControls[i];
-				ctl.Location = new Point(AutoScrollPosition.X + CTL_MARGIN + (i % ALL_VIEW_COLS) * (w + CTL_MARGIN),
-					AutoScrollPosition.Y + CTL_MARGIN + (i / ALL_VIEW_COLS) * (h + CTL_MARGIN));
+				// The control sets its own height from its font, so rows are placed by that height.
 				ctl.Size = new Size(w, h);
+				ctl.Location = new Point(AutoScrollPosition.X + CTL_MARGIN + (i % ALL_VIEW_COLS) * (w + CTL_MARGIN),
+					AutoScrollPosition.Y + CTL_MARGIN + (i / ALL_VIEW_COLS) * (ctl.Height + CTL_MARGIN));
 			}
 		}
 
 		private void Form_Resize(object sender, EventArgs e)
 		{
 			if (WindowState != FormWindowState.Minimized) LayoutControls();
+		}
+
+		/// <summary>
+		/// Mono stacks the windows of a quote control out of their order when it shows them (the
+		/// frame over the prices): each control's children are put back in their order.
+		/// </summary>
+		private void Form_Shown(object sender, EventArgs e)
+		{
+			foreach (PfKehaiFControl ctl in mControls)
+				for (int i = ctl.Controls.Count - 1; i >= 0; i--)
+					ctl.Controls[ctl.Controls.Count - 1].BringToFront();
 		}
 
 		#endregion

@@ -98,6 +98,8 @@ namespace Dorriren.Profit
             // Manual start position is set first so a restored Location takes effect; it stays
             // Manual even when no row exists.
             StartPosition = FormStartPosition.Manual;
+            // Back to the constructor's default: showing the window has already stored its design size here.
+            Size = new Size(800, 600);
 
             try 
             {

@@ -641,7 +641,8 @@ namespace Dorriren.Profit
 
 				// アクティブにすべきバーチャルの取得
 				DView asView = DViewContainer.Instance.LastActiveView();
-				if( asView != null )
+				// 既にアクティブなら何もしない（Mono は再アクティブでも MdiChildActivate を出し、整列が再帰する）
+				if( asView != null && asView != ActiveMdiChild )
 				{
 					asView.Activate();
 				}

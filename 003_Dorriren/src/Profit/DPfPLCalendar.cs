@@ -136,9 +136,9 @@ namespace Dorriren.Profit
             {
                 Date = mDatetime.Text;
                 IsSetDate = true;
-                // The dialog is hidden, not closed, so the caller can still read Date and
-                // IsSetDate afterwards.
-                this.Hide();
+                // Closed, not hidden: Mono keeps the application modal after a hidden dialog. The
+                // caller still reads Date and IsSetDate afterwards.
+                this.Close();
             }
             else
             {
@@ -152,7 +152,7 @@ namespace Dorriren.Profit
         private void mCancel_Click(object sender, System.EventArgs e)
         {
             IsSetDate = false;
-            this.Hide();
+            this.Close();
         }
         /// <summary>
         /// 日付チェック

@@ -187,6 +187,8 @@ namespace Dorriren.Profit
         {
                 /// 合意データかを判別するFLAG
             bool comp = true;
+            // The session handlers pass their agreed price as Agree: it is the session's price (Normal).
+            if (type == DataType.Agree) type = DataType.Normal;
                 // There is no break, so every entry with this index is updated. Indices from
                 // CreateContractMonthList are unique, so at most one entry matches. Data for an
                 // index not in the list is ignored.

@@ -19,8 +19,8 @@ namespace Dorriren.Profit
 		#region 定数
 
 		/// <summary>期近・先限（チャートメニューの限月指定）</summary>
-		protected const string CONTRACT_NEAR = "期近";
-		protected const string CONTRACT_FAR = "先限";
+		protected const string CONTRACT_NEAR = "期近つなぎ";
+		protected const string CONTRACT_FAR = "先限つなぎ";
 		/// <summary>右クリックメニュー名</summary>
 		protected const string MENU_CHART = "チャート";
 		protected const string MENU_VIEWCHART = "ビューチャート";

@@ -750,10 +750,15 @@ namespace Dorriren.Profit
 			DPfUserInfo.tagMEMORYSTATUS x = new DPfUserInfo.tagMEMORYSTATUS();
 			// dwLength must hold the struct size before the call.
 			x.dwLength	= System.Runtime.InteropServices.Marshal.SizeOf(typeof(tagMEMORYSTATUS));
-			GlobalMemoryStatus(ref x);
-			// Here the divisor is 1000, not 1024 as for the disk. 2,147,483,647 bytes shows "2,147
-			// MB", with the separator from "#,##0".
-			lbl_memo.Text		= (x.dwTotalPhys/1000/1000).ToString("#,##0") + " MB";
+			// kernel32 の無い環境（Mono）では取得できないので、IEバージョンと同じく空欄のままにする
+			try
+			{
+				GlobalMemoryStatus(ref x);
+				// Here the divisor is 1000, not 1024 as for the disk. 2,147,483,647 bytes shows "2,147
+				// MB", with the separator from "#,##0".
+				lbl_memo.Text		= (x.dwTotalPhys/1000/1000).ToString("#,##0") + " MB";
+			}
+			catch{}
 
 			//IPアドレス
 			string name = System.Net.Dns.GetHostName();

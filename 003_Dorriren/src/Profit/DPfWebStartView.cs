@@ -119,6 +119,7 @@ namespace Dorriren.Profit
 		{
 			WebBrowser.Size = new Size(
 				base.ClientSize.Width, base.ClientSize.Height - cmdClose.Height - TOP_MARGIN - BOT_MARGIN);
+			cmdClose.Location = new Point((base.ClientSize.Width - cmdClose.Width) / 2, WebBrowser.Height + TOP_MARGIN);
 
 			Navigate();
 			cmdClose.Select();

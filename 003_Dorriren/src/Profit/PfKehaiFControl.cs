@@ -1294,6 +1294,9 @@ namespace Dorriren.Profit
             lblSalePrice3.Font = new System.Drawing.Font(PfKehaiFControl.FONT_NAME, cFontSize, System.Drawing.FontStyle.Regular);
             lblSalePrice4.Font = new System.Drawing.Font(PfKehaiFControl.FONT_NAME, cFontSize, System.Drawing.FontStyle.Regular);
             lblSalePrice5.Font = new System.Drawing.Font(PfKehaiFControl.FONT_NAME, cFontSize, System.Drawing.FontStyle.Regular);
+            // A row is higher than its font: a label draws no text that does not fit (here another
+            // font stands in for FONT_NAME).
+            PriceSizePH = Math.Max(PriceSizePH, lblSalePrice1.Font.Height + 1);
 
             lblPriceTitle.Size = new System.Drawing.Size(PriceSizeW, PriceSizePH);
             lblSalePrice1.Size = new System.Drawing.Size(PriceSizeW, PriceSizePH);
