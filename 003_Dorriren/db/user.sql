@@ -95,7 +95,7 @@ INSERT INTO GROUP_MAINTENANCE VALUES ('default', NULL, NULL);
 
 INSERT INTO ESTABLISHMENT (id, temp_id, font_mode, toolbar_flag, ticker_news_disp_flag, ticker_news_type,
 	chart_down_flag, chart_down_notice_flag, chart_down_check_flag, compact_flag, compact_notice_flag)
-	VALUES (0, 'dummy', 0, '0', '0', '0', '0', '0', '0', '0', '0');
+	VALUES (0, 'dummy', 0, '1', '0', '0', '0', '0', '0', '0', '0');
 INSERT INTO PRINT_SETTINGS VALUES (0, '', 0, '', 0, 0, 100, 100, 100, 100);
 
 -- stocks the stand-in server serves (GOLD, PLAT: zaraba futures; CORN: itayose futures, sessions
