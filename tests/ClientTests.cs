@@ -13,51 +13,21 @@ using Xunit;
 
 namespace Tests
 {
-	// The client (003) against the stand-in server on free ports, each test in a fresh folder: a copy of the
-	// client's files (eprofit.exe and its libraries and databases, built beside the tests) whose user.mdb
-	// points IP_M at those ports, and a fresh HOME. Under Mono, Application.StartupPath is the folder of the
-	// process's exe (Environment.GetCommandLineArgs()[0]) in every AppDomain, so the start runs as its own
-	// process `mono eprofit.exe`, whose windows are found and typed into with xdotool.
-	public class ClientTests : IDisposable
+	// The client (003) against the stand-in server (ClientSetup). Under Mono, Application.StartupPath is the
+	// folder of the process's exe (Environment.GetCommandLineArgs()[0]) in every AppDomain, so the start runs
+	// as its own process `mono eprofit.exe`, whose windows are found and typed into with xdotool.
+	public class ClientTests : ClientSetup
 	{
-		private readonly Server server = new Server();
-		private readonly int httpPort = Ports.Free();
-		private readonly int feedPort = Ports.Free();
-		private readonly string folder = Path.Combine(Path.GetTempPath(), "ClientTests-" + Guid.NewGuid().ToString("N"));
 		private Process client;
 
-		public ClientTests()
-		{
-			string bin = AppDomain.CurrentDomain.BaseDirectory;
-			server.Start(httpPort, feedPort, bin, 0);
-			Directory.CreateDirectory(Path.Combine(folder, "home"));
-			foreach (string file in Directory.GetFiles(bin, "*.*").Where(f => f.EndsWith(".exe") || f.EndsWith(".dll") || f.EndsWith(".mdb")))
-			{
-				File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
-			}
-			Run("sqlite3", Path.Combine(folder, "user.mdb") + " \"UPDATE IP_M SET ip_adress = replace(replace(ip_adress, '17080', '" + httpPort + "'), '17001', '" + feedPort + "')\"");
-		}
-
-		public void Dispose()
+		public override void Dispose()
 		{
 			if (client != null && !client.HasExited)
 			{
 				client.Kill();
 				client.WaitForExit();
 			}
-			server.Stop();
-			Directory.Delete(folder, true);
-		}
-
-		private static string Run(string program, string arguments)
-		{
-			ProcessStartInfo info = new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = System.Text.Encoding.UTF8 };
-			using (Process p = Process.Start(info))
-			{
-				string output = p.StandardOutput.ReadToEnd();
-				p.WaitForExit();
-				return output;
-			}
+			base.Dispose();
 		}
 
 		/// <summary>
@@ -129,68 +99,6 @@ namespace Tests
 			Run("xdotool", "type --delay 20 pass0001");
 			Run("xdotool", "key Return");
 			Assert.True(WaitFor(() => !Shown("ログイン") && Shown("eprofit")), "no main window after the second try");
-		}
-
-		/// <summary>
-		/// The client's system status, which finds its databases in the test's folder: in this process
-		/// StartupPath is the runner's folder.
-		/// </summary>
-		private class ClientStatus : DPfSystemStatus
-		{
-			public static string Folder;
-
-			protected override void SetUserMDBFullPath()
-			{
-				UserMDBFullPath = Path.Combine(Folder, "user.mdb");
-			}
-
-			protected override void SetChartMDBFullPath()
-			{
-				ChartMDBFullPath = Path.Combine(Folder, "chart.mdb");
-			}
-		}
-
-		private class NoView : IView
-		{
-			public void ModelDetach(DModel model) { }
-			public void OnUpdateBegin(DModel model) { }
-			public void OnUpdateEnd(DModel model) { }
-			public void RequestTimeOut(DModel model) { }
-		}
-
-		/// <summary>
-		/// Runs body on the test's thread and handles its messages (the switch form hands received data to the
-		/// models through BeginInvoke) until done() or 20 s, then detaches the view from the models and ends the
-		/// client's connections and switch forms. (Not on a thread of its own: under Mono the first thread that
-		/// makes a control keeps the invoke control of every WindowsFormsSynchronizationContext.)
-		/// </summary>
-		private void Pump(Action<IView> body, Func<bool> done)
-		{
-			ClientStatus.Folder = folder;
-			Assert.Same(new ClientStatus(), DSystemStatus.Instance);
-			IView view = new NoView();
-			try
-			{
-				body(view);
-				for (int i = 0; i < 400 && !done(); i++)
-				{
-					Application.DoEvents();
-					Thread.Sleep(50);
-				}
-			}
-			finally
-			{
-				foreach (DModel model in DModelContainer.Instance.GetModelArrayClone())
-				{
-					model.Detach(view);
-				}
-				System.Collections.ArrayList forms = (System.Collections.ArrayList)DSwitchFormArray.Instance.SwitchFormArray.Clone();
-				DSystemStatus.Instance.ExitSystem();
-				foreach (DSwitchForm form in forms)
-				{
-					form.Dispose();
-				}
-			}
 		}
 
 		[Fact]

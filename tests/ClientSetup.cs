@@ -1,0 +1,154 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Dorriren.Core;
+using Dorriren.Profit;
+using StubServer;
+using Xunit;
+
+namespace Tests
+{
+	// The client (003) against the stand-in server on free ports, each test in a fresh folder: a copy of the
+	// client's files (eprofit.exe and its libraries and databases, built beside the tests) whose user.mdb
+	// points IP_M at those ports, and a fresh HOME. In-process work runs through Pump.
+	public abstract class ClientSetup : IDisposable
+	{
+		protected readonly Server server = new Server();
+		private readonly int httpPort = Ports.Free();
+		private readonly int feedPort = Ports.Free();
+		protected readonly string folder = Path.Combine(Path.GetTempPath(), "ClientTests-" + Guid.NewGuid().ToString("N"));
+		private Form mdiParent;
+
+		/// <summary>
+		/// The client's main window as its start makes it, not shown (showing it starts the login).
+		/// </summary>
+		protected Form MdiParent
+		{
+			get
+			{
+				if (mdiParent == null)
+				{
+					mdiParent = new DPfMainFormStatus("", DConstFormStatus.DI_TYPE.SDI).CreateView(null);
+				}
+				return mdiParent;
+			}
+		}
+
+		protected ClientSetup()
+		{
+			string bin = AppDomain.CurrentDomain.BaseDirectory;
+			server.Start(httpPort, feedPort, bin, 0);
+			Directory.CreateDirectory(Path.Combine(folder, "home"));
+			foreach (string file in Directory.GetFiles(bin, "*.*").Where(f => f.EndsWith(".exe") || f.EndsWith(".dll") || f.EndsWith(".mdb")))
+			{
+				File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+			}
+			Run("sqlite3", Path.Combine(folder, "user.mdb") + " \"UPDATE IP_M SET ip_adress = replace(replace(ip_adress, '17080', '" + httpPort + "'), '17001', '" + feedPort + "')\"");
+		}
+
+		public virtual void Dispose()
+		{
+			server.Stop();
+			Directory.Delete(folder, true);
+		}
+
+		protected static string Run(string program, string arguments)
+		{
+			ProcessStartInfo info = new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = System.Text.Encoding.UTF8 };
+			using (Process p = Process.Start(info))
+			{
+				string output = p.StandardOutput.ReadToEnd();
+				p.WaitForExit();
+				return output;
+			}
+		}
+
+		/// <summary>
+		/// The client's system status, which finds its databases in the test's folder: in this process
+		/// StartupPath is the runner's folder.
+		/// </summary>
+		private class ClientStatus : DPfSystemStatus
+		{
+			public static string Folder;
+
+			protected override void SetUserMDBFullPath()
+			{
+				UserMDBFullPath = Path.Combine(Folder, "user.mdb");
+			}
+
+			protected override void SetChartMDBFullPath()
+			{
+				ChartMDBFullPath = Path.Combine(Folder, "chart.mdb");
+			}
+		}
+
+		private class NoView : IView
+		{
+			public void ModelDetach(DModel model) { }
+			public void OnUpdateBegin(DModel model) { }
+			public void OnUpdateEnd(DModel model) { }
+			public void RequestTimeOut(DModel model) { }
+		}
+
+		/// <summary>
+		/// Runs body on the test's thread and handles its messages (the switch form hands received data to the
+		/// models through BeginInvoke) until done() or 20 s, then detaches the view from the models, closes the
+		/// views that body opened and ends the client's connections and switch forms. (Not on a thread of its
+		/// own: under Mono the first thread that makes a control keeps the invoke control of every
+		/// WindowsFormsSynchronizationContext.)
+		/// </summary>
+		protected void Pump(Action<IView> body, Func<bool> done)
+		{
+			ClientStatus.Folder = folder;
+			Assert.Same(new ClientStatus(), DSystemStatus.Instance);
+			IView view = new NoView();
+			try
+			{
+				body(view);
+				for (int i = 0; i < 400 && !done(); i++)
+				{
+					Application.DoEvents();
+					Thread.Sleep(50);
+				}
+			}
+			finally
+			{
+				foreach (DModel model in DModelContainer.Instance.GetModelArrayClone())
+				{
+					model.Detach(view);
+				}
+				foreach (DView v in DViewContainer.Instance.Cast<DView>().ToArray())
+				{
+					v.Dispose();
+				}
+				if (mdiParent != null)
+				{
+					mdiParent.Dispose();
+					mdiParent = null;
+				}
+				ArrayList forms = (ArrayList)DSwitchFormArray.Instance.SwitchFormArray.Clone();
+				DSystemStatus.Instance.ExitSystem();
+				foreach (DSwitchForm form in forms)
+				{
+					form.Dispose();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Opens a window as the main window's menus do: the form status makes the view as a child of the main
+		/// window, which is shown and sends its requests.
+		/// </summary>
+		protected DView Open(DFormStatus fs)
+		{
+			DView view = fs.CreateView(MdiParent);
+			view.Show();
+			view.RequestStart();
+			return view;
+		}
+	}
+}
