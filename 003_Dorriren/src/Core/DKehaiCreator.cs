@@ -16,91 +16,26 @@ namespace Dorriren.Core {
 	///     or as REFRESHHEADER 449 carrying 197/198:
 	///     [u16 449][s StockCode][i32 ContractMonth][i32 OccurDate][i32 BodySize][i16 197|198]
 	/// </remarks>
-	public class DKehaiCreator : DCreator {
+	public class DKehaiCreator : DFieldListCreator<DKehaiData, DKehaiData.FieldData> {
 		/// <summary>
 		/// コンストラクタ
 		/// </summary>
-		public DKehaiCreator() {
+		public DKehaiCreator() : base(
+			new DConstRealType.REALTYPE[] { DConstRealType.REALTYPE.KEHAI, DConstRealType.REALTYPE.KEHAI_DELAY },
+			new DConstRealType.REALTYPE[] { DConstRealType.REALTYPE.KEHAI_REFRESH, DConstRealType.REALTYPE.KEHAI_DELAY_REFRESH },
+			new DConstRealType.REALTYPE[] { DConstRealType.REALTYPE.KEHAI_REFRESH_NONE, DConstRealType.REALTYPE.KEHAI_DELAY_REFRESH_NONE }) {
 		}
-
-		#region DCreator メンバ
 
 		/// <summary>
-		/// DKehaiDataオブジェクトを生成して返す。
+		/// DKehaiData.FieldData を作る
 		/// </summary>
-		/// <param name="Type">リアルタイプの種類。</param>
-		/// <param name="RecvBuffer">リアルデータバッファ。</param>
-		/// <param name="Size">リアルデータバッファに格納されているリアルデータのBYTE数。</param>
-		/// <returns>DKehaiDataオブジェクト。</returns>
-		public override DData CreateData(DConstRealType.REALTYPE Type, byte[] RecvBuffer, int Size) {
-			try {
-				int pos = 2;
-				DKehaiData data = new DKehaiData();
-				data.RealType = Type;
-
-				switch (Type) {
-					// リフレッシュなし通知（ヘッダ形式）
-					case DConstRealType.REALTYPE.REFRESHHEADER: {
-						data.StockCode = ToString(RecvBuffer, ref pos);
-						// 限月・配信日・配信サイズは読み飛ばす
-						pos += 12;
-						DConstRealType.REALTYPE carried = (DConstRealType.REALTYPE)ToInt16(RecvBuffer, ref pos);
-						if (carried != DConstRealType.REALTYPE.KEHAI_REFRESH_NONE
-							&& carried != DConstRealType.REALTYPE.KEHAI_DELAY_REFRESH_NONE) {
-							return null;
-						}
-						data.RealType = carried;
-						data.RefreshFlg = true;
-						return data;
-					}
-
-					// リフレッシュなし通知
-					case DConstRealType.REALTYPE.KEHAI_REFRESH_NONE:
-					case DConstRealType.REALTYPE.KEHAI_DELAY_REFRESH_NONE:
-						data.StockCode = ToString(RecvBuffer, ref pos);
-						data.RefreshFlg = true;
-						return data;
-
-					// 定期通知
-					case DConstRealType.REALTYPE.KEHAI:
-					case DConstRealType.REALTYPE.KEHAI_DELAY:
-						data.RefreshFlg = false;
-						break;
-
-					// リフレッシュ通知
-					case DConstRealType.REALTYPE.KEHAI_REFRESH:
-					case DConstRealType.REALTYPE.KEHAI_DELAY_REFRESH:
-						data.RefreshFlg = true;
-						break;
-
-					default:
-						return null;
-				}
-
-				data.StockCode = ToString(RecvBuffer, ref pos);
-				int groups = ToInt16(RecvBuffer, ref pos);
-				for (int g = 0; g < groups; g++) {
-					DKehaiData.FieldData fd;
-					fd.SubIndex = ToInt16(RecvBuffer, ref pos);
-					fd.ColorTimer = 0;
-					int fields = ToInt16(RecvBuffer, ref pos);
-					for (int f = 0; f < fields; f++) {
-						fd.Fid = ToInt16(RecvBuffer, ref pos);
-						fd.Val = ToString(RecvBuffer, ref pos);
-						data[data.Size] = fd;
-					}
-				}
-				return data;
-			}
-			catch (ArgumentException) {
-				// 長さ不足・不正な文字列は破棄
-				return null;
-			}
-			catch (IndexOutOfRangeException) {
-				return null;
-			}
+		protected override DKehaiData.FieldData NewField(int subIndex, short fid, string val) {
+			DKehaiData.FieldData fd;
+			fd.SubIndex = subIndex;
+			fd.ColorTimer = 0;
+			fd.Fid = fid;
+			fd.Val = val;
+			return fd;
 		}
-
-		#endregion
 	}
 }

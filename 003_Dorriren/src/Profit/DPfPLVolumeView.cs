@@ -16,7 +16,7 @@ namespace Dorriren.Profit
 	/// 限月ごとに当日の出来高・前日出来高・前日比・期間の最高／最低とその日付を表示し、最終行に合計を表示する。
 	/// ザラバ、板寄せのどちらの銘柄でも開く。
 	/// </remarks>
-	public class DPfPLVolumeView : DPfPLView, IMasterUpdateable
+	public class DPfPLVolumeView : DPfPLBoardView
 	{
 		/// <summary>
 		/// Column numbers in the spread: column 1 is a narrow spacer, 2 holds the contract month.
@@ -93,39 +93,7 @@ namespace Dorriren.Profit
 		/// </summary>
 		public override void DoSpreadInit()
 		{
-			mSpread.Location = new Point(4, mStockNameLbl.Bottom + 10);
-			mSpread.RowsFrozen = HEADER_ROW_INDEX;
-			mSpread.MaxCols = SPREAD_COL_COUNT;
-			mSpread.MaxRows = 10;
-
-			mSpread.BlockMode = true;
-			mSpread.Col = 1;
-			mSpread.Row = 1;
-			mSpread.Col2 = mSpread.MaxCols;
-			mSpread.Row2 = mSpread.MaxRows;
-			mSpread.FontSize = 12f;
-			mSpread.set_ColWidth(-1, GetSprColWidth());
-			mSpread.set_RowHeight(-1, 10.5);
-			mSpread.set_ColWidth(1, 0.5);
-			mSpread.BlockMode = false;
-
-			mSpread.BlockMode = true;
-			mSpread.Col = (int)ColFormat.Gengetsu;
-			mSpread.Col2 = (int)ColFormat.Gengetsu;
-			mSpread.Row = 1;
-			mSpread.Row2 = mSpread.MaxRows;
-			mSpread.CellType = CellTypeConstants.CellTypeStaticText;
-			mSpread.TypeHAlign = TypeHAlignConstants.TypeHAlignCenter;
-			mSpread.BlockMode = false;
-
-			mSpread.BlockMode = true;
-			mSpread.Col = (int)ColFormat.Today;
-			mSpread.Col2 = mSpread.MaxCols;
-			mSpread.Row = 1;
-			mSpread.Row2 = mSpread.MaxRows;
-			mSpread.CellType = CellTypeConstants.CellTypeStaticText;
-			mSpread.TypeHAlign = TypeHAlignConstants.TypeHAlignRight;
-			mSpread.BlockMode = false;
+			InitContractRowSpread(HEADER_ROW_INDEX, SPREAD_COL_COUNT, (int)ColFormat.Gengetsu, (int)ColFormat.Today);
 		}
 
 		/// <summary>
@@ -134,21 +102,7 @@ namespace Dorriren.Profit
 		private void InitializeSpread()
 		{
 			// One header row, one row per contract, then the total row.
-			mSpread.MaxRows = mRecieveDataList.Count + HEADER_ROW_INDEX + FOOTER_ROW_INDEX;
-
-			mSpread.BlockMode = true;
-			mSpread.Col = 1;
-			mSpread.Col2 = mSpread.MaxCols;
-			mSpread.Row = 1;
-			mSpread.Row2 = mSpread.MaxRows;
-			mSpread.FontSize = (((IFontable_fs)FormStatus).UserFont).Size;
-			mSpread.Col = (int)ColFormat.Gengetsu;
-			mSpread.Col2 = (int)ColFormat.Gengetsu;
-			mSpread.TypeHAlign = TypeHAlignConstants.TypeHAlignCenter;
-			mSpread.Col = (int)ColFormat.Today;
-			mSpread.Col2 = mSpread.MaxCols;
-			mSpread.TypeHAlign = TypeHAlignConstants.TypeHAlignRight;
-			mSpread.BlockMode = false;
+			ResizeContractRowSpread(mRecieveDataList.Count + HEADER_ROW_INDEX + FOOTER_ROW_INDEX, (int)ColFormat.Gengetsu, (int)ColFormat.Today);
 		}
 
 		/// <summary>
@@ -162,21 +116,14 @@ namespace Dorriren.Profit
 		}
 
 		/// <summary>
-		/// 限月から作成
+		/// 限月1つ分の情報
 		/// </summary>
-		private void CreateContractMonthList()
+		protected override object NewContractInfo(int contractIndex, string contractName)
 		{
-			ArrayList contracts;
-			GetAllContractMonth(FormStatus.SearchCode, out contracts);
-			int index = 1;
-			foreach (string monthLimit in contracts)
-			{
-				VolumeInfo info = new VolumeInfo();
-				info.contractIndex = index;
-				info.contractName = monthLimit;
-				mRecieveDataList.Add(info);
-				index++;
-			}
+			VolumeInfo info = new VolumeInfo();
+			info.contractIndex = contractIndex;
+			info.contractName = contractName;
+			return info;
 		}
 
 		#endregion
@@ -184,77 +131,13 @@ namespace Dorriren.Profit
 		#region リクエスト
 
 		/// <summary>
-		/// ReqFlg is the phase: -1 is a first open, 0 subscribes to (or fetches) the figures, 1 asks
-		/// for the previous-day and term figures.
+		/// 銘柄の値段Modelは板寄せ銘柄なら板寄せModel
 		/// </summary>
-		protected override void CreateRequestContext(ArrayList requestContextArray)
+		protected override DModel CreatePriceModel(DRequestContext req)
 		{
-			DateTime pastCloseDate = new DateTime(1900, 1, 1);
-			if (ReqFlg == -1)
-			{
-				// The close date is not known yet, so only the prices are asked for to learn it.
-				if (mCloseDate < pastCloseDate)
-				{
-					DGPLRequestContext reqContext = new DGPLRequestContext();
-					reqContext.ReqType = "Price-Start";
-					reqContext.StockCode = FormStatus.SearchCode;
-					requestContextArray.Add(reqContext);
-					ReqFlg = 0;
-					return;
-				}
-				else
-				{
-					ReqFlg = 0;
-				}
-			}
-
-			if (ReqFlg == 0)
-			{
-				DGPLRequestContext reqContext = new DGPLRequestContext();
-				reqContext.StockCode = FormStatus.SearchCode;
-				if (RealMode)
-				{
-					reqContext.ReqType = "Price-Start";
-					if (FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.HIDE) reqContext.OneShotFlg = true;
-				}
-				else
-				{
-					reqContext.ReqType = "PastPrice";
-					reqContext.TargetDate = PastDate;
-					reqContext.OneShotFlg = true;
-					reqContext.PLGetType = PlGetType;
-				}
-				requestContextArray.Add(reqContext);
-				ReqFlg = 1;
-			}
-			else if (ReqFlg == 1)
-			{
-				if (mRecieveDataList.Count > 0)
-				{
-					if (RequestDate == "") return;
-					DGPLRequestContextBeforePrice request = new DGPLRequestContextBeforePrice();
-					request.ReqType = "lastclose3";
-					request.StockCode = FormStatus.SearchCode;
-					request.TargetDate = RequestDate;
-					request.OneShotFlg = true;
-					requestContextArray.Add(request);
-				}
-				ReqFlg = 2;
-			}
-		}
-
-		protected override DModel CreateModel(DRequestContext req)
-		{
-			if (req is DGPLRequestContext)
-			{
-				if (IsItayose)
-					return new DGPLItayoseModel(req);
-				return new DGPLZarabaModel(req);
-			}
-			else if (req is DGPLRequestContextBeforePrice)
-				return new DGPLBeforePriceModel(req);
-			else
-				return null;
+			if (IsItayose)
+				return new DGPLItayoseModel(req);
+			return new DGPLZarabaModel(req);
 		}
 
 		/// <summary>
@@ -423,10 +306,7 @@ namespace Dorriren.Profit
 					return;
 				}
 			}
-			VolumeInfo newInfo = new VolumeInfo();
-			newInfo.contractIndex = d.ContractMonthIndex;
-			newInfo.contractName = d.Val.Trim();
-			mRecieveDataList.Add(newInfo);
+			mRecieveDataList.Add(NewContractInfo(d.ContractMonthIndex, d.Val.Trim()));
 		}
 
 		/// <summary>
@@ -510,92 +390,31 @@ namespace Dorriren.Profit
 
 		#region 反映
 
-		public override void UpdateBegin(DModel model)
+		/// <summary>
+		/// 表を作り、値を表示する
+		/// </summary>
+		protected override void ShowPriceData()
 		{
-		}
+			InitializeSpread();
+			FormResize(true);
+			DrawHeaderLine();
+			DrawContractMonthLine();
+			DrawFooterLine();
+			DrawDashLine();
+			Centeringlbls();
 
-		public override void UpdateEnd(DModel model)
-		{
-			try
-			{
-				if (ReqFlg == 0)
-				{
-					if (((DPLModel)model).StockCode == FormStatus.SearchCode)
-					{
-						RequestStop();
-						RequestStart();
-					}
-				}
-				else if (model is DGPLBeforePriceModel)
-				{
-					if (ReqFlg == 2)
-					{
-						mSpread.ReDraw = false;
-						DisplayData();
-						mSpread.ReDraw = true;
-						EndRequest();
-					}
-				}
-				else if (model is DPLModel && ReqFlg == 1)
-				{
-					InitializeSpread();
-					FormResize(true);
-					DrawHeaderLine();
-					DrawContractMonthLine();
-					DrawFooterLine();
-					DrawDashLine();
-					Centeringlbls();
-
-					mSpread.ReDraw = false;
-					DisplayData();
-					FontChange();
-					mSpread.ReDraw = true;
-
-					CreateRightClickMenu();
-
-					if (mRecieveDataList.Count == 0)
-						EndRequest();
-					else
-						RequestStart();
-				}
-			}
-			catch
-			{
-			}
+			mSpread.ReDraw = false;
+			DisplayData();
+			FontChange();
+			mSpread.ReDraw = true;
 		}
 
 		/// <summary>
-		/// 受信完了：印刷可能にし、非表示（印刷用）なら印刷を開始する
+		/// 前日・期間の値が揃ったので表示し直す
 		/// </summary>
-		private void EndRequest()
+		protected override void ShowBeforePriceData()
 		{
-			mRecievePrintData = true;
-			if (FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.HIDE)
-			{
-				DPfPrintManager printManager = DPfPrintManager.Instance;
-				printManager.StartPrint(this);
-			}
-			DPfMainView mainView = (DPfMainView)MdiParent;
-			mainView.SetToolBtn(true, RealMode);
-		}
-
-		public override void RequestTimeOut(DModel model)
-		{
-			if (model is DPLModel)
-			{
-				DialogResult result = DSystemStatus.Instance.ShowMessage(this.Text + "\nリクエストタイムアウト\nリトライしますか？",
-					Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-				if (result == DialogResult.No)
-				{
-					if (FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.HIDE)
-					{
-						mRecievePrintData = true;
-						DPfPrintManager.Instance.StartPrint(this);
-					}
-					((DPfMainView)MdiParent).SetToolBtn(true, RealMode);
-					RemoveModel(model);
-				}
-			}
+			DisplayData();
 		}
 
 		#endregion
@@ -724,19 +543,6 @@ namespace Dorriren.Profit
 		}
 
 		/// <summary>
-		/// yyyyMMdd (or any date text) to yy/MM/dd; text that is not a date comes back unchanged.
-		/// </summary>
-		private string TMFormat(string td)
-		{
-			if (td == null) return "";
-			td = td.Trim();
-			if (td.Length == 8) return td.Substring(2, 2) + "/" + td.Substring(4, 2) + "/" + td.Substring(6, 2);
-			DateTime ldt;
-			if (DateTime.TryParse(td, out ldt)) return DFormatDateTime.ToString(ldt, "yy/MM/dd");
-			return td;
-		}
-
-		/// <summary>
 		/// ヘッダタイトル作成
 		/// </summary>
 		private void MakeHeaderTitle()
@@ -765,53 +571,13 @@ namespace Dorriren.Profit
 		/// </summary>
 		protected override void ReColorFix(DSetupColor setupcolor, string func)
 		{
-			string tbl = IsItayose ? "itayose" : "zaraba";
-			PriceForeColor = setupcolor.GetColorCode(func, tbl, "1");
-			PriceBackColor = setupcolor.GetColorCode(func, tbl, "2");
-			RuledLineColor = setupcolor.GetColorCode(func, tbl, "3");
-			RateEqualForeColor = setupcolor.GetColorCode(func, tbl, "4");
-			RateEqualRevForeColor = setupcolor.GetColorCode(func, tbl, "5");
-			RateEqualRevBackColor = setupcolor.GetColorCode(func, tbl, "6");
-			RatePlusForeColor = setupcolor.GetColorCode(func, tbl, "7");
-			RatePlusRevForeColor = setupcolor.GetColorCode(func, tbl, "8");
-			RatePlusRevBackColor = setupcolor.GetColorCode(func, tbl, "9");
-			RateMinusForeColor = setupcolor.GetColorCode(func, tbl, "10");
-			RateMinusRevForeColor = setupcolor.GetColorCode(func, tbl, "11");
-			RateMinusRevBackColor = setupcolor.GetColorCode(func, tbl, "12");
-			StopHForeColor = setupcolor.GetColorCode(func, tbl, "13");
-			StopLForeColor = setupcolor.GetColorCode(func, tbl, "14");
-			KawaseForeColor = setupcolor.GetColorCode(func, tbl, "15");
-			KawaseRevForeColor = setupcolor.GetColorCode(func, tbl, "16");
-			KawaseRevBackColor = setupcolor.GetColorCode(func, tbl, "17");
-
-			ForeColor = PriceForeColor;
-			BackColor = PriceBackColor;
-			mStockNameLbl.ForeColor = PriceForeColor;
-			mStockNameLbl.BackColor = PriceBackColor;
-			mExchangeLbl.ForeColor = KawaseForeColor;
-			mExchangeLbl.BackColor = PriceBackColor;
-
-			mSpread.ReDraw = false;
-			mSpread.Row = -1;
-			mSpread.Col = -1;
-			mSpread.BackColor = PriceBackColor;
-			mSpread.GrayAreaBackColor = PriceBackColor;
-			mSpread.SelBackColor = PriceBackColor;
+			SetColors(setupcolor, func, IsItayose ? "itayose" : "zaraba");
 			DisplayData();
 			DrawHeaderLine();
 			DrawContractMonthLine();
 			DrawFooterLine();
 			DrawDashLine();
 			mSpread.ReDraw = true;
-		}
-
-		#endregion
-
-		#region IMasterUpdateable メンバ
-
-		void IMasterUpdateable.MasterUpdate(object b)
-		{
-			MasterUpdate(b);
 		}
 
 		#endregion

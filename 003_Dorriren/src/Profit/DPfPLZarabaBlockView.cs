@@ -16,7 +16,7 @@ namespace Dorriren.Profit
 	/// 限月を縦横に並べ、対角に各限月の値段、その右に行の限月と列の限月のサヤ（列−行）を表示する。
 	/// 値段の種類（最新値・始値・高値・安値・前日値）は「対象」で選ぶ。
 	/// </remarks>
-	public class DPfPLZarabaBlockView : DPfPLView, IMasterUpdateable
+	public class DPfPLZarabaBlockView : DPfPLBoardView
 	{
 		/// <summary>
 		/// 対象の値段（コンボの並び順）
@@ -167,21 +167,14 @@ namespace Dorriren.Profit
 		}
 
 		/// <summary>
-		/// 限月から作成
+		/// 限月1つ分の情報
 		/// </summary>
-		private void CreateContractMonthList()
+		protected override object NewContractInfo(int contractIndex, string contractName)
 		{
-			ArrayList contracts;
-			GetAllContractMonth(FormStatus.SearchCode, out contracts);
-			int index = 1;
-			foreach (string monthLimit in contracts)
-			{
-				BlockInfo info = new BlockInfo();
-				info.contractIndex = index;
-				info.contractName = monthLimit;
-				mRecieveDataList.Add(info);
-				index++;
-			}
+			BlockInfo info = new BlockInfo();
+			info.contractIndex = contractIndex;
+			info.contractName = contractName;
+			return info;
 		}
 
 		/// <summary>
@@ -212,83 +205,6 @@ namespace Dorriren.Profit
 		#endregion
 
 		#region リクエスト
-
-		/// <summary>
-		/// ReqFlg is the phase: -1 is a first open, 0 subscribes to (or fetches) the prices, 1 asks
-		/// for the last closes.
-		/// </summary>
-		protected override void CreateRequestContext(ArrayList requestContextArray)
-		{
-			DateTime pastCloseDate = new DateTime(1900, 1, 1);
-			if (ReqFlg == -1)
-			{
-				if (mCloseDate < pastCloseDate)
-				{
-					DGPLRequestContext reqContext = new DGPLRequestContext();
-					reqContext.ReqType = "Price-Start";
-					reqContext.StockCode = FormStatus.SearchCode;
-					requestContextArray.Add(reqContext);
-					ReqFlg = 0;
-					return;
-				}
-				else
-				{
-					ReqFlg = 0;
-				}
-			}
-
-			if (ReqFlg == 0)
-			{
-				DGPLRequestContext reqContext = new DGPLRequestContext();
-				reqContext.StockCode = FormStatus.SearchCode;
-				if (RealMode)
-				{
-					reqContext.ReqType = "Price-Start";
-					if (FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.HIDE) reqContext.OneShotFlg = true;
-				}
-				else
-				{
-					reqContext.ReqType = "PastPrice";
-					reqContext.TargetDate = PastDate;
-					reqContext.OneShotFlg = true;
-					reqContext.PLGetType = PlGetType;
-				}
-				requestContextArray.Add(reqContext);
-				ReqFlg = 1;
-			}
-			else if (ReqFlg == 1)
-			{
-				if (mRecieveDataList.Count > 0)
-				{
-					if (RequestDate == "") return;
-					DGPLRequestContextBeforePrice request = new DGPLRequestContextBeforePrice();
-					request.ReqType = "lastclose3";
-					request.StockCode = FormStatus.SearchCode;
-					request.TargetDate = RequestDate;
-					request.OneShotFlg = true;
-					requestContextArray.Add(request);
-				}
-				ReqFlg = 2;
-			}
-		}
-
-		protected override DModel CreateModel(DRequestContext req)
-		{
-			if (req is DGPLRequestContext)
-				return CreatePriceModel(req);
-			else if (req is DGPLRequestContextBeforePrice)
-				return new DGPLBeforePriceModel(req);
-			else
-				return null;
-		}
-
-		/// <summary>
-		/// 銘柄の値段Modelを作成する
-		/// </summary>
-		protected virtual DModel CreatePriceModel(DRequestContext req)
-		{
-			return new DGPLZarabaModel(req);
-		}
 
 		protected override void SetUpModel(DModel model)
 		{
@@ -358,10 +274,7 @@ namespace Dorriren.Profit
 				info.contractName = d.Val.Trim();
 				return;
 			}
-			info = new BlockInfo();
-			info.contractIndex = d.ContractMonthIndex;
-			info.contractName = d.Val.Trim();
-			mRecieveDataList.Add(info);
+			mRecieveDataList.Add(NewContractInfo(d.ContractMonthIndex, d.Val.Trim()));
 		}
 
 		protected void OpenPrice(object sender, DPLModel.DPLDetails d)
@@ -455,90 +368,29 @@ namespace Dorriren.Profit
 
 		#region 反映
 
-		public override void UpdateBegin(DModel model)
+		/// <summary>
+		/// 表を作り、見出しとブロックを表示する
+		/// </summary>
+		protected override void ShowPriceData()
 		{
-		}
+			InitializeSpread();
+			FormResize(true);
+			DrawHeaderLine();
+			DrawDashLine();
+			Centeringlbls();
 
-		public override void UpdateEnd(DModel model)
-		{
-			try
-			{
-				if (ReqFlg == 0)
-				{
-					if (((DPLModel)model).StockCode == FormStatus.SearchCode)
-					{
-						RequestStop();
-						RequestStart();
-					}
-				}
-				else if (model is DGPLBeforePriceModel)
-				{
-					if (ReqFlg == 2)
-					{
-						mSpread.ReDraw = false;
-						DisplayBlock();
-						mSpread.ReDraw = true;
-						EndRequest();
-					}
-				}
-				else if (model is DPLModel && ReqFlg == 1)
-				{
-					InitializeSpread();
-					FormResize(true);
-					DrawHeaderLine();
-					DrawDashLine();
-					Centeringlbls();
-
-					mSpread.ReDraw = false;
-					DisplayData();
-					FontChange();
-					mSpread.ReDraw = true;
-
-					CreateRightClickMenu();
-
-					if (mRecieveDataList.Count == 0)
-						EndRequest();
-					else
-						RequestStart();
-				}
-			}
-			catch
-			{
-			}
+			mSpread.ReDraw = false;
+			DisplayData();
+			FontChange();
+			mSpread.ReDraw = true;
 		}
 
 		/// <summary>
-		/// 受信完了：印刷可能にし、非表示（印刷用）なら印刷を開始する
+		/// 前日値が揃ったのでブロックを表示し直す
 		/// </summary>
-		private void EndRequest()
+		protected override void ShowBeforePriceData()
 		{
-			mRecievePrintData = true;
-			if (FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.HIDE)
-			{
-				DPfPrintManager printManager = DPfPrintManager.Instance;
-				printManager.StartPrint(this);
-			}
-			DPfMainView mainView = (DPfMainView)MdiParent;
-			mainView.SetToolBtn(true, RealMode);
-		}
-
-		public override void RequestTimeOut(DModel model)
-		{
-			if (model is DPLModel)
-			{
-				DialogResult result = DSystemStatus.Instance.ShowMessage(this.Text + "\nリクエストタイムアウト\nリトライしますか？",
-					Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-				if (result == DialogResult.No)
-				{
-					if (FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.HIDE)
-					{
-						mRecievePrintData = true;
-						DPfPrintManager.Instance.StartPrint(this);
-					}
-					((DPfMainView)MdiParent).SetToolBtn(true, RealMode);
-					RemoveModel(model);
-				}
-			}
+			DisplayBlock();
 		}
 
 		#endregion
@@ -660,31 +512,7 @@ namespace Dorriren.Profit
 		/// </summary>
 		protected override void ReColorFix(DSetupColor setupcolor, string func)
 		{
-			string tbl = ColorTable;
-			PriceForeColor = setupcolor.GetColorCode(func, tbl, "1");
-			PriceBackColor = setupcolor.GetColorCode(func, tbl, "2");
-			RuledLineColor = setupcolor.GetColorCode(func, tbl, "3");
-			RateEqualForeColor = setupcolor.GetColorCode(func, tbl, "4");
-			RateEqualRevForeColor = setupcolor.GetColorCode(func, tbl, "5");
-			RateEqualRevBackColor = setupcolor.GetColorCode(func, tbl, "6");
-			RatePlusForeColor = setupcolor.GetColorCode(func, tbl, "7");
-			RatePlusRevForeColor = setupcolor.GetColorCode(func, tbl, "8");
-			RatePlusRevBackColor = setupcolor.GetColorCode(func, tbl, "9");
-			RateMinusForeColor = setupcolor.GetColorCode(func, tbl, "10");
-			RateMinusRevForeColor = setupcolor.GetColorCode(func, tbl, "11");
-			RateMinusRevBackColor = setupcolor.GetColorCode(func, tbl, "12");
-			StopHForeColor = setupcolor.GetColorCode(func, tbl, "13");
-			StopLForeColor = setupcolor.GetColorCode(func, tbl, "14");
-			KawaseForeColor = setupcolor.GetColorCode(func, tbl, "15");
-			KawaseRevForeColor = setupcolor.GetColorCode(func, tbl, "16");
-			KawaseRevBackColor = setupcolor.GetColorCode(func, tbl, "17");
-
-			ForeColor = PriceForeColor;
-			BackColor = PriceBackColor;
-			mStockNameLbl.ForeColor = PriceForeColor;
-			mStockNameLbl.BackColor = PriceBackColor;
-			mExchangeLbl.ForeColor = KawaseForeColor;
-			mExchangeLbl.BackColor = PriceBackColor;
+			SetColors(setupcolor, func, ColorTable);
 			if (mTargetLbl != null)
 			{
 				mTargetLbl.ForeColor = PriceForeColor;
@@ -692,13 +520,6 @@ namespace Dorriren.Profit
 				mCmbTarget.ForeColor = PriceForeColor;
 				mCmbTarget.BackColor = PriceBackColor;
 			}
-
-			mSpread.ReDraw = false;
-			mSpread.Row = -1;
-			mSpread.Col = -1;
-			mSpread.BackColor = PriceBackColor;
-			mSpread.GrayAreaBackColor = PriceBackColor;
-			mSpread.SelBackColor = PriceBackColor;
 			DisplayData();
 			DrawHeaderLine();
 			DrawDashLine();
@@ -711,15 +532,6 @@ namespace Dorriren.Profit
 		protected virtual string ColorTable
 		{
 			get { return "zaraba"; }
-		}
-
-		#endregion
-
-		#region IMasterUpdateable メンバ
-
-		void IMasterUpdateable.MasterUpdate(object b)
-		{
-			MasterUpdate(b);
 		}
 
 		#endregion

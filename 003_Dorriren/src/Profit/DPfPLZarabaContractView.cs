@@ -15,7 +15,7 @@ namespace Dorriren.Profit
 	/// <remarks>
 	/// コンボで選んだ一つの限月について、四本値、期間の高値・安値、出来高、取組高をまとめて表示する。
 	/// </remarks>
-	public class DPfPLZarabaContractView : DPfPLView, IMasterUpdateable
+	public class DPfPLZarabaContractView : DPfPLBoardView
 	{
 		private const int LABEL_MARGIN = 10;
 		private const int SPREAD_COL_COUNT = 9;
@@ -155,21 +155,14 @@ namespace Dorriren.Profit
 		}
 
 		/// <summary>
-		/// 限月から作成
+		/// 限月1つ分の情報
 		/// </summary>
-		private void CreateContractMonthList()
+		protected override object NewContractInfo(int contractIndex, string contractName)
 		{
-			ArrayList contracts;
-			GetAllContractMonth(FormStatus.SearchCode, out contracts);
-			int index = 1;
-			foreach (string monthLimit in contracts)
-			{
-				ContractInfo info = new ContractInfo();
-				info.contractIndex = index;
-				info.contractName = monthLimit;
-				mRecieveDataList.Add(info);
-				index++;
-			}
+			ContractInfo info = new ContractInfo();
+			info.contractIndex = contractIndex;
+			info.contractName = contractName;
+			return info;
 		}
 
 		/// <summary>
@@ -253,80 +246,21 @@ namespace Dorriren.Profit
 		#region リクエスト
 
 		/// <summary>
-		/// ReqFlg is the phase: -1 is a first open, 0 subscribes to (or fetches) the prices, 1 asks
-		/// for the previous-day and term figures.
+		/// 当日は為替の値段も購読する（該当コードは非表示でも購読）
 		/// </summary>
-		protected override void CreateRequestContext(ArrayList requestContextArray)
+		protected override void AddPriceRequest(ArrayList requestContextArray)
 		{
-			DateTime pastCloseDate = new DateTime(1900, 1, 1);
-			if (ReqFlg == -1)
+			if (!RealMode)
 			{
-				if (mCloseDate < pastCloseDate)
-				{
-					DGPLRequestContext reqContext = new DGPLRequestContext();
-					reqContext.ReqType = "Price-Start";
-					reqContext.StockCode = FormStatus.SearchCode;
-					requestContextArray.Add(reqContext);
-					ReqFlg = 0;
-					return;
-				}
-				else
-				{
-					ReqFlg = 0;
-				}
+				base.AddPriceRequest(requestContextArray);
+				return;
 			}
+			AddExchangeRequest(requestContextArray);
 
-			if (ReqFlg == 0)
-			{
-				if (RealMode)
-				{
-					DGPLRequestContext exchange = new DGPLRequestContext();
-					exchange.ReqType = "Price-Start";
-					exchange.StockCode = mExchangeCode;
-					if (FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.HIDE) exchange.OneShotFlg = true;
-					requestContextArray.Add(exchange);
-
-					DGPLRequestContext reqContext = new DGPLRequestContext();
-					reqContext.ReqType = "Price-Start";
-					reqContext.StockCode = FormStatus.SearchCode;
-					requestContextArray.Add(reqContext);
-				}
-				else
-				{
-					DGPLRequestContext reqContext = new DGPLRequestContext();
-					reqContext.ReqType = "PastPrice";
-					reqContext.StockCode = FormStatus.SearchCode;
-					reqContext.TargetDate = PastDate;
-					reqContext.OneShotFlg = true;
-					reqContext.PLGetType = PlGetType;
-					requestContextArray.Add(reqContext);
-				}
-				ReqFlg = 1;
-			}
-			else if (ReqFlg == 1)
-			{
-				if (mRecieveDataList.Count > 0)
-				{
-					if (RequestDate == "") return;
-					DGPLRequestContextBeforePrice request = new DGPLRequestContextBeforePrice();
-					request.ReqType = "lastclose3";
-					request.StockCode = FormStatus.SearchCode;
-					request.TargetDate = RequestDate;
-					request.OneShotFlg = true;
-					requestContextArray.Add(request);
-				}
-				ReqFlg = 2;
-			}
-		}
-
-		protected override DModel CreateModel(DRequestContext req)
-		{
-			if (req is DGPLRequestContext)
-				return new DGPLZarabaModel(req);
-			else if (req is DGPLRequestContextBeforePrice)
-				return new DGPLBeforePriceModel(req);
-			else
-				return null;
+			DGPLRequestContext reqContext = new DGPLRequestContext();
+			reqContext.ReqType = "Price-Start";
+			reqContext.StockCode = FormStatus.SearchCode;
+			requestContextArray.Add(reqContext);
 		}
 
 		protected override void SetUpModel(DModel model)
@@ -446,10 +380,7 @@ namespace Dorriren.Profit
 			}
 			else
 			{
-				info = new ContractInfo();
-				info.contractIndex = d.ContractMonthIndex;
-				info.contractName = d.Val.Trim();
-				mRecieveDataList.Add(info);
+				mRecieveDataList.Add(NewContractInfo(d.ContractMonthIndex, d.Val.Trim()));
 			}
 			ContractCmbInit();
 		}
@@ -574,91 +505,38 @@ namespace Dorriren.Profit
 
 		#region 反映
 
-		public override void UpdateBegin(DModel model)
+		/// <summary>
+		/// 該当コードのザラバ Modelだけが段階1を終える
+		/// </summary>
+		protected override bool IsPriceModel(DModel model)
 		{
-		}
-
-		public override void UpdateEnd(DModel model)
-		{
-			try
-			{
-				if (ReqFlg == 0)
-				{
-					if (((DPLModel)model).StockCode == FormStatus.SearchCode)
-					{
-						RequestStop();
-						RequestStart();
-					}
-				}
-				else if (model is DGPLBeforePriceModel)
-				{
-					if (ReqFlg == 2)
-					{
-						mSpread.ReDraw = false;
-						DisplayData();
-						FontChange();
-						mSpread.ReDraw = true;
-						EndRequest();
-					}
-				}
-				else if (model is DGPLZarabaModel && ((DPLModel)model).StockCode == FormStatus.SearchCode && ReqFlg == 1)
-				{
-					ContractCmbInit();
-					DrawHeaderLine();
-					DrawDashLine();
-					Centeringlbls();
-
-					mSpread.ReDraw = false;
-					ClearData();
-					DisplayData();
-					FontChange();
-					mSpread.ReDraw = true;
-
-					CreateRightClickMenu();
-
-					if (mRecieveDataList.Count == 0)
-						EndRequest();
-					else
-						RequestStart();
-				}
-			}
-			catch
-			{
-			}
+			return model is DGPLZarabaModel && ((DPLModel)model).StockCode == FormStatus.SearchCode;
 		}
 
 		/// <summary>
-		/// 受信完了：印刷可能にし、非表示（印刷用）なら印刷を開始する
+		/// 限月コンボを作り、選んだ限月を表示する
 		/// </summary>
-		private void EndRequest()
+		protected override void ShowPriceData()
 		{
-			mRecievePrintData = true;
-			if (FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.HIDE)
-			{
-				DPfPrintManager printManager = DPfPrintManager.Instance;
-				printManager.StartPrint(this);
-			}
-			DPfMainView mainView = (DPfMainView)MdiParent;
-			mainView.SetToolBtn(true, RealMode);
+			ContractCmbInit();
+			DrawHeaderLine();
+			DrawDashLine();
+			Centeringlbls();
+
+			mSpread.ReDraw = false;
+			ClearData();
+			DisplayData();
+			FontChange();
+			mSpread.ReDraw = true;
 		}
 
-		public override void RequestTimeOut(DModel model)
+		/// <summary>
+		/// 前日・期間の値が揃ったので表示し直す
+		/// </summary>
+		protected override void ShowBeforePriceData()
 		{
-			if (model is DPLModel)
-			{
-				DialogResult result = DSystemStatus.Instance.ShowMessage(this.Text + "\nリクエストタイムアウト\nリトライしますか？",
-					Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-				if (result == DialogResult.No)
-				{
-					if (FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.HIDE)
-					{
-						mRecievePrintData = true;
-						DPfPrintManager.Instance.StartPrint(this);
-					}
-					((DPfMainView)MdiParent).SetToolBtn(true, RealMode);
-					RemoveModel(model);
-				}
-			}
+			DisplayData();
+			FontChange();
 		}
 
 		#endregion
@@ -797,19 +675,6 @@ namespace Dorriren.Profit
 		}
 
 		/// <summary>
-		/// yyyyMMdd (or any date text) to yy/MM/dd; text that is not a date comes back unchanged.
-		/// </summary>
-		private string TMFormat(string td)
-		{
-			if (td == null) return "";
-			td = td.Trim();
-			if (td.Length == 8) return td.Substring(2, 2) + "/" + td.Substring(4, 2) + "/" + td.Substring(6, 2);
-			DateTime ldt;
-			if (DateTime.TryParse(td, out ldt)) return DFormatDateTime.ToString(ldt, "yy/MM/dd");
-			return td;
-		}
-
-		/// <summary>
 		/// 項目名
 		/// </summary>
 		private void MakeHeaderTitle()
@@ -840,31 +705,7 @@ namespace Dorriren.Profit
 		/// </summary>
 		protected override void ReColorFix(DSetupColor setupcolor, string func)
 		{
-			string tbl = "zaraba";
-			PriceForeColor = setupcolor.GetColorCode(func, tbl, "1");
-			PriceBackColor = setupcolor.GetColorCode(func, tbl, "2");
-			RuledLineColor = setupcolor.GetColorCode(func, tbl, "3");
-			RateEqualForeColor = setupcolor.GetColorCode(func, tbl, "4");
-			RateEqualRevForeColor = setupcolor.GetColorCode(func, tbl, "5");
-			RateEqualRevBackColor = setupcolor.GetColorCode(func, tbl, "6");
-			RatePlusForeColor = setupcolor.GetColorCode(func, tbl, "7");
-			RatePlusRevForeColor = setupcolor.GetColorCode(func, tbl, "8");
-			RatePlusRevBackColor = setupcolor.GetColorCode(func, tbl, "9");
-			RateMinusForeColor = setupcolor.GetColorCode(func, tbl, "10");
-			RateMinusRevForeColor = setupcolor.GetColorCode(func, tbl, "11");
-			RateMinusRevBackColor = setupcolor.GetColorCode(func, tbl, "12");
-			StopHForeColor = setupcolor.GetColorCode(func, tbl, "13");
-			StopLForeColor = setupcolor.GetColorCode(func, tbl, "14");
-			KawaseForeColor = setupcolor.GetColorCode(func, tbl, "15");
-			KawaseRevForeColor = setupcolor.GetColorCode(func, tbl, "16");
-			KawaseRevBackColor = setupcolor.GetColorCode(func, tbl, "17");
-
-			ForeColor = PriceForeColor;
-			BackColor = PriceBackColor;
-			mStockNameLbl.ForeColor = PriceForeColor;
-			mStockNameLbl.BackColor = PriceBackColor;
-			mExchangeLbl.ForeColor = KawaseForeColor;
-			mExchangeLbl.BackColor = PriceBackColor;
+			SetColors(setupcolor, func, "zaraba");
 			if (mPlAddLbl != null)
 			{
 				mPlAddLbl.ForeColor = PriceForeColor;
@@ -872,13 +713,6 @@ namespace Dorriren.Profit
 				mCmbContract.ForeColor = PriceForeColor;
 				mCmbContract.BackColor = PriceBackColor;
 			}
-
-			mSpread.ReDraw = false;
-			mSpread.Row = -1;
-			mSpread.Col = -1;
-			mSpread.BackColor = PriceBackColor;
-			mSpread.GrayAreaBackColor = PriceBackColor;
-			mSpread.SelBackColor = PriceBackColor;
 			if (mCmbContract != null)
 			{
 				ClearData();
@@ -912,15 +746,6 @@ namespace Dorriren.Profit
 				if (i < mSpread.MaxRows) r += "\n";
 			}
 			Clipboard.SetDataObject(r);
-		}
-
-		#endregion
-
-		#region IMasterUpdateable メンバ
-
-		void IMasterUpdateable.MasterUpdate(object sender)
-		{
-			MasterUpdate(sender);
 		}
 
 		#endregion

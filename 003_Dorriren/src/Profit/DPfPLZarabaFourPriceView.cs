@@ -15,7 +15,7 @@ namespace Dorriren.Profit
 	/// <remarks>
 	/// 限月ごとに始値・高値・安値・最新値・前日比・前日値を一行で表示する
 	/// </remarks>
-	public class DPfPLZarabaFourPriceView : DPfPLView, IMasterUpdateable
+	public class DPfPLZarabaFourPriceView : DPfPLBoardView
 	{
 		/// <summary>
 		/// Column numbers in the spread: column 1 is a narrow spacer, 2 holds the contract month,
@@ -98,43 +98,7 @@ namespace Dorriren.Profit
 		/// </summary>
 		public override void DoSpreadInit()
 		{
-			mSpread.Location = new Point(4, mStockNameLbl.Bottom + 10);
-			mSpread.RowsFrozen = HEADER_ROW_INDEX;
-			mSpread.MaxCols = SPREAD_COL_COUNT;
-			// Only a starting size. InitializeSpread sets the real row count once the contracts
-			// are known.
-			mSpread.MaxRows = 10;
-
-			mSpread.BlockMode = true;
-			mSpread.Col = 1;
-			mSpread.Row = 1;
-			mSpread.Col2 = mSpread.MaxCols;
-			mSpread.Row2 = mSpread.MaxRows;
-			mSpread.FontSize = 12f;
-			mSpread.set_ColWidth(-1, GetSprColWidth());
-			mSpread.set_RowHeight(-1, 10.5);
-			mSpread.set_ColWidth(1, 0.5);
-			mSpread.BlockMode = false;
-
-			//限月の列
-			mSpread.BlockMode = true;
-			mSpread.Col = (int)ColFormat.Gengetsu;
-			mSpread.Col2 = (int)ColFormat.Gengetsu;
-			mSpread.Row = 1;
-			mSpread.Row2 = mSpread.MaxRows;
-			mSpread.CellType = CellTypeConstants.CellTypeStaticText;
-			mSpread.TypeHAlign = TypeHAlignConstants.TypeHAlignCenter;
-			mSpread.BlockMode = false;
-
-			//データの列
-			mSpread.BlockMode = true;
-			mSpread.Col = (int)ColFormat.Opening;
-			mSpread.Col2 = mSpread.MaxCols;
-			mSpread.Row = 1;
-			mSpread.Row2 = mSpread.MaxRows;
-			mSpread.CellType = CellTypeConstants.CellTypeStaticText;
-			mSpread.TypeHAlign = TypeHAlignConstants.TypeHAlignRight;
-			mSpread.BlockMode = false;
+			InitContractRowSpread(HEADER_ROW_INDEX, SPREAD_COL_COUNT, (int)ColFormat.Gengetsu, (int)ColFormat.Opening);
 		}
 
 		/// <summary>
@@ -143,21 +107,7 @@ namespace Dorriren.Profit
 		protected void InitializeSpread()
 		{
 			// One header row and one row per contract.
-			mSpread.MaxRows = mRecieveDataList.Count + HEADER_ROW_INDEX;
-
-			mSpread.BlockMode = true;
-			mSpread.Col = 1;
-			mSpread.Col2 = mSpread.MaxCols;
-			mSpread.Row = 1;
-			mSpread.Row2 = mSpread.MaxRows;
-			mSpread.FontSize = (((IFontable_fs)FormStatus).UserFont).Size;
-			mSpread.Col = (int)ColFormat.Gengetsu;
-			mSpread.Col2 = (int)ColFormat.Gengetsu;
-			mSpread.TypeHAlign = TypeHAlignConstants.TypeHAlignCenter;
-			mSpread.Col = (int)ColFormat.Opening;
-			mSpread.Col2 = mSpread.MaxCols;
-			mSpread.TypeHAlign = TypeHAlignConstants.TypeHAlignRight;
-			mSpread.BlockMode = false;
+			ResizeContractRowSpread(mRecieveDataList.Count + HEADER_ROW_INDEX, (int)ColFormat.Gengetsu, (int)ColFormat.Opening);
 		}
 
 		/// <summary>
@@ -169,21 +119,14 @@ namespace Dorriren.Profit
 		}
 
 		/// <summary>
-		/// 限月から作成
+		/// 限月1つ分の情報
 		/// </summary>
-		private void CreateContractMonthList()
+		protected override object NewContractInfo(int contractIndex, string contractName)
 		{
-			ArrayList contracts;
-			GetAllContractMonth(FormStatus.SearchCode, out contracts);
-			int index = 1;
-			foreach (string monthLimit in contracts)
-			{
-				FourPriceInfo info = new FourPriceInfo();
-				info.contractIndex = index;
-				info.contractName = monthLimit;
-				mRecieveDataList.Add(info);
-				index++;
-			}
+			FourPriceInfo info = new FourPriceInfo();
+			info.contractIndex = contractIndex;
+			info.contractName = contractName;
+			return info;
 		}
 
 		#endregion
@@ -191,104 +134,22 @@ namespace Dorriren.Profit
 		#region リクエスト
 
 		/// <summary>
-		/// Steps the view through its requests, one phase per call, with ReqFlg as the phase: -1 is
-		/// a first open, 0 subscribes to (or fetches) the prices, 1 asks for the last closes.
+		/// 当日は為替の値段も購読する
 		/// </summary>
-		protected override void CreateRequestContext(ArrayList requestContextArray)
+		protected override void AddPriceRequest(ArrayList requestContextArray)
 		{
-			// A close date before this one counts as not yet found, so the first call only asks
-			// for prices to learn that date.
-			DateTime pastCloseDate = new DateTime(1900, 1, 1);
-			if (ReqFlg == -1)
-			{
-				if (mCloseDate < pastCloseDate)
-				{
-					DGPLRequestContext reqContext = new DGPLRequestContext();
-					reqContext.ReqType = "Price-Start";
-					reqContext.StockCode = FormStatus.SearchCode;
-					requestContextArray.Add(reqContext);
-					ReqFlg = 0;
-					return;
-				}
-				else
-				{
-					ReqFlg = 0;
-				}
-			}
-
-			if (ReqFlg == 0)
-			{
-				if (RealMode)
-				{
-					//為替
-					DGPLRequestContext exchange = new DGPLRequestContext();
-					exchange.ReqType = "Price-Start";
-					exchange.StockCode = mExchangeCode;
-					if (FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.HIDE) exchange.OneShotFlg = true;
-					requestContextArray.Add(exchange);
-
-					//該当コード
-					DGPLRequestContext reqContext = new DGPLRequestContext();
-					reqContext.ReqType = "Price-Start";
-					reqContext.StockCode = FormStatus.SearchCode;
-					if (FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.HIDE) reqContext.OneShotFlg = true;
-					requestContextArray.Add(reqContext);
-				}
-				else
-				{
-					//ワンショットのリクエストのみ
-					DGPLRequestContext reqContext = new DGPLRequestContext();
-					reqContext.ReqType = "PastPrice";
-					reqContext.StockCode = FormStatus.SearchCode;
-					reqContext.TargetDate = PastDate;
-					reqContext.OneShotFlg = true;
-					reqContext.PLGetType = PlGetType;
-					requestContextArray.Add(reqContext);
-				}
-				ReqFlg = 1;
-			}
-			else if (ReqFlg == 1)
-			{
-				//前日値
-				if (mRecieveDataList.Count > 0)
-				{
-					// With no request date yet, the method returns before ReqFlg moves, so the
-					// same step is tried again on the next call.
-					if (RequestDate == "") return;
-					DGPLRequestContextBeforePrice request = new DGPLRequestContextBeforePrice();
-					request.ReqType = "lastclose3";
-					request.StockCode = FormStatus.SearchCode;
-					request.TargetDate = RequestDate;
-					request.OneShotFlg = true;
-					requestContextArray.Add(request);
-				}
-				ReqFlg = 2;
-			}
+			if (RealMode) AddExchangeRequest(requestContextArray);
+			base.AddPriceRequest(requestContextArray);
 		}
 
 		/// <summary>
-		/// 受信データの内容に応じてModelオブジェクトを作成する。
+		/// 為替の値段Modelはザラバ Model
 		/// </summary>
 		protected override DModel CreateModel(DRequestContext req)
 		{
-			if (req is DGPLRequestContext)
-			{
-				if (((DGPLRequestContext)req).StockCode == mExchangeCode)
-					return new DGPLZarabaModel(req);
-				return CreatePriceModel(req);
-			}
-			else if (req is DGPLRequestContextBeforePrice)
-				return new DGPLBeforePriceModel(req);
-			else
-				return null;
-		}
-
-		/// <summary>
-		/// 銘柄の値段Modelを作成する
-		/// </summary>
-		protected virtual DModel CreatePriceModel(DRequestContext req)
-		{
-			return new DGPLZarabaModel(req);
+			if (req is DGPLRequestContext && ((DGPLRequestContext)req).StockCode == mExchangeCode)
+				return new DGPLZarabaModel(req);
+			return base.CreateModel(req);
 		}
 
 		/// <summary>
@@ -396,10 +257,7 @@ namespace Dorriren.Profit
 					return;
 				}
 			}
-			FourPriceInfo newInfo = new FourPriceInfo();
-			newInfo.contractIndex = d.ContractMonthIndex;
-			newInfo.contractName = d.Val.Trim();
-			mRecieveDataList.Add(newInfo);
+			mRecieveDataList.Add(NewContractInfo(d.ContractMonthIndex, d.Val.Trim()));
 		}
 
 		protected void OpenPrice(object sender, DPLModel.DPLDetails d)
@@ -482,97 +340,38 @@ namespace Dorriren.Profit
 
 		#region 反映
 
-		public override void UpdateBegin(DModel model)
+		/// <summary>
+		/// 該当コードの値段Modelだけが段階1を終える
+		/// </summary>
+		protected override bool IsPriceModel(DModel model)
 		{
-		}
-
-		public override void UpdateEnd(DModel model)
-		{
-			try
-			{
-				// At the end of phase 0 the requests are restarted, so CreateRequestContext runs
-				// the next phase with the close date that was found.
-				if (ReqFlg == 0)
-				{
-					if (((DPLModel)model).StockCode == FormStatus.SearchCode)
-					{
-						RequestStop();
-						RequestStart();
-					}
-				}
-				else if (model is DGPLBeforePriceModel)
-				{
-					if (ReqFlg == 2)
-					{
-						mSpread.ReDraw = false;
-						DisplayPreviousPrice();
-						mSpread.ReDraw = true;
-						EndRequest();
-					}
-				}
-				else if (model is DPLModel && ((DPLModel)model).StockCode == FormStatus.SearchCode && ReqFlg == 1)
-				{
-					InitializeSpread();
-					FormResize(true);
-					DrawHeaderLine();
-					DrawContractMonthLine();
-					DrawDashLine();
-					Centeringlbls();
-
-					mSpread.ReDraw = false;
-					DisplayData();
-					FontChange();
-					mSpread.ReDraw = true;
-
-					CreateRightClickMenu();
-
-					// With no contract there is no last close to fetch, so the view is complete.
-					if (mRecieveDataList.Count == 0)
-						EndRequest();
-					else
-						RequestStart();
-				}
-			}
-			catch
-			{
-			}
+			return model is DPLModel && ((DPLModel)model).StockCode == FormStatus.SearchCode;
 		}
 
 		/// <summary>
-		/// 受信完了：印刷可能にし、非表示（印刷用）なら印刷を開始する
+		/// 表を作り、値を表示する
 		/// </summary>
-		private void EndRequest()
+		protected override void ShowPriceData()
 		{
-			mRecievePrintData = true;
-			if (FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.HIDE)
-			{
-				DPfPrintManager printManager = DPfPrintManager.Instance;
-				printManager.StartPrint(this);
-			}
-			DPfMainView mainView = (DPfMainView)MdiParent;
-			mainView.SetToolBtn(true, RealMode);
+			InitializeSpread();
+			FormResize(true);
+			DrawHeaderLine();
+			DrawContractMonthLine();
+			DrawDashLine();
+			Centeringlbls();
+
+			mSpread.ReDraw = false;
+			DisplayData();
+			FontChange();
+			mSpread.ReDraw = true;
 		}
 
 		/// <summary>
-		/// エラーを押されたとき
+		/// 前日値表示
 		/// </summary>
-		public override void RequestTimeOut(DModel model)
+		protected override void ShowBeforePriceData()
 		{
-			if (model is DPLModel)
-			{
-				DialogResult result = DSystemStatus.Instance.ShowMessage(this.Text + "\nリクエストタイムアウト\nリトライしますか？",
-					Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-				if (result == DialogResult.No)
-				{
-					if (FormStatus.ViewType == DConstFormStatus.VIEW_TYPE.HIDE)
-					{
-						mRecievePrintData = true;
-						DPfPrintManager.Instance.StartPrint(this);
-					}
-					((DPfMainView)MdiParent).SetToolBtn(true, RealMode);
-					RemoveModel(model);
-				}
-			}
+			DisplayPreviousPrice();
 		}
 
 		#endregion
@@ -673,14 +472,8 @@ namespace Dorriren.Profit
 		/// </summary>
 		protected override void ReColorFix(DSetupColor setupcolor, string func)
 		{
+			if (ColorTable == "itayose") TempForeColor = setupcolor.GetColorCode(func, ColorTable, "18");
 			SetColors(setupcolor, func, ColorTable);
-
-			mSpread.ReDraw = false;
-			mSpread.Row = -1;
-			mSpread.Col = -1;
-			mSpread.BackColor = PriceBackColor;
-			mSpread.GrayAreaBackColor = PriceBackColor;
-			mSpread.SelBackColor = PriceBackColor;
 			// Cells hold their own colours, so they are all written again.
 			DisplayData();
 			DisplayPreviousPrice();
@@ -696,47 +489,6 @@ namespace Dorriren.Profit
 		protected virtual string ColorTable
 		{
 			get { return "zaraba"; }
-		}
-
-		/// <summary>
-		/// Reads colour keys "1" to "18" of the given table, in the order the sibling boards use.
-		/// </summary>
-		private void SetColors(DSetupColor setupcolor, string func, string tbl)
-		{
-			PriceForeColor = setupcolor.GetColorCode(func, tbl, "1");
-			PriceBackColor = setupcolor.GetColorCode(func, tbl, "2");
-			RuledLineColor = setupcolor.GetColorCode(func, tbl, "3");
-			RateEqualForeColor = setupcolor.GetColorCode(func, tbl, "4");
-			RateEqualRevForeColor = setupcolor.GetColorCode(func, tbl, "5");
-			RateEqualRevBackColor = setupcolor.GetColorCode(func, tbl, "6");
-			RatePlusForeColor = setupcolor.GetColorCode(func, tbl, "7");
-			RatePlusRevForeColor = setupcolor.GetColorCode(func, tbl, "8");
-			RatePlusRevBackColor = setupcolor.GetColorCode(func, tbl, "9");
-			RateMinusForeColor = setupcolor.GetColorCode(func, tbl, "10");
-			RateMinusRevForeColor = setupcolor.GetColorCode(func, tbl, "11");
-			RateMinusRevBackColor = setupcolor.GetColorCode(func, tbl, "12");
-			StopHForeColor = setupcolor.GetColorCode(func, tbl, "13");
-			StopLForeColor = setupcolor.GetColorCode(func, tbl, "14");
-			KawaseForeColor = setupcolor.GetColorCode(func, tbl, "15");
-			KawaseRevForeColor = setupcolor.GetColorCode(func, tbl, "16");
-			KawaseRevBackColor = setupcolor.GetColorCode(func, tbl, "17");
-			if (tbl == "itayose") TempForeColor = setupcolor.GetColorCode(func, tbl, "18");
-
-			ForeColor = PriceForeColor;
-			BackColor = PriceBackColor;
-			mStockNameLbl.ForeColor = PriceForeColor;
-			mStockNameLbl.BackColor = PriceBackColor;
-			mExchangeLbl.ForeColor = KawaseForeColor;
-			mExchangeLbl.BackColor = PriceBackColor;
-		}
-
-		#endregion
-
-		#region IMasterUpdateable メンバ
-
-		void IMasterUpdateable.MasterUpdate(object b)
-		{
-			MasterUpdate(b);
 		}
 
 		#endregion
