@@ -109,7 +109,7 @@ namespace Dorriren.Profit
 			}
 			else if(active is IPrintable)
 			{
-				this.PrintDocumentExec((IPrintable)active, mode == 2);
+				this.PrintDocumentExec(new IPrintable[] { (IPrintable)active }, active.Text, mode == 2, true);
 			}
 			else if(active is DWebView)
 			{
@@ -126,14 +126,15 @@ namespace Dorriren.Profit
 		public void HeadLinePrint()
 		{
 			if(mHeadLinePrintMode != 0 && this.ActiveMdiChild is IPrintable)
-				this.PrintDocumentExec((IPrintable)this.ActiveMdiChild, mHeadLinePrintMode == 2);
+				this.PrintDocumentExec(new IPrintable[] { (IPrintable)this.ActiveMdiChild }, this.ActiveMdiChild.Text, mHeadLinePrintMode == 2, true);
 			mHeadLinePrintMode = 0;
 		}
 
 		/// <summary>
-		/// 印刷ドキュメントを作成して印刷、またはプレビューする
+		/// 画面を1つの印刷ドキュメントで印刷、またはプレビューする。askPrinter の時はプリンタ選択ダイアログを出し、
+		/// キャンセルされたら null を返す（登録印刷の自動印刷はダイアログを出さない）
 		/// </summary>
-		private void PrintDocumentExec(IPrintable view, bool previewFlg)
+		internal DPrintDocumentEx PrintDocumentExec(IPrintable[] views, string documentName, bool previewFlg, bool askPrinter)
 		{
 			DPrintSettings ps = CreatePrintSettings();
 			PrintPreviewDialog dialog = new PrintPreviewDialog();
@@ -152,17 +153,21 @@ namespace Dorriren.Profit
 			pd.PrinterSettings.Collate = true;
 			pd.DefaultPageSettings = this.PageSettings;
 
-			PrintDialog printDlg = new PrintDialog();
-			printDlg.Document = pd;
-			if(printDlg.ShowDialog() == DialogResult.Cancel)
-				return;
+			if(askPrinter)
+			{
+				PrintDialog printDlg = new PrintDialog();
+				printDlg.Document = pd;
+				if(printDlg.ShowDialog() == DialogResult.Cancel)
+					return null;
+			}
 
 			pd.PluralMode = false;
-			pd.DocumentName = ((Form)view).Text;
+			pd.DocumentName = documentName;
 			// ヘッダに最大ページ数を表示する
 			pd.GetMaxPageMode = true;
 			DPrintSettings.SetExColorMode(pd);
-			pd.Add(view);
+			foreach(IPrintable view in views)
+				pd.Add(view);
 
 			if(previewFlg)
 			{
@@ -177,6 +182,7 @@ namespace Dorriren.Profit
 			{
 				pd.Print();
 			}
+			return pd;
 		}
 		#endregion
 

@@ -363,7 +363,7 @@ namespace Dorriren.Profit
 		/// 印刷リストの共通システム設定を作成する
 		/// </summary>
 		/// <returns></returns>
-		private DPrintSettings CreatePrintSettings()
+		internal static DPrintSettings CreatePrintSettings()
 		{
 			DPrintSettings	printSettings = new DPrintSettings();
 

@@ -693,86 +693,16 @@ namespace Dorriren.Profit
         private void PrintEntryExec(DPfPrintEntry pe)
         {
             bool manual = (pe.PrintType == PrintType.Manyual);
-            bool previewFlg = manual && pe.PreviewFlg;
             DPfMainView main = GetMainView();
-            DPrintSettings ps = CreatePrintSettings();
-            PrintPreviewDialog dialog = new PrintPreviewDialog();
-            DPrintDocumentEx pd;
-
-            if (previewFlg)
-            {
-                if (main != null) dialog.Icon = (Icon)main.Icon.Clone();
-                pd = new DPrintDocumentEx(ps, dialog);
-            }
-            else
-            {
-                pd = new DPrintDocumentEx(ps);
-            }
-            if (main != null)
-            {
-                pd.PrinterSettings = main.PrinterSettings;
-                pd.DefaultPageSettings = main.PageSettings;
-            }
-            pd.PrinterSettings.Collate = true;
-
-            // 自動印刷はダイアログを出さずにプリンタへ出力する
-            if (manual)
-            {
-                PrintDialog printDlg = new PrintDialog();
-                printDlg.Document = pd;
-                if (printDlg.ShowDialog() == DialogResult.Cancel) return;
-            }
-
-            pd.PluralMode = false;
-            pd.DocumentName = pe.PrintEntryName;
-            // ヘッダに最大ページ数を表示する
-            pd.GetMaxPageMode = true;
-            DPrintSettings.SetExColorMode(pd);
+            if (main == null) return;
+            ArrayList views = new ArrayList();
             foreach (DPfPrintDetailEntry de in pe.Detail)
             {
-                if (de.PrintView is IPrintable) pd.Add((IPrintable)de.PrintView);
+                if (de.PrintView is IPrintable) views.Add(de.PrintView);
             }
-            pe.PrintEx = pd;
-
-            if (previewFlg)
-            {
-                dialog.Document = pd;
-                dialog.Height = 600;
-                dialog.Width = 700;
-                dialog.StartPosition = FormStartPosition.CenterScreen;
-                dialog.ShowInTaskbar = true;
-                dialog.ShowDialog();
-            }
-            else
-            {
-                pd.Print();
-            }
-        }
-
-        /// <summary>
-        /// 印刷の共通設定を作成する
-        /// </summary>
-        private DPrintSettings CreatePrintSettings()
-        {
-            DPrintSettings printSettings = new DPrintSettings();
-
-            printSettings.Header = DPrintSettings.GetHeaderStr();
-            printSettings.HeaderMargin = 20;
-            printSettings.HeaderLayout = DPrintSettings.GetHeaderLayout();
-            printSettings.Footer = DPrintSettings.GetFooterStr();
-            printSettings.FooterMargin = 20;
-            printSettings.FooterLayout = DPrintSettings.GetFooterLayout();
-            printSettings.SectionMargin = 25;
-            printSettings.HeaderFont = new Font(PRINT_FONT, 12);
-            printSettings.HeaderPageCountFont = new Font(PRINT_FONT, 10);
-            printSettings.HeaderDateTimeFont = new Font(PRINT_FONT, 10);
-            printSettings.FooterFont = new Font(PRINT_FONT, 10);
-            printSettings.BodyFont = new Font(PRINT_FONT, 10);
-            printSettings.SubHeaderFont = new Font(PRINT_FONT, 10);
-            printSettings.RowHeaderFont = new Font(PRINT_FONT, 10);
-            printSettings.PrtColorMode = DPrintSettings.GetPrintColorMode();
-
-            return printSettings;
+            // 自動印刷はダイアログを出さずにプリンタへ出力する
+            DPrintDocumentEx pd = main.PrintDocumentExec((IPrintable[])views.ToArray(typeof(IPrintable)), pe.PrintEntryName, manual && pe.PreviewFlg, manual);
+            if (pd != null) pe.PrintEx = pd;
         }
 
         /// <summary>
