@@ -385,7 +385,7 @@ namespace StubServer {
 		/// <summary>
 		/// The body of a news code at occurtime: the same time (get type 4), the one before it
 		/// (3, or 30 on the first three letters of the code) or the one after it (5, 50).
-		/// Nothing is sent when there is none.
+		/// When there is none, a body of 0 lines with the requested code and time.
 		/// </summary>
 		private void NewsBody(Dictionary<string, string> req) {
 			string code = Get(req, "newscode");
@@ -410,7 +410,8 @@ namespace StubServer {
 					found = items.Where(n => n.Time > at).OrderBy(n => n.Time).FirstOrDefault();
 					break;
 			}
-			if (found != null) Send(Records.NewsBody(found));
+			if (found == null) found = new NewsItem { NewsCode = code, Time = at, HeadLine = "" };
+			Send(Records.NewsBody(found));
 		}
 
 		#endregion
