@@ -180,6 +180,12 @@ INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '5', '511', 'ニュース', 
 INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '5', '512', '商品ニュース', '1', 0, 1, 2, '511', NULL, 'NEWS01');
 INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '10', '1011', '市況', '1', 0, 1, 1, '0', NULL, NULL);
 INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '10', '1012', '商品市況', '1', 0, 1, 2, '1011', NULL, 'NEWS01');
+-- registered print's 市況 tab: its categories are the market menu's rows under parent_id '10002' (no such
+-- menu row, so they stay off the menu; search_code = news genre code), its items the NEWS_CODE_M rows of
+-- that genre (news_code = the market-news search code that the stand-in server serves)
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '10', '100021', '貴金属', '0', 0, 1, 2, '10002', NULL, '01');
+INSERT INTO NEWS_CODE_M VALUES ('NEWS01', '商品市況', NULL, '01', NULL, NULL);
+INSERT INTO NEWS_CODE_M VALUES ('all_sikyo', '貴金属市況', NULL, '01', NULL, NULL);
 -- web views: 9 help, 12 convenience, 13 option (search_code = URL_M.url_code; the stand-in server has no such page)
 INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '9', '901', '操作説明', '0', 0, 1, 1, '0', NULL, 'uhelp');
 INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '12', '1201', '天気予報', '0', 0, 1, 1, '0', NULL, 'uweather');
