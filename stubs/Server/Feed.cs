@@ -650,10 +650,55 @@ namespace StubServer {
 		/// <summary>
 		/// The contract months that are listed on a day, nearest first; a month's row (sub-index)
 		/// is its place in this list, counted from 1, as in the contract months of MENTELOGIN.
+		/// A code without months (spot, rate, index) has the one "month" 0 in row 0, the
+		/// instrument's row.
 		/// </summary>
 		private static List<int> LiveMonths(Stock s, DateTime day) {
 			int now = day.Year * 100 + day.Month;
-			return s.Months.Where(m => m >= now).ToList();
+			return s.Months.Count == 0 ? new List<int> { 0 } : s.Months.Where(m => m >= now).ToList();
+		}
+
+		/// <summary>
+		/// The row (sub-index) of the i-th listed month.
+		/// </summary>
+		private static int Row(Stock s, int i) {
+			return s.Months.Count == 0 ? 0 : i + 1;
+		}
+
+		/// <summary>
+		/// The price fields of an option code: in front (sub-index 0) the date, time and F-date;
+		/// then one group a series, for each listed month (onlyMonth: that month alone, 0: all)
+		/// whose underlying month has a board, 17 strikes a month around the strike nearest the
+		/// underlying's previous close (the strikes the option board lays out), counted on from
+		/// 1: month, strike, and for the put and the call (its ids are the put's plus 300) price,
+		/// change, sell and buy quotes a tick away, high and low, priced from the underlying's board.
+		/// </summary>
+		private static List<Records.Group> OptionGroups(Stock opt, int onlyMonth, DateTime now) {
+			List<Records.Group> groups = new List<Records.Group>();
+			groups.Add(new Records.Group(0).Add(5, now.ToString("yyyyMMdd", Inv)).Add(6, now.ToString("HHmmss", Inv)).Add(22, now.ToString("yyyyMMdd", Inv)));
+			List<int> months = LiveMonths(opt, now);
+			for (int i = 0; i < months.Count; i++) {
+				Board b;
+				if ((onlyMonth != 0 && months[i] != onlyMonth) || !opt.OptionBase.Boards.TryGetValue(months[i], out b)) continue;
+				double atm = Math.Floor(b.PrevClose / opt.StrikeWidth + 0.5) * opt.StrikeWidth;
+				int month = months[i];
+				for (int j = 0; j < 17; j++) {
+					double k = atm + (j - 8) * opt.StrikeWidth;
+					Records.Group g = new Records.Group(i * 17 + j + 1);
+					g.Add(10, month.ToString(Inv)).Add(11, k.ToString(Inv));
+					foreach (bool call in new bool[] { false, true }) {
+						int id = call ? 300 : 0;
+						Func<double, double> premium = f => opt.Premium(call, f, k, month, now);
+						double last = premium(b.Last);
+						g.Add(id + 15, "").Add(id + 16, Price(opt, last)).Add(id + 17, Price(opt, last - premium(b.PrevClose)));
+						g.Add(id + 18, Price(opt, last + opt.TickWidth)).Add(id + 19, Price(opt, Math.Max(last - opt.TickWidth, 0)));
+						g.Add(id + 28, "").Add(id + 29, Price(opt, premium(call ? b.High : b.Low)));
+						g.Add(id + 30, "").Add(id + 31, Price(opt, premium(call ? b.Low : b.High)));
+					}
+					groups.Add(g);
+				}
+			}
+			return groups;
 		}
 
 		/// <summary>
@@ -661,7 +706,8 @@ namespace StubServer {
 		/// close), then when it has traded: open, high, low (each behind its empty sign code),
 		/// current price, also as the latest close that the continuous-trading views show (neither
 		/// for a call-auction code, whose model reads 15/16 as its first session: see AddSessions),
-		/// the best sell and buy quotes (the same), change, volume and open interest (the same).
+		/// the best sell and buy quotes (the same), change, volume and open interest (414, or 2314
+		/// for a call-auction code).
 		/// </summary>
 		private static Records.Group PriceGroup(Stock s, int index, int month, Board b, DateTime now) {
 			Records.Group g = new Records.Group(index);
@@ -671,23 +717,27 @@ namespace StubServer {
 			if (b == null) return g;
 			g.Add(21, Price(s, b.PrevClose));
 			if (b.Volume > 0) {
-				// the change before the prices: a view colours a new price by the change it holds
-				g.Add(17, Price(s, b.Change));
+				// the change before the prices: a view colours a new price by the change it holds;
+				// for a code without months right after the current price, as the spot views work
+				// out the previous close from the current price when the change comes
+				if (s.Months.Count > 0) g.Add(17, Price(s, b.Change));
 				g.Add(24, "").Add(25, Price(s, b.Open));
 				g.Add(28, "").Add(29, Price(s, b.High));
 				g.Add(30, "").Add(31, Price(s, b.Low));
 				if (!s.Itayose) g.Add(15, "").Add(16, Price(s, b.Last));
+				if (s.Months.Count == 0) g.Add(17, Price(s, b.Change));
 				if (!s.Itayose) g.Add(32, "").Add(33, Price(s, b.Last));
 				if (!s.Itayose) g.Add(18, b.SellPrice[0] != 0 ? Price(s, b.SellPrice[0]) : "").Add(19, b.BuyPrice[0] != 0 ? Price(s, b.BuyPrice[0]) : "");
 				g.Add(20, Count(b.Volume));
-				if (!s.Itayose) g.Add(414, Count(b.OpenInterest));
+				g.Add(s.Itayose ? 2314 : 414, Count(b.OpenInterest));
 			}
 			return g;
 		}
 
 		/// <summary>
 		/// Price-Start: today's prices of every listed month of a code (the no-data answer for
-		/// an unknown code), then the live prices as they move.
+		/// an unknown code) and in front (sub-index 0) the open interest of all months together,
+		/// or an option code's series; then the live prices as they move.
 		/// </summary>
 		private void Price(Dictionary<string, string> req, DateTime now) {
 			string code = Get(req, "stockcode").Trim();
@@ -699,12 +749,17 @@ namespace StubServer {
 			List<Records.Group> groups = new List<Records.Group>();
 			List<int> months = LiveMonths(stock, now);
 			lock (mServer.Data) {
-				for (int i = 0; i < months.Count; i++) {
-					Board b;
-					stock.Boards.TryGetValue(months[i], out b);
-					groups.Add(PriceGroup(stock, i + 1, months[i], b, now));
+				if (stock.OptionBase != null) {
+					groups = OptionGroups(stock, 0, now);
+				} else {
+					for (int i = 0; i < months.Count; i++) {
+						Board b;
+						stock.Boards.TryGetValue(months[i], out b);
+						groups.Add(PriceGroup(stock, Row(stock, i), months[i], b, now));
+					}
+					AddSessions(stock, now.Date, DateTime.MinValue, groups);
+					if (stock.Months.Count > 0) groups.Insert(0, new Records.Group(0).Add(stock.Itayose ? 2314 : 414, Count(months.Where(stock.Boards.ContainsKey).Sum(m => stock.Boards[m].OpenInterest))));
 				}
-				AddSessions(stock, now.Date, DateTime.MinValue, groups);
 			}
 			Send(Records.Fields(Records.PRICE_REFRESH, code, groups));
 			Subscription sub = new Subscription();
@@ -737,7 +792,7 @@ namespace StubServer {
 					List<Bar> bars = mServer.Data.DailyBars(stock, months[i]);
 					int at = bars.FindIndex(b => b.Time.Date == day);
 					// every listed month keeps its row (the views number their rows by sub-index)
-					Records.Group g = new Records.Group(i + 1);
+					Records.Group g = new Records.Group(Row(stock, i));
 					g.Add(5, day.ToString("yyyyMMdd", Inv));
 					g.Add(10, months[i].ToString(Inv));
 					groups.Add(g);
@@ -858,7 +913,7 @@ namespace StubServer {
 					Bar oiLow = bars.OrderBy(b => b.OpenInterest).First();
 					Bar volHigh = bars.OrderByDescending(b => b.Volume).First();
 					Bar volLow = bars.OrderBy(b => b.Volume).First();
-					Records.Group g = new Records.Group(i + 1);
+					Records.Group g = new Records.Group(Row(stock, i));
 					g.ContractMonth = months[i].ToString(Inv);
 					g.Add(4000, Price(stock, last.Close)).Add(4001, Day(last.Time));
 					g.Add(5000, Count(last.Volume)).Add(5001, Count(last.OpenInterest));
@@ -923,7 +978,7 @@ namespace StubServer {
 				lock (mServer.Data) {
 					for (int i = 0; i < months.Count; i++) {
 						Board b;
-						if (stock.Boards.TryGetValue(months[i], out b)) groups.Add(KehaiGroup(stock, i + 1, b));
+						if (stock.Boards.TryGetValue(months[i], out b)) groups.Add(KehaiGroup(stock, Row(stock, i), b));
 					}
 				}
 			}
@@ -958,12 +1013,16 @@ namespace StubServer {
 					continue;
 				}
 				if (s.Command == "price-start" || s.Command == "kehai-start") {
+					Stock option = data.Find(s.Code);
+					foreach (KeyValuePair<Stock, Board> m in moved.Where(m => option != null && m.Key == option.OptionBase)) {
+						lock (data) frames.Add(Records.Fields(s.Type, s.Code, OptionGroups(option, m.Value.Month, now)));
+					}
 					foreach (KeyValuePair<Stock, Board> m in moved.Where(m => string.Equals(m.Key.Code, s.Code, StringComparison.OrdinalIgnoreCase))) {
-						int index = LiveMonths(m.Key, now).IndexOf(m.Value.Month) + 1;
-						if (index == 0) continue;
+						int i = LiveMonths(m.Key, now).IndexOf(m.Value.Month);
+						if (i < 0) continue;
 						lock (data) {
 							List<Records.Group> groups = new List<Records.Group>();
-							groups.Add(s.Command == "price-start" ? PriceGroup(m.Key, index, m.Value.Month, m.Value, now) : KehaiGroup(m.Key, index, m.Value));
+							groups.Add(s.Command == "price-start" ? PriceGroup(m.Key, Row(m.Key, i), m.Value.Month, m.Value, now) : KehaiGroup(m.Key, Row(m.Key, i), m.Value));
 							if (s.Command == "price-start") AddSessions(m.Key, now.Date, since, groups);
 							frames.Add(Records.Fields(s.Type, s.Code, groups));
 						}

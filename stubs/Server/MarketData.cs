@@ -68,6 +68,10 @@ namespace StubServer {
 		public int Magnification;
 		/// <summary>Traded by call auction in sessions (板寄せ) rather than continuously.</summary>
 		public bool Itayose;
+		/// <summary>An option code: its underlying futures code, the step of its strikes and the volatility it is priced with.</summary>
+		public Stock OptionBase;
+		public double StrikeWidth;
+		public double Volatility;
 		public List<int> Months = new List<int>();
 		public Dictionary<int, Board> Boards = new Dictionary<int, Board>();
 		public Dictionary<int, List<Bar>> Bars = new Dictionary<int, List<Bar>>();
@@ -90,6 +94,20 @@ namespace StubServer {
 		/// </summary>
 		public int FarMonth() {
 			return Months.Count > 0 ? Months[Months.Count - 1] : 0;
+		}
+
+		/// <summary>
+		/// Price of a put or call of this option code at strike k of a month when its underlying
+		/// trades at f (the normal model: the spread of f until the month is out is f times the
+		/// volatility times the square root of the years left; the normal distribution by its
+		/// logistic approximation), rounded to the tick width.
+		/// </summary>
+		public double Premium(bool call, double f, double k, int month, DateTime now) {
+			double years = Math.Max((new DateTime(month / 100, month % 100, 1).AddMonths(1) - now).TotalDays, 1) / 365;
+			double spread = f * Volatility * Math.Sqrt(years);
+			double d = (call ? f - k : k - f) / spread;
+			double p = (call ? f - k : k - f) / (1 + Math.Exp(-1.702 * d)) + spread * Math.Exp(-d * d / 2) / Math.Sqrt(2 * Math.PI);
+			return Math.Round(p / TickWidth) * TickWidth;
 		}
 	}
 
@@ -128,8 +146,13 @@ namespace StubServer {
 							s.Decimals = Int(f[2]);
 							s.TickWidth = Num(f[3]);
 							s.Magnification = Int(f[4]);
-							s.Months = f[5].Split(',').Select(Int).OrderBy(m => m).ToList();
+							s.Months = f[5] == "-" ? new List<int>() : f[5].Split(',').Select(Int).OrderBy(m => m).ToList();
 							s.Itayose = f.Length > 6 && f[6] == "itayose";
+							if (f.Length > 9 && f[6] == "option") {
+								s.OptionBase = data.Stocks[f[7]];
+								s.StrikeWidth = Num(f[8]);
+								s.Volatility = Num(f[9]);
+							}
 							s.Walk = new Random(s.Code.Aggregate(17, (h, c) => h * 31 + c));
 							data.Stocks[s.Code] = s;
 							break;
