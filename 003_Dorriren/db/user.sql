@@ -136,6 +136,54 @@ INSERT INTO CONTRACT_INFO VALUES ('CORN', '202707', 4, 3, 1);
 INSERT INTO CONTRACT_INFO VALUES ('CORN', '202709', 5, 2, 1);
 INSERT INTO CONTRACT_INFO VALUES ('CORN', '202711', 6, 1, 1);
 
+-- one stock of each other kind of board that the 相場 menu opens (the stand-in server serves them): NY金
+-- (GKAI, overseas futures, delayed; exchange_code: the rate it is priced in yen with), 金オプション (GOPT;
+-- option_base_stock_code: the underlying, option_unit_width: the strike step), 金現物 (GGEN, spot),
+-- ロンドン金 (GGENK, overseas spot), 米ドル/円 (GYEN) and 日経平均 (GIDX), the last four without months
+INSERT INTO STOCK_M VALUES ('NYGOLD', 'NY金', 'GKAI', 'ドル/oz', 0.1, 1, 'FMetal', NULL, '1',
+	'0', '0', '0', '0', '0', '0', '0', '1', '1', '1',
+	'1', '0', 0, '0', NULL, 0, '01', NULL,
+	4, NULL, 1, NULL, 'USDJPY', NULL, NULL, NULL, NULL,
+	'0', 0);
+INSERT INTO STOCK_M VALUES ('GOLDOP', '金オプション', 'GOPT', '円/g', 1, 0, 'FMetal', NULL, '1',
+	'0', '0', '0', '0', '0', '0', '0', '0', '0', '1',
+	'0', '0', 0, '0', 'GOLD', 50, '01', NULL,
+	5, NULL, 1, NULL, NULL, NULL, NULL, NULL, NULL,
+	'0', 0);
+INSERT INTO STOCK_M VALUES ('SGOLD', '金現物', 'GGEN', '円/g', 1, 0, 'FMetal', NULL, '1',
+	'0', '0', '0', '0', '0', '0', '0', '0', '0', '1',
+	'0', '0', 0, '0', NULL, 0, '01', NULL,
+	6, NULL, 1, NULL, NULL, NULL, NULL, NULL, NULL,
+	'0', 0);
+INSERT INTO STOCK_M VALUES ('LGOLD', 'ロンドン金', 'GGENK', 'ドル/oz', 0.05, 2, 'FMetal', NULL, '1',
+	'0', '0', '0', '0', '0', '0', '0', '0', '0', '1',
+	'0', '0', 0, '0', NULL, 0, '01', NULL,
+	7, NULL, 1, NULL, 'USDJPY', NULL, NULL, NULL, NULL,
+	'0', 0);
+INSERT INTO STOCK_M VALUES ('USDJPY', '米ドル/円', 'GYEN', '円', 0.01, 2, NULL, NULL, '1',
+	'0', '0', '0', '0', '0', '0', '0', '0', '0', '1',
+	'0', '0', 0, '0', NULL, 0, NULL, NULL,
+	8, NULL, 1, NULL, NULL, NULL, NULL, NULL, NULL,
+	'0', 0);
+INSERT INTO STOCK_M VALUES ('NK225', '日経平均', 'GIDX', '円', 0.5, 2, NULL, NULL, '1',
+	'0', '0', '0', '0', '0', '0', '0', '0', '0', '1',
+	'0', '0', 0, '0', NULL, 0, NULL, NULL,
+	9, NULL, 1, NULL, NULL, NULL, NULL, NULL, NULL,
+	'0', 0);
+INSERT INTO CONTRACT_INFO VALUES ('NYGOLD', '202612', 1, 3, 1);
+INSERT INTO CONTRACT_INFO VALUES ('NYGOLD', '202702', 2, 2, 1);
+INSERT INTO CONTRACT_INFO VALUES ('NYGOLD', '202704', 3, 1, 1);
+INSERT INTO CONTRACT_INFO VALUES ('GOLDOP', '202612', 1, 2, 1);
+INSERT INTO CONTRACT_INFO VALUES ('GOLDOP', '202710', 2, 1, 1);
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '3', '304', 'NY金', '0', 0, 4, 1, '0', NULL, 'NYGOLD');
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '3', '305', '金オプション', '0', 0, 5, 1, '0', NULL, 'GOLDOP');
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '3', '306', '金現物', '0', 0, 6, 1, '0', NULL, 'SGOLD');
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '3', '307', 'ロンドン金', '0', 0, 7, 1, '0', NULL, 'LGOLD');
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '3', '308', '米ドル/円', '0', 0, 8, 1, '0', NULL, 'USDJPY');
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '3', '309', '日経平均', '0', 0, 9, 1, '0', NULL, 'NK225');
+-- five-level quotes are offered by contract month: only NY金 of these has months of its own
+INSERT INTO FORM_MENU_SUB_MENU_M VALUES ('default', '18', '1804', 'NY金', '0', 0, 4, 1, '0', NULL, 'NYGOLD');
+
 -- snapshot groups ('fdialogue': also offered in the chart, ticker and stock-list dialogs)
 INSERT INTO SNAP_SHOT_M VALUES ('SS01', 'fdialogue', '貴金属', 1, NULL);
 INSERT INTO SNAP_SHOT_M VALUES ('SS02', 'fdialogue', '農産物', 2, NULL);
@@ -259,4 +307,57 @@ INSERT INTO DEFAULT_COLOR_M VALUES ('other', 'ticker', '6', 255, 64, 64, 0, NULL
 INSERT INTO DEFAULT_COLOR_M VALUES ('other', 'ticker', '7', 64, 160, 255, 0, NULL, 0);	-- ティッカー文字(下限アラート)
 INSERT INTO DEFAULT_COLOR_M VALUES ('other', 'ticker', '8', 160, 160, 160, 0, NULL, 0);	-- ティッカー文字(過去アラート)
 INSERT INTO DEFAULT_COLOR_M VALUES ('other', 'ticker', '9', 0, 255, 0, 0, NULL, 0);	-- ニュース
+-- the other boards' colours: 現物 (also 海外現物), オプション, 為替 and 指数
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'genbutu', '1', 0, 0, 0, 0, NULL, 0);	-- 文字
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'genbutu', '2', 255, 255, 255, 0, NULL, 0);	-- 背景
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'genbutu', '3', 128, 128, 128, 0, NULL, 0);	-- 枠線
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'genbutu', '4', 0, 0, 0, 0, NULL, 0);	-- 前日比(変わらず)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'genbutu', '5', 255, 255, 255, 0, NULL, 0);	-- 反転数値(変わらず)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'genbutu', '6', 128, 128, 128, 0, NULL, 0);	-- 反転背景(変わらず)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'genbutu', '7', 255, 0, 0, 0, NULL, 0);	-- 前日比(プラス)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'genbutu', '8', 255, 255, 255, 0, NULL, 0);	-- 反転数値(プラス)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'genbutu', '9', 255, 0, 0, 0, NULL, 0);	-- 反転背景(プラス)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'genbutu', '10', 0, 0, 255, 0, NULL, 0);	-- 前日比(マイナス)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'genbutu', '11', 255, 255, 255, 0, NULL, 0);	-- 反転数値(マイナス)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'genbutu', '12', 0, 0, 255, 0, NULL, 0);	-- 反転背景(マイナス)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'genbutu', '13', 192, 0, 0, 0, NULL, 0);	-- ストップ高
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'genbutu', '14', 0, 0, 192, 0, NULL, 0);	-- ストップ安
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'genbutu', '15', 0, 128, 0, 0, NULL, 0);	-- 為替
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'genbutu', '16', 255, 255, 255, 0, NULL, 0);	-- 為替反転の数値
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'genbutu', '17', 0, 128, 0, 0, NULL, 0);	-- 為替反転の背景
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'option', '1', 0, 0, 0, 0, NULL, 0);	-- 文字
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'option', '2', 255, 255, 255, 0, NULL, 0);	-- 背景
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'option', '3', 128, 128, 128, 0, NULL, 0);	-- 枠線
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'option', '4', 0, 0, 0, 0, NULL, 0);	-- 前日比(変わらず)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'option', '5', 255, 255, 255, 0, NULL, 0);	-- 反転数値(変わらず)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'option', '6', 128, 128, 128, 0, NULL, 0);	-- 反転背景(変わらず)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'option', '7', 255, 0, 0, 0, NULL, 0);	-- 前日比(プラス)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'option', '8', 255, 255, 255, 0, NULL, 0);	-- 反転数値(プラス)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'option', '9', 255, 0, 0, 0, NULL, 0);	-- 反転背景(プラス)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'option', '10', 0, 0, 255, 0, NULL, 0);	-- 前日比(マイナス)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'option', '11', 255, 255, 255, 0, NULL, 0);	-- 反転数値(マイナス)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'option', '12', 0, 0, 255, 0, NULL, 0);	-- 反転背景(マイナス)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'option', '13', 192, 0, 0, 0, NULL, 0);	-- ストップ高
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'option', '14', 0, 0, 192, 0, NULL, 0);	-- ストップ安
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'option', '15', 255, 128, 0, 0, NULL, 0);	-- ATMの枠線
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'option', '16', 0, 128, 0, 0, NULL, 0);	-- 為替
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'option', '17', 255, 255, 255, 0, NULL, 0);	-- 為替反転の数値
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'option', '18', 0, 128, 0, 0, NULL, 0);	-- 為替反転の背景
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'kawase', '1', 0, 0, 0, 0, NULL, 0);	-- 価格
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'kawase', '2', 255, 255, 255, 0, NULL, 0);	-- 背景
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'kawase', '3', 128, 128, 128, 0, NULL, 0);	-- 枠線
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'kawase', '4', 0, 0, 0, 0, NULL, 0);	-- レート
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'kawase', '5', 128, 128, 128, 0, NULL, 0);	-- 反転背景
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'sisu', '1', 0, 0, 0, 0, NULL, 0);	-- 文字
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'sisu', '2', 255, 255, 255, 0, NULL, 0);	-- 背景
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'sisu', '3', 128, 128, 128, 0, NULL, 0);	-- 枠線
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'sisu', '4', 0, 0, 0, 0, NULL, 0);	-- 前日比(変わらず)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'sisu', '5', 255, 255, 255, 0, NULL, 0);	-- 反転数値(変わらず)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'sisu', '6', 128, 128, 128, 0, NULL, 0);	-- 反転背景(変わらず)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'sisu', '7', 255, 0, 0, 0, NULL, 0);	-- 前日比(プラス)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'sisu', '8', 255, 255, 255, 0, NULL, 0);	-- 反転数値(プラス)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'sisu', '9', 255, 0, 0, 0, NULL, 0);	-- 反転背景(プラス)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'sisu', '10', 0, 0, 255, 0, NULL, 0);	-- 前日比(マイナス)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'sisu', '11', 255, 255, 255, 0, NULL, 0);	-- 反転数値(マイナス)
+INSERT INTO DEFAULT_COLOR_M VALUES ('souba', 'sisu', '12', 0, 0, 255, 0, NULL, 0);	-- 反転背景(マイナス)
 INSERT INTO DISP_COLOR_M SELECT * FROM DEFAULT_COLOR_M;
