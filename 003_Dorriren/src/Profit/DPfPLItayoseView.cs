@@ -1686,6 +1686,10 @@ namespace Dorriren.Profit
 								case ColFormat.After3:
 									if (info.after3.SpecialSign == DPLModel.DPLDetails.SPECIAL_SIGN.CLEAR) return;
 									break;
+								// The change column is drawn from the latest session, as the whole board draws it.
+								case ColFormat.Zenjitsuhi:
+									DisplayPreviousRate(info);
+									return;
 								default:
 									return;
 							}
