@@ -219,6 +219,17 @@ namespace Dorriren.Core
 		}
 
 		/// <summary>
+		/// メニューの複製（最大化した子画面のメニューなど）も同じ種類・コードを持つ
+		/// </summary>
+		public override MenuItem CloneMenu()
+		{
+			DMenuItemEx item = new DMenuItemEx(mMainMenuID, mGenreSearchCode, mSearchCode, mTradeType, mUnitType);
+			item.mMenuName = mMenuName;
+			item.CloneMenu(this);
+			return item;
+		}
+
+		/// <summary>
 		/// Every code field starts as "", never null, so callers can test Length without a null
 		/// check.
 		/// </summary>
