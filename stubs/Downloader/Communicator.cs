@@ -236,9 +236,10 @@ namespace StubDownloader
 			}
 		}
 
+		// the port is the 16-bit number the COM short carries: above 32767 it comes negative
 		private static string Url(string server, short port, string path)
 		{
-			return "http://" + server + ":" + port + (path.StartsWith("/") ? path : "/" + path);
+			return "http://" + server + ":" + (ushort) port + (path.StartsWith("/") ? path : "/" + path);
 		}
 
 		/// <summary>
