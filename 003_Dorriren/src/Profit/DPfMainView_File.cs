@@ -134,7 +134,7 @@ namespace Dorriren.Profit
 		/// 画面を1つの印刷ドキュメントで印刷、またはプレビューする。askPrinter の時はプリンタ選択ダイアログを出し、
 		/// キャンセルされたら null を返す（登録印刷の自動印刷はダイアログを出さない）
 		/// </summary>
-		internal DPrintDocumentEx PrintDocumentExec(IPrintable[] views, string documentName, bool previewFlg, bool askPrinter)
+		public DPrintDocumentEx PrintDocumentExec(IPrintable[] views, string documentName, bool previewFlg, bool askPrinter)
 		{
 			DPrintSettings ps = CreatePrintSettings();
 			PrintPreviewDialog dialog = new PrintPreviewDialog();
@@ -157,8 +157,12 @@ namespace Dorriren.Profit
 			{
 				PrintDialog printDlg = new PrintDialog();
 				printDlg.Document = pd;
+				PrintController controller = pd.PrintController;
 				if(printDlg.ShowDialog() == DialogResult.Cancel)
 					return null;
+				// Mono の PrintDialog は OK で PrintController を状況ダイアログ付きに替え、プレビューはそれを
+				// そのまま使ってプリンタへ印刷してしまうので元に戻す
+				pd.PrintController = controller;
 			}
 
 			pd.PluralMode = false;
