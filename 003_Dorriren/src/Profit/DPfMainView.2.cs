@@ -436,9 +436,9 @@ namespace Dorriren.Profit
 			if(!Login())
 			{
 				ExitSystem();
-				// Both calls are needed on a failed login so the system state is closed before the
-				// message loop ends.
-				Application.Exit();
+				// The process ends here: this handler runs while the window is still being
+				// created, and a form disposed by ExitSystem cannot finish being shown.
+				Environment.Exit(0);
 				return;
 			}
 
@@ -487,7 +487,7 @@ namespace Dorriren.Profit
 			if(!(MainteChkBF() && MainteChkAF()))
 			{
 				ExitSystem();
-				Application.Exit();
+				Environment.Exit(0);
 				return;
 			}
 

@@ -50,10 +50,10 @@ namespace Dorriren.Profit
                                                   "サーバーとの接続を切断しました。\n" +
                                                   Application.ProductName + "を終了します。",
           Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning );
-        // ExitSystem runs before Application.Exit, so the application's shutdown handling happens
-        // while the forms still exist.
+        // The process ends here: the signal can come while a dialog's message loop runs, and
+        // that loop would not end once ExitSystem has disposed its form.
         ExitSystem();
-        Application.Exit();
+        Environment.Exit(0);
     }
 
     /// <summary>
@@ -69,7 +69,7 @@ namespace Dorriren.Profit
                                                   Application.ProductName + "を終了します。",
           Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning );
         ExitSystem();
-        Application.Exit();
+        Environment.Exit(0);
       }
     }
 

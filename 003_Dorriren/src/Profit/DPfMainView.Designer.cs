@@ -470,8 +470,8 @@ public partial class DPfMainView : Dorriren.Core.DSubMenuView
 
 				ExitSystem();
 
-				// 終了
-				Application.Exit();
+				// 終了（起動中のフォームの Load から呼ばれるため、プロセスをここで終える）
+				Environment.Exit(0);
 			}
 			catch (System.Exception)
 			{
