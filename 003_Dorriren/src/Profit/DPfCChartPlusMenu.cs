@@ -520,7 +520,6 @@ namespace Dorriren.Profit
 			// 
 			// btnOk
 			// 
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point(240, 232);
 			this.btnOk.Name = "btnOk";
 			this.btnOk.Size = new System.Drawing.Size(88, 24);
@@ -572,10 +571,10 @@ namespace Dorriren.Profit
 				mChartPlusType	 =  GetChartPlus();
 				mChartPlusParam  =	GetChartPlusParam(mChartPlusType);
 				mChartPlusParamFlag = true;
+				this.DialogResult = DialogResult.OK;
 
 			}else{
 				mChartPlusParamFlag = false;
-				// btnOk has DialogResult.OK, so a click would close the dialog. Resetting it to
 				// None keeps the dialog open after a failed check, and the flag tells the caller
 				// the parameters were not accepted.
 				this.DialogResult = DialogResult.None;

@@ -611,7 +611,6 @@ namespace Dorriren.Profit
             // 
             // btnOk
             // 
-            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.Location = new System.Drawing.Point(240, 296);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(88, 24);
@@ -710,11 +709,10 @@ namespace Dorriren.Profit
 				mChartPlusType = GetChartPlus();
 				mChartPlusParam = GetChartPlusParam(mChartPlusType);
 				mChartPlusParamFlag = true;
+				DialogResult = DialogResult.OK;
 			} else {
 				mChartPlusParamFlag = false;
-				// btnOk carries DialogResult.OK and is the AcceptButton, so the form would close
-				// after this handler. Resetting to None keeps the dialog open so the user can
-				// correct the highlighted box.
+				// None keeps the dialog open so the user can correct the highlighted box.
 				DialogResult = DialogResult.None;
 			}
 		}

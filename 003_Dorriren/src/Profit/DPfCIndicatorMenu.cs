@@ -167,7 +167,6 @@ namespace Dorriren.Profit
 			// 
 			// btnOk
 			// 
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point(88, 248);
 			this.btnOk.Name = "btnOk";
 			this.btnOk.Size = new System.Drawing.Size(72, 24);
@@ -393,6 +392,7 @@ namespace Dorriren.Profit
 				mIndicatorViewType2 = SelectedType(cmbIndicator2);
 				mIndicator2Param = param2;
 			}
+			DialogResult = DialogResult.OK;
 		}
 
 		/// <summary>

@@ -105,7 +105,6 @@ namespace Dorriren.Profit
 			// 
 			// btnOK
 			// 
-			this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOK.Location = new System.Drawing.Point(8, 296);
 			this.btnOK.Name = "btnOK";
 			this.btnOK.Size = new System.Drawing.Size(80, 24);
@@ -158,7 +157,7 @@ namespace Dorriren.Profit
 			mStockName			= chartMenu.StockName;
 			mDistributionPrice	= chartMenu.DistributionPrice;
 			mTradeType			= chartMenu.TradeType;
-			if(mStockName == "") this.DialogResult = DialogResult.None;	// 未選択ならダイアログを閉じない
+			this.DialogResult = (mStockName == "") ? DialogResult.None : DialogResult.OK;	// 未選択ならダイアログを閉じない
 		}
 	}
 }

@@ -145,7 +145,6 @@ namespace Dorriren.Profit
 			// 
 			// btnOK
 			// 
-			this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOK.Location = new System.Drawing.Point(504, 325);
 			this.btnOK.Name = "btnOK";
 			this.btnOK.Size = new System.Drawing.Size(88, 24);
@@ -606,6 +605,9 @@ namespace Dorriren.Profit
 
 			mChartInterface.AshiChangedAccordingToContractType(mContractType2); // サヤでは2の方で先物は足を持っている。
 
+			// Each failed check below sets None; OK, set last, closes the dialog.
+			DialogResult result = DialogResult.OK;
+
 			//
 			// チェック：
 			// 同一の銘柄が選択されたらエラーメッセージ＆フラグリセット
@@ -620,13 +622,13 @@ namespace Dorriren.Profit
 					|| (mStockName1 == mStockName2) && (mContractType1 == mContractType2) && (mContractType1 == DConstChartParameter.CONTRACT_TYPE.DESIGNATE) && (mContractMonth1 == mContractMonth2))
 				{
 					MessageBox.Show(this, this.Text + ":\n条件を変更して下さい。", System.Windows.Forms.Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-					DialogResult = DialogResult.None;
+					result = DialogResult.None;
 				}
 			}
 			else
 			{
 				// If any name or month is empty, the dialog stays open with no message.
-				DialogResult = DialogResult.None;
+				result = DialogResult.None;
 			}
 
 			//
@@ -646,7 +648,7 @@ namespace Dorriren.Profit
 			}
 			else
 			{
-				DialogResult = DialogResult.None;
+				result = DialogResult.None;
 			}
 
 			//
@@ -658,14 +660,15 @@ namespace Dorriren.Profit
 			// members are still updated.
 			if(this.mMagnification1 < 0)
 			{
-				DialogResult = DialogResult.None;
+				result = DialogResult.None;
 			}
 
 			this.mMagnification2 = saya2Menu.Magnification;
 			if(this.mMagnification2 < 0)
 			{
-				DialogResult = DialogResult.None;
+				result = DialogResult.None;
 			}
+			DialogResult = result;
 
 
 		}

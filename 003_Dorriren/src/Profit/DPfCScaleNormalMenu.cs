@@ -231,7 +231,6 @@ namespace Dorriren.Profit
             // 
             // btnOk
             // 
-            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.Location = new System.Drawing.Point(209, 179);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(88, 24);
@@ -303,11 +302,11 @@ namespace Dorriren.Profit
                 this.mAutoWidthPriceGrid = mScalePrmControl.ChkWidthPriceGrid;
                 this.mWidthPriceGrid = System.Convert.ToDouble(mScalePrmControl.TxtWidthPriceGrid.Text.Trim());
                 this.mBaseBottom = mScalePrmControl.ChkBaseBottom;
+                this.DialogResult = System.Windows.Forms.DialogResult.OK;
             }
             else
             {
-                // Cancel the close that btnOk's DialogResult.OK would cause, so the dialog stays
-                // open on the box the failed check focused.
+                // None keeps the dialog open on the box the failed check focused.
                 this.DialogResult = System.Windows.Forms.DialogResult.None;
             }
         }

@@ -371,7 +371,6 @@ namespace Dorriren.Profit
 			// 
 			// btnOk
 			// 
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point(209, 210);
 			this.btnOk.Name = "btnOk";
 			this.btnOk.Size = new System.Drawing.Size(88, 24);
@@ -488,11 +487,11 @@ namespace Dorriren.Profit
 				mAutoWidthPriceGrid2	= mScalePrmControl2.ChkWidthPriceGrid;
 				mWidthPriceGrid2		= Convert.ToDouble(mScalePrmControl2.TxtWidthPriceGrid.Text.Trim());
 				mBaseBottom2			= mScalePrmControl2.ChkBaseBottom;
+				this.DialogResult = DialogResult.OK;
             }
             else
             {
-                // btnOk carries DialogResult.OK, which would close the modal dialog. Resetting it
-                // to None keeps the dialog open so the user can correct the input.
+                // None keeps the dialog open so the user can correct the input.
                 this.DialogResult = DialogResult.None;
 			}
 		}

@@ -114,7 +114,6 @@ namespace Dorriren.Profit
 			// 
 			// btnOK
 			// 
-			this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOK.Location = new System.Drawing.Point(8, 296);
 			this.btnOK.Name = "btnOK";
 			this.btnOK.Size = new System.Drawing.Size(80, 24);
@@ -170,7 +169,7 @@ namespace Dorriren.Profit
 			mDistributionPrice	= chartMenu.DistributionPrice;
 			mTradeType			= chartMenu.TradeType;
 			mContractMonth		= chartMenu.ContractMonth;		// 限月選択
-			if(mStockName == "" || mContractMonth == "") this.DialogResult = DialogResult.None;	// いずれか未選択ならダイアログを閉じない
+			this.DialogResult = (mStockName == "" || mContractMonth == "") ? DialogResult.None : DialogResult.OK;	// いずれか未選択ならダイアログを閉じない
 		}
 
 		/// <summary>

@@ -172,7 +172,6 @@ namespace Dorriren.Profit {
 			// 
 			// btnOk
 			// 
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point(160, 288);
 			this.btnOk.Name = "btnOk";
 			this.btnOk.Size = new System.Drawing.Size(88, 24);
@@ -438,8 +437,8 @@ namespace Dorriren.Profit {
 				this.mFstatus.SimulationParameter.LossCutParam = this.GetLossCutParam( this.mFstatus.SimulationParameter.LossCutType );
 				this.mFstatus.SimulationParameter.DivideFlag = this.chkDivide.Checked;
 				this.mFstatus.SimulationParameter.DividePercent = this.mFstatus.SimulationParameter.DivideFlag ? 100 - (float)Convert.ToDouble( this.txtDividePercent.Text.Trim() ) : 0;
+				DialogResult = DialogResult.OK;
 			} else {
-				// btnOk carries DialogResult.OK, which would close the dialog. Resetting it to
 				// None keeps the dialog open after a failed check.
 				DialogResult = DialogResult.None;
 			}

@@ -342,7 +342,6 @@ namespace Dorriren.Profit
             // 
             // btnOk
             // 
-            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.Location = new System.Drawing.Point(8, 376);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(108, 24);
@@ -728,21 +727,20 @@ namespace Dorriren.Profit
             this.mContractType = chartMenu.ContractType;
             this.mContractMonth = chartMenu.ContractMonth;
 
-            // The OK button already sets DialogResult to OK before this handler runs, and a
-            // double-click on the list reaches here with no button at all. Setting None keeps the
-            // modal dialog open, and OK closes it. The values above are stored first, so the
-            // properties hold the latest attempt even when the dialog stays open.
-            this.DialogResult = System.Windows.Forms.DialogResult.OK;
+            // A double-click on the list reaches here too. The modal dialog stays open (None) until
+            // every check passes, and OK, set last, closes it. The values above are stored first, so
+            // the properties hold the latest attempt even when the dialog stays open.
+            System.Windows.Forms.DialogResult result = System.Windows.Forms.DialogResult.None;
             // Both a stock code and a contract month must be non-empty, or the dialog stays open.
             if (this.mContractMonth != "" && this.mStockCode != "")
             {
-                this.DialogResult = System.Windows.Forms.DialogResult.OK;
+                result = System.Windows.Forms.DialogResult.OK;
             }
             else
                 this.DialogResult = System.Windows.Forms.DialogResult.None;
 
             // A failed date check forces None even when the selection is complete. A passing check
-            // keeps the result decided above.
+            // sets the result decided above.
             if (CheckDisplayPriodDate() == true)
             {
                 mDisplayPriodMode = chkDisplayPriod.Checked;
@@ -753,6 +751,7 @@ namespace Dorriren.Profit
                     Dorriren.Core.DFormatDateTime.ToString(DateTime.Parse(txtDisplayPriodStart.Text.Trim()), "yyyy/MM/dd") : DISPLAY_PRIOD_START;
                 mDisplayPriodEnd = (txtDisplayPriodEnd.Text.Trim() != DISPLAY_PRIOD_DEF) ?
                     Dorriren.Core.DFormatDateTime.ToString(DateTime.Parse(txtDisplayPriodEnd.Text.Trim()), "yyyy/MM/dd") : DISPLAY_PRIOD_END;
+                this.DialogResult = result;
             }
             else
                 this.DialogResult = System.Windows.Forms.DialogResult.None;

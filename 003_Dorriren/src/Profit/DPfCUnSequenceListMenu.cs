@@ -371,7 +371,6 @@ namespace Dorriren.Profit
 			// 
 			// btnOK
 			// 
-			this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOK.Location = new System.Drawing.Point(380, 304);
 			this.btnOK.Name = "btnOK";
 			this.btnOK.Size = new System.Drawing.Size(88, 24);
@@ -749,8 +748,10 @@ namespace Dorriren.Profit
 			//= チャートボタンの状態を変更する =
 			//================================
 			
+			DialogResult result = DialogResult.None;
 			if (this.mContractMonth != "" && this.mStockCode != "" && CheckParam())
 			{
+				result = DialogResult.OK;
 				// All six boxes are converted, not only those of the selected chart type, so each
 				// must hold a number. Reset fills every box, while CheckParam validates only the
 				// selected group and the term.
@@ -763,8 +764,8 @@ namespace Dorriren.Profit
 			}
 			else
 			{
-				// btnOK has DialogResult.OK, so the form closes on click unless DialogResult is
-				// set back to None; this keeps the dialog open after a failed check.
+				// None keeps the dialog open after a failed check; OK is set only when the date
+				// check below passes as well.
 				this.DialogResult = DialogResult.None;
 			}
 			
@@ -794,6 +795,7 @@ namespace Dorriren.Profit
 				{
 					this.mDisplayPriodEnd = Dorriren.Core.DFormatDateTime.ToString(DateTime.Parse(this.txtDisplayPriodEnd.Text.Trim()), "yyyy/MM/dd");				
 				}
+				this.DialogResult = result;
 			}
 			else
 			{

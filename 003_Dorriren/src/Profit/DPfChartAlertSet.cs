@@ -263,7 +263,6 @@ namespace Dorriren.Profit
 			// 
 			// mOKBtn
 			// 
-			this.mOKBtn.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.mOKBtn.Location = new System.Drawing.Point(112, 376);
 			this.mOKBtn.Name = "mOKBtn";
 			this.mOKBtn.Size = new System.Drawing.Size(88, 24);
@@ -1318,8 +1317,7 @@ namespace Dorriren.Profit
 			}
 			else
 			{
-				// The OK button carries DialogResult.OK, so resetting it to None here keeps the
-				// dialog open when the user answers No.
+				// None keeps the dialog open when the user answers No.
 				this.DialogResult = DialogResult.None;
 				return;
 			}

@@ -158,7 +158,6 @@ namespace Dorriren.Profit
 			// 
 			// mOKBtn
 			// 
-			this.mOKBtn.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.mOKBtn.Location = new System.Drawing.Point(440, 248);
 			this.mOKBtn.Name = "mOKBtn";
 			this.mOKBtn.Size = new System.Drawing.Size(80, 32);
@@ -926,7 +925,7 @@ namespace Dorriren.Profit
 			GetUserConfigAlartPrice(mSelectedIndexNumber);
 
 			if (ChkTicSet() == false) {							// 入力値チェック、NGならリターン
-				// None keeps the dialog open even though the button's DialogResult is OK.
+				// None keeps the dialog open; only a saved change closes it with OK.
 				this.DialogResult = DialogResult.None;
 				return;
 			}
@@ -939,6 +938,7 @@ namespace Dorriren.Profit
 				this.Cursor = Cursors.WaitCursor;
 				SetTickerSetupInfoList();
 				SetNewsSetupInfo();
+				this.DialogResult = DialogResult.OK;
 			}
 			else {
 				this.DialogResult = DialogResult.None;
