@@ -790,8 +790,8 @@ namespace Dorriren.Profit
 					SetuserMDBIcon();
 				}
 
-				// ツールバー位置保存
-				if( tlBarMain.Visible )
+				// ツールバー位置保存（メイン画面が非表示でも選択中のメニューで判定）
+				if( mMenuToolbar_big.Checked || mMenuToolbar_small.Checked )
 				{
 					// 大アイコン
 					if( tlBarMain.ImageList == imgLstMain_L
