@@ -94,10 +94,10 @@ namespace Tests
 		}
 
 		[Fact]
-		public void LoginAnswersOK2ForAnAccountAndNGForAWrongPassword()
+		public void LoginAnswersOK3ForAnAccountAndNGForAWrongPassword()
 		{
 			string[] ok = Login("id=user0001&pw=pass0001&ver=1.0.0.0&rv=&ri=0").Split('\n');
-			Assert.Equal("OK2", ok[0]);
+			Assert.Equal("OK3", ok[0]);
 			Assert.Equal("default", ok[1]);
 			Assert.Equal(0, int.Parse(ok[2]));
 			Assert.Equal(DateTime.Today, DateTime.ParseExact(ok[6], "yyyyMMddHHmmss", CultureInfo.InvariantCulture).Date);

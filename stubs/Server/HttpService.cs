@@ -1,6 +1,8 @@
 // Stand-in for the login service and the updater's list/file server (HTTP on 127.0.0.1):
-// GET /login?id=..&pw=..&ver=..&rv=..&ri=.. answers OK2 (or, for the updater's ver=AUG,
-// OK3 with the update list) for an id and password of accounts.txt, NG otherwise;
+// GET /login?id=..&pw=..&ver=..&rv=..&ri=.. answers OK3 for an id and password of accounts.txt
+// (to the client with the version-up flag, 1 when an update's release index is above ri; to the
+// updater's ver=AUG with the update list), NG otherwise; user level 1 never carries the licence
+// bits 0x2000 (FX service) and 0x4000 (trading);
 // GET /update/<file> serves the update file named in accounts.txt from the data folder;
 // GET /dl/... is the downloader's list and data (DownloadService).
 using System;
@@ -32,6 +34,8 @@ namespace StubServer {
 	}
 
 	public class HttpService {
+		// The licence bits of user level 1 (FX service, trading), which this stand-in never grants.
+		private const int LicenceBits = 0x2000 | 0x4000;
 		private HttpListener mListener;
 		private Thread mThread;
 		private string mDataDir;
@@ -134,7 +138,8 @@ namespace StubServer {
 		}
 
 		/// <summary>
-		/// The text of a login answer. ver=AUG is the updater asking for the releases after ri.
+		/// The text of a login answer. ver=AUG is the updater asking for the releases after ri; any
+		/// other ver is the client, told whether there is a release after ri.
 		/// </summary>
 		public string Login(string id, string pw, string ver, string ri, string authority) {
 			Account a = Find(id);
@@ -143,21 +148,20 @@ namespace StubServer {
 			}
 			string now = DateTime.Now.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
 			StringBuilder sb = new StringBuilder();
-			if (ver != "AUG") {
-				sb.Append("OK2\n");
-				sb.Append(a.Group + "\n" + a.Level1 + "\n" + a.Level2 + "\n" + a.Company + "\n" + a.Admission + "\n" + now + "\n");
-				return sb.ToString();
-			}
 			int index;
 			if (!int.TryParse(ri, out index)) index = 0;
+			sb.Append("OK3\n");
+			sb.Append(a.Group + "\n" + (a.Level1 & ~LicenceBits) + "\n" + a.Level2 + "\n" + a.Company + "\n" + a.Admission + "\n" + now + "\n" + a.ViewMode + "\n");
+			if (ver != "AUG") {
+				sb.Append((mUpdates.Any(u => u.ReleaseIndex > index) ? 1 : 0) + "\n");
+				return sb.ToString();
+			}
 			List<string> lines = new List<string>();
 			foreach (UpdateEntry u in mUpdates.Where(u => u.ReleaseIndex > index).OrderByDescending(u => u.ReleaseIndex)) {
 				FileInfo fi = new FileInfo(Path.Combine(mDataDir, u.File));
 				if (!fi.Exists) continue;
 				lines.Add(u.ReleaseIndex + ",http://" + authority + "/update/" + u.File + "," + u.SaveAs + "," + u.ExecFlag + "," + fi.Length);
 			}
-			sb.Append("OK3\n");
-			sb.Append(a.Group + "\n" + a.Level1 + "\n" + a.Level2 + "\n" + a.Company + "\n" + a.Admission + "\n" + now + "\n" + a.ViewMode + "\n");
 			sb.Append(lines.Count + "\n");
 			foreach (string line in lines) sb.Append(line + "\n");
 			return sb.ToString();
