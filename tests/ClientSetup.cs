@@ -13,8 +13,9 @@ using Xunit;
 namespace Tests
 {
 	// The client (003) against the stand-in server on free ports, each test in a fresh folder: a copy of the
-	// client's files (eprofit.exe and its libraries and databases, built beside the tests) whose user.mdb
-	// points IP_M at those ports, and a fresh HOME. In-process work runs through Pump.
+	// client's files (eprofit.exe and its libraries, databases and configs, built beside the tests) whose user.mdb
+	// points IP_M at those ports, and a fresh HOME. In-process work runs through Pump; StartClient runs the
+	// client as its own process, whose windows are found and typed into with xdotool.
 	public abstract class ClientSetup : IDisposable
 	{
 		protected readonly Server server = new Server();
@@ -22,6 +23,7 @@ namespace Tests
 		private readonly int feedPort = Ports.Free();
 		protected readonly string folder = Path.Combine(Path.GetTempPath(), "ClientTests-" + Guid.NewGuid().ToString("N"));
 		private Form mdiParent;
+		protected Process client;
 
 		/// <summary>
 		/// The client's main window as its start makes it, not shown (showing it starts the login).
@@ -43,7 +45,7 @@ namespace Tests
 			string bin = AppDomain.CurrentDomain.BaseDirectory;
 			server.Start(httpPort, feedPort, bin, 0);
 			Directory.CreateDirectory(Path.Combine(folder, "home"));
-			foreach (string file in Directory.GetFiles(bin, "*.*").Where(f => f.EndsWith(".exe") || f.EndsWith(".dll") || f.EndsWith(".mdb")))
+			foreach (string file in Directory.GetFiles(bin, "*.*").Where(f => f.EndsWith(".exe") || f.EndsWith(".dll") || f.EndsWith(".mdb") || f.EndsWith(".config")))
 			{
 				File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
 			}
@@ -52,6 +54,11 @@ namespace Tests
 
 		public virtual void Dispose()
 		{
+			if (client != null && !client.HasExited)
+			{
+				client.Kill();
+				client.WaitForExit();
+			}
 			server.Stop();
 			Directory.Delete(folder, true);
 		}
@@ -65,6 +72,47 @@ namespace Tests
 				p.WaitForExit();
 				return output;
 			}
+		}
+
+		/// <summary>
+		/// Starts `mono eprofit.exe` in the test's folder with HOME inside it, and waits for its login dialog.
+		/// </summary>
+		protected void StartClient()
+		{
+			ProcessStartInfo info = new ProcessStartInfo("mono", "eprofit.exe") { UseShellExecute = false, WorkingDirectory = folder };
+			info.EnvironmentVariables["HOME"] = Path.Combine(folder, "home");
+			info.EnvironmentVariables["MONO_IOMAP"] = "all";
+			client = Process.Start(info);
+			Assert.True(WaitFor(() => Shown("ログイン")), "no login dialog");
+		}
+
+		/// <summary>
+		/// Whether a visible window (or control) on the display has this title.
+		/// </summary>
+		protected static bool Shown(string title)
+		{
+			return Run("xdotool", "search --onlyvisible --name . getwindowname %@").Split('\n').Contains(title);
+		}
+
+		protected static bool WaitFor(Func<bool> condition)
+		{
+			for (int i = 0; i < 60; i++)
+			{
+				if (condition()) return true;
+				Thread.Sleep(500);
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Types the id and password into the login dialog, as a user does, and presses Return (ログイン).
+		/// </summary>
+		protected void SignIn(string id, string pw)
+		{
+			Run("xdotool", "type --delay 20 " + id);
+			Run("xdotool", "key Tab");
+			Run("xdotool", "type --delay 20 " + pw);
+			Run("xdotool", "key Return");
 		}
 
 		/// <summary>
@@ -137,6 +185,20 @@ namespace Tests
 					form.Dispose();
 				}
 			}
+		}
+
+		/// <summary>
+		/// Sends the certification request of user0001, as the client does after its login, through the client's
+		/// own model; answered gets the server's answer.
+		/// </summary>
+		protected static void Certify(IView view, Action<bool> answered)
+		{
+			DDGCertificationRequestContext req = new DDGCertificationRequestContext();
+			req.UserID = "user0001";
+			req.GroupID = "default";
+			DDGCertificationModel model = new DDGCertificationModel(req);
+			model.DGCertification += delegate(object sender, DDGCertificationEventArgs e) { answered(e.CertificationFlag); };
+			Assert.True(model.Attach(view));
 		}
 
 		/// <summary>

@@ -18,61 +18,8 @@ namespace Tests
 	// as its own process `mono eprofit.exe`, whose windows are found and typed into with xdotool.
 	public class ClientTests : ClientSetup
 	{
-		private Process client;
-
-		public override void Dispose()
-		{
-			if (client != null && !client.HasExited)
-			{
-				client.Kill();
-				client.WaitForExit();
-			}
-			base.Dispose();
-		}
-
-		/// <summary>
-		/// Starts `mono eprofit.exe` in the test's folder with HOME inside it, and waits for its login dialog.
-		/// </summary>
-		private void StartClient()
-		{
-			ProcessStartInfo info = new ProcessStartInfo("mono", "eprofit.exe") { UseShellExecute = false, WorkingDirectory = folder };
-			info.EnvironmentVariables["HOME"] = Path.Combine(folder, "home");
-			info.EnvironmentVariables["MONO_IOMAP"] = "all";
-			client = Process.Start(info);
-			Assert.True(WaitFor(() => Shown("ログイン")), "no login dialog");
-		}
-
-		/// <summary>
-		/// Whether a visible window (or control) on the display has this title.
-		/// </summary>
-		private static bool Shown(string title)
-		{
-			return Run("xdotool", "search --onlyvisible --name . getwindowname %@").Split('\n').Contains(title);
-		}
-
-		private static bool WaitFor(Func<bool> condition)
-		{
-			for (int i = 0; i < 60; i++)
-			{
-				if (condition()) return true;
-				Thread.Sleep(500);
-			}
-			return false;
-		}
-
-		/// <summary>
-		/// Types the id and password into the login dialog, as a user does, and presses Return (ログイン).
-		/// </summary>
-		private void SignIn(string id, string pw)
-		{
-			Run("xdotool", "type --delay 20 " + id);
-			Run("xdotool", "key Tab");
-			Run("xdotool", "type --delay 20 " + pw);
-			Run("xdotool", "key Return");
-		}
-
 		[Fact]
-		public void TheFirstStartCopiesTheUserDatabaseSignsInWithOK2AndShowsTheMainWindow()
+		public void TheFirstStartCopiesTheUserDatabaseSignsInWithOK3AndShowsTheMainWindow()
 		{
 			StartClient();
 			Assert.True(File.Exists(Path.Combine(folder, "home/.config/eprofit/eprofit/1.0.0/user.mdb")));
@@ -105,15 +52,7 @@ namespace Tests
 		public void ACertificationRequestIsAnsweredThroughDCommThreadAndDFactory()
 		{
 			bool? certified = null;
-			Pump(delegate(IView view)
-			{
-				DDGCertificationRequestContext req = new DDGCertificationRequestContext();
-				req.UserID = "user0001";
-				req.GroupID = "default";
-				DDGCertificationModel model = new DDGCertificationModel(req);
-				model.DGCertification += delegate(object sender, DDGCertificationEventArgs e) { certified = e.CertificationFlag; };
-				Assert.True(model.Attach(view));
-			}, () => certified != null);
+			Pump(view => Certify(view, flag => certified = flag), () => certified != null);
 			Assert.True(certified);
 		}
 
