@@ -141,5 +141,33 @@ namespace Tests
 			Assert.Equal(stored[0], stored[1]);
 			Assert.Matches(@"^2026/12/(0[2-9]|[1-3]\d) 00:00:00$", stored[2]);
 		}
+
+		[Fact]
+		public void CopyOnABoardOpenedFromTheMarketMenuPutsItsRowsWithTheServersPricesOnTheClipboard()
+		{
+			Stock gold = server.Feed.Data.Stocks["GOLD"];
+			// 限月,最新値 of each month traded, as DPfPLView copies its rows
+			string[] prices = gold.Boards.Values.Select(b => (b.Month / 100) + "/" + (b.Month % 100).ToString("00") + "," + b.Last + ",").ToArray();
+			string copied = "";
+			StartClient();
+			SignIn("user0001", "pass0001");
+			Assert.True(WaitFor(() => !Shown("ログイン") && Shown("eprofit")), "no main window after sign-in");
+			// 相場 ▸ 金, its first item
+			Run("xdotool", "key alt+q");
+			Thread.Sleep(500);
+			Run("xdotool", "key Return");
+			Assert.True(WaitFor(() => Shown("金")), "no board");
+			// 編集 ▸ コピー, its only item, until the board has its prices
+			Assert.True(WaitFor(delegate
+			{
+				Run("xdotool", "key alt+e");
+				Thread.Sleep(500);
+				Run("xdotool", "key Return");
+				copied = Clipboard.GetText();
+				return prices.All(p => copied.Contains("\n" + p));
+			}), "clipboard: " + copied);
+			// the board's own first line: date, stock name, exchange
+			Assert.Contains(",金,", copied.Split('\n')[0]);
+		}
 	}
 }
