@@ -26,6 +26,15 @@ namespace Tests
 		/// </summary>
 		private string[][] Show(DFormStatus fs, int column, string text)
 		{
+			return Show(fs, cells => cells.Any(r => r[column] == text));
+		}
+
+		/// <summary>
+		/// Opens the window and returns its grid's cells once shown holds for them and each price request has had
+		/// its answer.
+		/// </summary>
+		private string[][] Show(DFormStatus fs, Func<string[][], bool> showing)
+		{
 			string[][] cells = null;
 			DView window = null;
 			bool shown = false;
@@ -35,7 +44,7 @@ namespace Tests
 			}, delegate
 			{
 				cells = Cells(Grids(window)[0]);
-				return shown = cells.Any(r => r[column] == text) && DModelContainer.Instance.GetModelArrayClone().OfType<DPLModel>().All(m => m.RequestTimeOutTime == 0);
+				return shown = showing(cells) && DModelContainer.Instance.GetModelArrayClone().OfType<DPLModel>().All(m => m.RequestTimeOutTime == 0);
 			});
 			Assert.True(shown, string.Join("\n", cells.Select(r => string.Join("|", r))));
 			return cells;
@@ -362,6 +371,38 @@ namespace Tests
 			});
 			Assert.Equal(string.Join("|", rgb), Run("sqlite3", Path.Combine(folder, "user.mdb") + " \"SELECT color_r, color_g, color_b FROM DISP_COLOR_M WHERE window_code = 'souba' AND kind_code = 'zaraba' AND item_code = '2'\"").Trim());
 			Assert.Equal(string.Join("|", rgb), shown.R + "|" + shown.G + "|" + shown.B);
+		}
+
+		[Fact]
+		public void TheOptionBoardShowsTheServersPriceOfTheCallAtTheMoney()
+		{
+			Stock option = server.Feed.Data.Stocks["GOLDOP"];
+			Board gold = option.OptionBase.Boards[option.Months[0]];
+			double strike = Math.Floor(gold.PrevClose / option.StrikeWidth + 0.5) * option.StrikeWidth;
+			string price = option.Premium(true, gold.Last, strike, gold.Month, DateTime.Now).ToString("#,0");
+			string[][] cells = Show(new DPfPLOptionFormStatus("GOLDOP", "金オプション", MDI, NOMAL), c => c.Any(r => r[9] == strike.ToString("#,0") && r[2] == price));
+			// コール 最新値 | S／P
+			Assert.Contains(cells, r => r[9] == strike.ToString("#,0") && r[2] == price);
+		}
+
+		[Fact]
+		public void TheCallAuctionBoardShowsTheNewChangeAfterATick()
+		{
+			Stock corn = server.Feed.Data.Stocks["CORN"];
+			Board near = corn.Boards[corn.NearMonth(DateTime.Now)];
+			double change = near.Change;
+			Func<double, string> rate = v => (v > 0 ? "+" : "") + v.ToString("#,0");
+			string[][] cells = Show(new DPfPLItayoseFormStatus("CORN", "とうもろこし", MDI, NOMAL), c =>
+			{
+				// once the near month's row (2) shows its 前日値 (3), the price moves until its change differs
+				while (near.Change == change && c.Length > 2 && c[2][3] == near.PrevClose.ToString("#,0"))
+				{
+					server.Feed.MovePrices();
+				}
+				return near.Change != change && c[2][10] == rate(near.Change);
+			});
+			// 前日比
+			Assert.Equal(rate(near.Change), cells[2][10]);
 		}
 	}
 }
