@@ -75,14 +75,22 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Starts `mono eprofit.exe` in the test's folder with HOME inside it, and waits for its login dialog.
+		/// Starts `mono eprofit.exe` with these arguments in the test's folder with HOME inside it.
 		/// </summary>
-		protected void StartClient()
+		protected void Launch(string arguments)
 		{
-			ProcessStartInfo info = new ProcessStartInfo("mono", "eprofit.exe") { UseShellExecute = false, WorkingDirectory = folder };
+			ProcessStartInfo info = new ProcessStartInfo("mono", ("eprofit.exe " + arguments).Trim()) { UseShellExecute = false, WorkingDirectory = folder };
 			info.EnvironmentVariables["HOME"] = Path.Combine(folder, "home");
 			info.EnvironmentVariables["MONO_IOMAP"] = "all";
 			client = Process.Start(info);
+		}
+
+		/// <summary>
+		/// Starts the client as a user does, and waits for its login dialog.
+		/// </summary>
+		protected void StartClient()
+		{
+			Launch("");
 			Assert.True(WaitFor(() => Shown("ログイン")), "no login dialog");
 		}
 

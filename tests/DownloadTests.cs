@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -24,29 +23,12 @@ namespace Tests
 			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../bin/GxDownloader.exe"), Path.Combine(folder, "GxDownloader.exe"));
 			// -dl logs in with the id and password kept in temp_id; GOLD, not PLAT, is a download target (chart.sql)
 			Sql("user.mdb", "UPDATE ESTABLISHMENT SET temp_id = 'user0001,pass0001' WHERE id = 0");
-			ProcessStartInfo info = new ProcessStartInfo("mono", "eprofit.exe -dl") { UseShellExecute = false, WorkingDirectory = folder };
-			info.EnvironmentVariables["HOME"] = Path.Combine(folder, "home");
-			info.EnvironmentVariables["MONO_IOMAP"] = "all";
-			Process client = Process.Start(info);
-			try
-			{
-				for (int i = 0; i < 60 && !Run("xdotool", "search --onlyvisible --name ^eprofit$").Contains('\n'); i++)
-				{
-					Thread.Sleep(500);
-				}
-				Thread.Sleep(2000);
-				// チャート(C), up over マイチャート to ダウンロード, its first item ダウンロード実行
-				Run("xdotool", "search --onlyvisible --name ^eprofit$ windowfocus --sync key --delay 300 alt+c Up Up Right Return");
-				for (int i = 0; i < 60 && Sql("chart.mdb", "SELECT four_price_update_time FROM PRICE_MAINTENANCE") == ""; i++)
-				{
-					Thread.Sleep(500);
-				}
-			}
-			finally
-			{
-				client.Kill();
-				client.WaitForExit();
-			}
+			Launch("-dl");
+			WaitFor(() => Shown("eprofit"));
+			Thread.Sleep(2000);
+			// チャート(C), up over マイチャート to ダウンロード, its first item ダウンロード実行
+			Run("xdotool", "search --onlyvisible --name ^eprofit$ windowfocus --sync key --delay 300 alt+c Up Up Right Return");
+			WaitFor(() => Sql("chart.mdb", "SELECT four_price_update_time FROM PRICE_MAINTENANCE") != "");
 			string[] bars = Directory.GetFiles(Path.Combine(DownloadService.DataDir, "downloads"), "bar_*.csv").SelectMany(File.ReadAllLines).ToArray();
 			// the day of the last file of the service (data_20261211.zip)
 			Assert.Equal("2026/12/11", Sql("chart.mdb", "SELECT four_price_update_time FROM PRICE_MAINTENANCE"));
