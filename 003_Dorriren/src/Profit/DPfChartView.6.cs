@@ -518,7 +518,7 @@ namespace Dorriren.Profit
 
                     // The last argument is 0 for colour and 1 for monochrome.
                     Chart.GetPrintSreen2(hdc, iX * dpi, iY * dpi, iWidth * dpi, iBottom * dpi, (short)(doc.ColorMode ? 0 : 1));
-                    e.Graphics.ReleaseHdc((System.IntPtr)hdc);
+                    e.Graphics.ReleaseHdc();
 
                     // 戻す
                     if (!doc.ColorMode)

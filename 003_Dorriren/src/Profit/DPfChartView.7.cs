@@ -333,7 +333,7 @@ namespace Dorriren.Profit
 			// The chart goes in at y = beform*2, under the two text rows. For example, with beform
 			// 20 the chart starts at pixel 40.
 			Chart.GetPrintSreen2(drawdc, 0, nowY + beform*2, Chart.Width, Chart.Height, 0);
-			gp.ReleaseHdc((System.IntPtr)drawdc);
+			gp.ReleaseHdc();
 
 			gp.DrawString(Text,stringfont, Brushes.Black, 0,nowY);
 			nowY = nowY+beform;

@@ -611,6 +611,9 @@ namespace Dorriren.Profit
 			//自動ダウンロード設定
 			AutoDL_TimerSet();
 
+			//自動印刷エントリの非表示画面を作成
+			DPfPrintManager printManager = DPfPrintManager.Instance;
+
 			//フォント情報取得
 			GetFontSettings();
 

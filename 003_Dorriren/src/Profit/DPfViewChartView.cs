@@ -496,7 +496,7 @@ namespace Dorriren.Profit
                                          Convert.ToInt32(drawBottom * dpiUnit),
                                          Convert.ToInt16(wDoc.ColorMode ? 0 : 1));
                     // The HDC has to be released before wDoc.DrawString draws on e.Graphics below.
-                    e.Graphics.ReleaseHdc((IntPtr)hDC);
+                    e.Graphics.ReleaseHdc();
                 }
                 // 設定情報と終値
                 yPos = wDoc.PosY;
