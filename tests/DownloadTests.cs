@@ -1,8 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using StubServer;
 using Xunit;
 
 namespace Tests
@@ -29,17 +29,13 @@ namespace Tests
 			// チャート(C), up over マイチャート to ダウンロード, its first item ダウンロード実行
 			Run("xdotool", "search --onlyvisible --name ^eprofit$ windowfocus --sync key --delay 300 alt+c Up Up Right Return");
 			WaitFor(() => Sql("chart.mdb", "SELECT four_price_update_time FROM PRICE_MAINTENANCE") != "");
-			string[] bars = Directory.GetFiles(Path.Combine(DownloadService.DataDir, "downloads"), "bar_*.csv").SelectMany(File.ReadAllLines).ToArray();
 			// the day of the last file of the service (data_20261211.zip)
 			Assert.Equal("2026/12/11", Sql("chart.mdb", "SELECT four_price_update_time FROM PRICE_MAINTENANCE"));
-			Assert.NotEmpty(bars);
-			foreach (string[] f in bars.Select(l => l.Split(',')))
-			{
-				// the designated month's daily bar, as the chart views read it
-				string row = Sql("chart.mdb", "SELECT opening_price, highest_price, lowest_price, closing_price, volume FROM FOUR_PRICE WHERE stock_code = '" + f[0] +
-					"' AND contract_month = " + f[1] + " AND four_price_type = '1-Day' AND contract_type = 2 AND occur_time = '" + f[2].Insert(6, "/").Insert(4, "/") + " 00:00:00'");
-				Assert.Equal(f[0] == "GOLD" ? string.Join("|", f.Skip(3).Take(4).Select(p => p + ".0").Concat(new[] { f[7] })) : "", row);
-			}
+			// the designated months' daily bars, as the chart views read them: every day of the feed's history of GOLD, no other stock's
+			string history = string.Join("\n", server.Feed.Data.Stocks["GOLD"].Bars.OrderBy(m => m.Key).SelectMany(m => m.Value.Select(b => string.Format(CultureInfo.InvariantCulture,
+				"GOLD|{0}|{1:yyyy/MM/dd} 00:00:00|{2:0.0}|{3:0.0}|{4:0.0}|{5:0.0}|{6}", m.Key, b.Time, b.Open, b.High, b.Low, b.Close, b.Volume))));
+			Assert.Equal(history, Sql("chart.mdb", "SELECT stock_code, contract_month, occur_time, opening_price, highest_price, lowest_price, closing_price, volume " +
+				"FROM FOUR_PRICE WHERE four_price_type = '1-Day' AND contract_type = 2 ORDER BY stock_code, contract_month, occur_time"));
 		}
 	}
 }

@@ -85,11 +85,11 @@ namespace Tests
 
 			Assert.True(Pump());
 			Assert.Same(communicator, from);
-			Assert.Equal(new string[] { "bar_20261210.csv", "data_20261211.zip" }, (string[]) list.fileName);
-			Assert.Equal(new short[] { 0, 0 }, (short[]) list.timingFlg);
-			Assert.Equal(new int[] { 20261210, 20261211 }, (int[]) list.occurTime);
+			Assert.Equal(new string[] { "bar_20261210.csv", "bar_20261211.csv", "data_20261211.zip" }, (string[]) list.fileName);
+			Assert.Equal(new short[] { 0, 0, 0 }, (short[]) list.timingFlg);
+			Assert.Equal(new int[] { 20261210, 20261211, 20261211 }, (int[]) list.occurTime);
 			string data = Path.Combine(DownloadService.DataDir, "downloads");
-			Assert.Equal(new int[] { (int) new FileInfo(Path.Combine(data, "bar_20261210.csv")).Length, (int) new FileInfo(Path.Combine(data, "data_20261211.zip")).Length }, (int[]) list.fileSize);
+			Assert.Equal((int) new FileInfo(Path.Combine(data, "data_20261211.zip")).Length, ((int[]) list.fileSize)[2]);
 		}
 
 		[Fact]

@@ -14,7 +14,8 @@ namespace DownloaderExample
 		public static int Main(string[] args)
 		{
 			string host = args.Length > 0 ? args[0] : "127.0.0.1";
-			short port = args.Length > 1 ? short.Parse(args[1]) : (short) 17080;
+			// the control carries a port above 32767 negative in its short
+			short port = (short) (args.Length > 1 ? int.Parse(args[1]) : 17080);
 			string folder = args.Length > 2 ? args[2] : Path.Combine(Path.GetTempPath(), "DownloaderExample");
 			Directory.CreateDirectory(folder);
 			ExampleForm form = new ExampleForm(host, port, folder);

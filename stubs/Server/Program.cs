@@ -24,6 +24,7 @@ namespace StubServer {
 			MarketData data = MarketData.Load(Path.Combine(dataDir, "market.txt"), DateTime.Now);
 			mHttp = new HttpService(dataDir);
 			DownloadService.DataDir = dataDir;
+			DownloadService.Data = data;
 			mFeed = new FeedServer(data, mHttp);
 			mHttp.Start(httpPort);
 			mFeed.Start(feedPort, intervalMs);
