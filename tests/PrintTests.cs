@@ -38,17 +38,17 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Opens the view and prints it through the main window's print routine, without its printer dialog, once text
+		/// Opens the view of fs (made in the client's context, as its constructor reads the user DB) and prints it through the main window's print routine, without its printer dialog, once text
 		/// gives what the page must hold (null while the view's data has not come); returns the PDF that holds it.
 		/// </summary>
-		private string Print(DFormStatus fs, Func<DView, string> text)
+		private string Print(Func<DFormStatus> fs, Func<DView, string> text)
 		{
 			string[] before = Pdfs();
 			DView view = null;
 			string expected = null;
 			Pump(delegate(IView v)
 			{
-				view = Open(fs);
+				view = Open(fs());
 			}, delegate
 			{
 				expected = text(view);
@@ -65,7 +65,7 @@ namespace Tests
 		public void APrintedBoardCarriesTheServersLatestPrice()
 		{
 			Stock gold = server.Feed.Data.Stocks["GOLD"];
-			string printed = Print(new DPfPLZarabaFormStatus("GOLD", "金", DConstFormStatus.DI_TYPE.MDI, DConstFormStatus.VIEW_TYPE.NOMAL), board => ((IPrintable)board).ReceivePrintData ? gold.Boards[gold.FarMonth()].Last.ToString("#,0") : null);
+			string printed = Print(() => new DPfPLZarabaFormStatus("GOLD", "金", DConstFormStatus.DI_TYPE.MDI, DConstFormStatus.VIEW_TYPE.NOMAL), board => ((IPrintable)board).ReceivePrintData ? gold.Boards[gold.FarMonth()].Last.ToString("#,0") : null);
 			Assert.NotNull(printed);
 			File.Delete(printed);
 		}
@@ -76,7 +76,7 @@ namespace Tests
 			// チャート ▸ 新規チャート: 金, 先限つなぎ, daily bars; the chart control draws into the page's device context
 			// a download 20 days ago, so that the chart asks the feed without its "データが不足" question
 			Run("sqlite3", Path.Combine(folder, "chart.mdb") + " \"UPDATE PRICE_MAINTENANCE SET four_price_update_time = '" + DateTime.Today.AddDays(-20).ToString("yyyy/MM/dd HH:mm:ss") + "'\"");
-			DFormStatus fs = new DPfChartNormalFormStatus("GOLD", "金", "GZAR", "0", DConstChartParameter.CONTRACT_TYPE.FAR, new DChartInterface(), DConstFormStatus.DI_TYPE.MDI, DConstFormStatus.VIEW_TYPE.NOMAL);
+			Func<DFormStatus> fs = () => new DPfChartNormalFormStatus("GOLD", "金", "GZAR", "0", DConstChartParameter.CONTRACT_TYPE.FAR, new DChartInterface(), DConstFormStatus.DI_TYPE.MDI, DConstFormStatus.VIEW_TYPE.NOMAL);
 			// the chart control made as on the shown window (it reports its drawing through its window), then its prices
 			Func<DView, string> header = chart => chart.Controls.Find("mChart", true)[0].Handle != IntPtr.Zero && chart.Controls.Find("mLastOpeningPriceLabel", true)[0].Text != "" ? chart.Text : null;
 			string printed = Print(fs, header);
