@@ -42,7 +42,7 @@ namespace DownloaderExample
 			communicator.AppPath = folder;
 			communicator.SetListServer(host, "/dl/list", port);
 			communicator.SetDataServer(host, "/dl/data", port);
-			Console.WriteLine("RequestList timingFlg=0 lastDate=0 from http://" + host + ":" + port + "/dl/list");
+			Console.WriteLine("RequestList timingFlg=0 lastDate=0 from http://" + host + ":" + (ushort) port + "/dl/list");
 			communicator.RequestList(0, 0, true);
 		}
 
