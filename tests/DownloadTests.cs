@@ -21,8 +21,10 @@ namespace Tests
 		public void TheDownloadMenuPutsTheServicesBarsOfTheTargetStocksIntoFourPrice()
 		{
 			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../bin/GxDownloader.exe"), Path.Combine(folder, "GxDownloader.exe"));
-			// -dl logs in with the id and password kept in temp_id; GOLD, not PLAT, is a download target (chart.sql)
+			// -dl logs in with the id and password kept in temp_id; GOLD, not PLAT, is a download target (chart.sql), and CORN
+			// is made one as 銘柄設定 does, a stock that the zip's own bar file lacks
 			Sql("user.mdb", "UPDATE ESTABLISHMENT SET temp_id = 'user0001,pass0001' WHERE id = 0");
+			Sql("chart.mdb", "UPDATE STOCK_M SET download_flag = '1' WHERE stock_code = 'CORN'");
 			Launch("-dl");
 			WaitFor(() => Shown("eprofit"));
 			Thread.Sleep(2000);
@@ -31,9 +33,9 @@ namespace Tests
 			WaitFor(() => Sql("chart.mdb", "SELECT four_price_update_time FROM PRICE_MAINTENANCE") != "");
 			// the day of the last file of the service (data_20261211.zip)
 			Assert.Equal("2026/12/11", Sql("chart.mdb", "SELECT four_price_update_time FROM PRICE_MAINTENANCE"));
-			// the designated months' daily bars, as the chart views read them: every day of the feed's history of GOLD, no other stock's
-			string history = string.Join("\n", server.Feed.Data.Stocks["GOLD"].Bars.OrderBy(m => m.Key).SelectMany(m => m.Value.Select(b => string.Format(CultureInfo.InvariantCulture,
-				"GOLD|{0}|{1:yyyy/MM/dd} 00:00:00|{2:0.0}|{3:0.0}|{4:0.0}|{5:0.0}|{6}", m.Key, b.Time, b.Open, b.High, b.Low, b.Close, b.Volume))));
+			// the designated months' daily bars, as the chart views read them: every day of the feed's history of CORN and GOLD, no other stock's
+			string history = string.Join("\n", new string[] { "CORN", "GOLD" }.SelectMany(code => server.Feed.Data.Stocks[code].Bars.OrderBy(m => m.Key).SelectMany(m => m.Value.Select(b => string.Format(CultureInfo.InvariantCulture,
+				"{0}|{1}|{2:yyyy/MM/dd} 00:00:00|{3:0.0}|{4:0.0}|{5:0.0}|{6:0.0}|{7}", code, m.Key, b.Time, b.Open, b.High, b.Low, b.Close, b.Volume)))));
 			Assert.Equal(history, Sql("chart.mdb", "SELECT stock_code, contract_month, occur_time, opening_price, highest_price, lowest_price, closing_price, volume " +
 				"FROM FOUR_PRICE WHERE four_price_type = '1-Day' AND contract_type = 2 ORDER BY stock_code, contract_month, occur_time"));
 		}
