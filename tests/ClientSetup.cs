@@ -49,7 +49,7 @@ namespace Tests
 			{
 				File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
 			}
-			Run("sqlite3", Path.Combine(folder, "user.mdb") + " \"UPDATE IP_M SET ip_adress = replace(replace(ip_adress, '17080', '" + httpPort + "'), '17001', '" + feedPort + "')\"");
+			Sql("user.mdb", "UPDATE IP_M SET ip_adress = replace(replace(ip_adress, '17080', '" + httpPort + "'), '17001', '" + feedPort + "')");
 		}
 
 		public virtual void Dispose()
@@ -72,6 +72,14 @@ namespace Tests
 				p.WaitForExit();
 				return output;
 			}
+		}
+
+		/// <summary>
+		/// Runs sql on the database db of the test's folder with sqlite3; its output, trimmed.
+		/// </summary>
+		protected string Sql(string db, string sql)
+		{
+			return Run("sqlite3", Path.Combine(folder, db) + " \"" + sql + "\"").Trim();
 		}
 
 		/// <summary>

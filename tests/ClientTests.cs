@@ -75,7 +75,7 @@ namespace Tests
 			}, () => bars > 0);
 			Assert.True(bars > 0);
 			// each bar after RenewTime is stored once by the model's INSERT ... CDate('yyyy/MM/dd HH:mm:ss'), as a date
-			string[] stored = Run("sqlite3", Path.Combine(folder, "chart.mdb") + " \"SELECT count(*), count(DISTINCT occur_time), min(occur_time) FROM FOUR_PRICE WHERE stock_code = 'GOLD' AND four_price_type = '1-Day'\"").Trim().Split('|');
+			string[] stored = Sql("chart.mdb", "SELECT count(*), count(DISTINCT occur_time), min(occur_time) FROM FOUR_PRICE WHERE stock_code = 'GOLD' AND four_price_type = '1-Day'").Split('|');
 			Assert.Equal(bars.ToString(), stored[0]);
 			Assert.Equal(stored[0], stored[1]);
 			Assert.Matches(@"^2026/12/(0[2-9]|[1-3]\d) 00:00:00$", stored[2]);

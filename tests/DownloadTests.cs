@@ -12,11 +12,6 @@ namespace Tests
 	// beside itself, which fetches the stand-in server's download files.
 	public class DownloadTests : ClientSetup
 	{
-		private string Sql(string db, string sql)
-		{
-			return Run("sqlite3", Path.Combine(folder, db) + " \"" + sql + "\"").Trim();
-		}
-
 		[Fact]
 		public void TheDownloadMenuPutsTheServicesBarsOfTheTargetStocksIntoFourPrice()
 		{

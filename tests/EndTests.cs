@@ -47,7 +47,7 @@ namespace Tests
 		[Fact]
 		public void TheTickerSettingsDialogStaysOpenAfterItsOwnCheckFails()
 		{
-			Run("sqlite3", System.IO.Path.Combine(folder, "user.mdb") + " \"DELETE FROM TICKER_ENTRY; INSERT INTO TICKER_ENTRY VALUES (1, 'GOLD', '202612', 0, 0)\"");
+			Sql("user.mdb", "DELETE FROM TICKER_ENTRY; INSERT INTO TICKER_ENTRY VALUES (1, 'GOLD', '202612', 0, 0)");
 			bool stayed = false;
 			Pump(delegate(IView view)
 			{

@@ -90,7 +90,7 @@ namespace Tests
 		/// </summary>
 		private void LastDownload(DateTime time)
 		{
-			Run("sqlite3", Path.Combine(folder, "chart.mdb") + " \"UPDATE PRICE_MAINTENANCE SET four_price_update_time = '" + time.ToString("yyyy/MM/dd HH:mm:ss") + "'\"");
+			Sql("chart.mdb", "UPDATE PRICE_MAINTENANCE SET four_price_update_time = '" + time.ToString("yyyy/MM/dd HH:mm:ss") + "'");
 		}
 
 		private static DPfChartNormalFormStatus Chart(string code, string name, DConstChartParameter.CONTRACT_TYPE type, string month)
@@ -247,7 +247,7 @@ namespace Tests
 		public void TheTickerShowsTheLatestPriceOfTheStockOfItsEntry()
 		{
 			// ティッカー設定 has put GOLD's near month (-1) into TICKER_ENTRY
-			Run("sqlite3", Path.Combine(folder, "user.mdb") + " \"INSERT INTO TICKER_ENTRY VALUES (0, 'GOLD', '-1', 0, 0)\"");
+			Sql("user.mdb", "INSERT INTO TICKER_ENTRY VALUES (0, 'GOLD', '-1', 0, 0)");
 			Stock gold = server.Feed.Data.Stocks["GOLD"];
 			string shown = "金  " + (gold.Months.First() % 10000 / 100) + "/" + (gold.Months.First() % 100).ToString("00") + "  " + gold.Boards[gold.Months.First()].Last.ToString("#,0") + "  ";
 			DView ticker = null;
@@ -369,7 +369,7 @@ namespace Tests
 				shown = grid.BackColor;
 				return grid.Text != "";
 			});
-			Assert.Equal(string.Join("|", rgb), Run("sqlite3", Path.Combine(folder, "user.mdb") + " \"SELECT color_r, color_g, color_b FROM DISP_COLOR_M WHERE window_code = 'souba' AND kind_code = 'zaraba' AND item_code = '2'\"").Trim());
+			Assert.Equal(string.Join("|", rgb), Sql("user.mdb", "SELECT color_r, color_g, color_b FROM DISP_COLOR_M WHERE window_code = 'souba' AND kind_code = 'zaraba' AND item_code = '2'"));
 			Assert.Equal(string.Join("|", rgb), shown.R + "|" + shown.G + "|" + shown.B);
 		}
 

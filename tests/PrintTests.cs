@@ -75,7 +75,7 @@ namespace Tests
 		{
 			// チャート ▸ 新規チャート: 金, 先限つなぎ, daily bars; the chart control draws into the page's device context
 			// a download 20 days ago, so that the chart asks the feed without its "データが不足" question
-			Run("sqlite3", Path.Combine(folder, "chart.mdb") + " \"UPDATE PRICE_MAINTENANCE SET four_price_update_time = '" + DateTime.Today.AddDays(-20).ToString("yyyy/MM/dd HH:mm:ss") + "'\"");
+			Sql("chart.mdb", "UPDATE PRICE_MAINTENANCE SET four_price_update_time = '" + DateTime.Today.AddDays(-20).ToString("yyyy/MM/dd HH:mm:ss") + "'");
 			Func<DFormStatus> fs = () => new DPfChartNormalFormStatus("GOLD", "金", "GZAR", "0", DConstChartParameter.CONTRACT_TYPE.FAR, new DChartInterface(), DConstFormStatus.DI_TYPE.MDI, DConstFormStatus.VIEW_TYPE.NOMAL);
 			// the chart control made as on the shown window (it reports its drawing through its window), then its prices
 			Func<DView, string> header = chart => chart.Controls.Find("mChart", true)[0].Handle != IntPtr.Zero && chart.Controls.Find("mLastOpeningPriceLabel", true)[0].Text != "" ? chart.Text : null;
@@ -92,9 +92,9 @@ namespace Tests
 		public void AnAutomaticEntryPrintsADeliveredHeadlineWithoutRegisteredPrintBeingOpened()
 		{
 			// 登録印刷: an entry set to 自動 and 再送 that holds the market news NEWS01, as the entry dialog saves it
-			Run("sqlite3", Path.Combine(folder, "user.mdb") + " \"INSERT INTO PRINT_ENTRY VALUES (1, '市況', 1, 1, NULL, 0);" + string.Concat(
+			Sql("user.mdb", "INSERT INTO PRINT_ENTRY VALUES (1, '市況', 1, 1, NULL, 0);" + string.Concat(
 				new[] { "disp_name|商品市況", "contents_type|3", "request_code|NEWS01", "trade_type|", "unit|", "contract|0", "contract_type|0", "four_price_type|0" }
-				.Select(p => "INSERT INTO PRINT_DETAIL_ENTRY VALUES (1, 1, '" + p.Split('|')[0] + "', '" + p.Split('|')[1] + "');")) + "\"");
+				.Select(p => "INSERT INTO PRINT_DETAIL_ENTRY VALUES (1, 1, '" + p.Split('|')[0] + "', '" + p.Split('|')[1] + "');")));
 			string[] before = Pdfs();
 			StartClient();
 			SignIn("user0001", "pass0001");
