@@ -255,7 +255,7 @@ namespace AutoUpgrade
 			try{
 				//--- HttpWebRequestでの通信処理　 可変
 				HttpWebRequest httpsObj;
-				httpsObj = (HttpWebRequest)WebRequest.Create(mUrl+"?id="+mLoginName+"&pw="+mPassWord+"&ver=AUG"+"&rv="+mConfig.ReleaseVersion+"&ri="+mConfig.ReleaseIndex);
+				httpsObj = (HttpWebRequest)WebRequest.Create(mUrl+"?id="+Uri.EscapeDataString(mLoginName)+"&pw="+Uri.EscapeDataString(mPassWord)+"&ver=AUG"+"&rv="+mConfig.ReleaseVersion+"&ri="+mConfig.ReleaseIndex);
 				HttpWebResponse httpObj = (HttpWebResponse)httpsObj.GetResponse();
 				//--- Httpレスポンスの受け取りと解析(ここの部分を取替えると、通信方式を変更できる)　固定
 				Stream  stream = httpObj.GetResponseStream();
