@@ -118,7 +118,7 @@ namespace Dorriren.Core {
 				else {
 
 					// 時間足が一致しない　
-					if (mFourPriceCheckMode)
+					if (mFourPriceCheckMode) {
 						if (this.FourPriceType == "1-Week" | this.FourPriceType == "1-Month") {
 							// For a weekly or monthly request, daily bars carrying an explicit
 							// contract month ("E") are accepted.
@@ -130,6 +130,7 @@ namespace Dorriren.Core {
 						}else if (this.FourPriceType != DChartCommon.Instance.GetRequestPriceTypeString(fpData.FourPriceType)) {
 							return false;
 						}
+					}
 					else{
 						if (this.FourPriceType != DChartCommon.Instance.GetRequestPriceTypeString(fpData.FourPriceType)) {
 							return false;
