@@ -15,7 +15,7 @@ namespace Dorriren.Core
         private string mContractMonth;
 
         /// <summary>
-        /// Every row that is not deleted accumulates here across deliveries. RefreshData replays
+        /// The latest copy of every row that is not deleted is kept here across deliveries. RefreshData replays
         /// this whole list, while mSendBuffer holds only the current delivery.
         /// </summary>
         private ArrayList mInnerFactorDetails = new ArrayList();
@@ -280,16 +280,33 @@ namespace Dorriren.Core
                     
                     // Rows marked as deleted are never added to the accumulated list or sent to
                     // the chart; they only remove the stored row.
+                    RemoveInnerFactorDetail(requestData);
                     mInnerFactorDetails.Add(requestData);
                     mSendBuffer.Add(requestData);
                 }
                 else
                 {
+                    RemoveInnerFactorDetail(requestData);
                     mDeleteBuffer.Add(requestData);
                 }
                 return true;
             }
             return false;
+        }
+
+        // Removes rows with the same code, contract month, price type and statistics time.
+        private void RemoveInnerFactorDetail(DChartInnerFactorData data)
+        {
+            for (int i = mInnerFactorDetails.Count - 1; i >= 0; i--)
+            {
+                DChartInnerFactorData item = (DChartInnerFactorData)mInnerFactorDetails[i];
+                if (object.Equals(item.StockCode, data.StockCode)
+                    && object.Equals(item.ContractMonth, data.ContractMonth)
+                    && object.Equals(item.FourPriceType, data.FourPriceType)
+                    && object.Equals(item.OccurDate, data.OccurDate)
+                    && object.Equals(item.OccurTime, data.OccurTime))
+                    mInnerFactorDetails.RemoveAt(i);
+            }
         }
 
         /// <summary>
