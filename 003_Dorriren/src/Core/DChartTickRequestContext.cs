@@ -93,6 +93,9 @@ namespace Dorriren.Core {
         catch( ArgumentOutOfRangeException ) {
           return false;
         }
+        catch( FormatException ) {
+          return false;
+        }
       }
       return false;
     }
