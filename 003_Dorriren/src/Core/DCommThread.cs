@@ -96,26 +96,30 @@ namespace Dorriren.Core
 		public bool SendRequest( DRequestContext req )
 		{
 			rwl.AcquireWriterLock(-1);
-			if ( mSocket == null ) {
+			try {
+				if ( mSocket == null || mWriter == null ) {
+					return false ;
+				}
+				mWriter.Write( req.GetStartReqStr() ) ;
+				mWriter.Flush() ;
+				return true ;
+			} finally {
 				rwl.ReleaseWriterLock();
-				return false ;
 			}
-			mWriter.Write( req.GetStartReqStr() ) ;
-			mWriter.Flush() ;
-			rwl.ReleaseWriterLock();
-			return true ;
 		}
 		public bool StopRequest( DRequestContext req )
 		{
 			rwl.AcquireWriterLock(-1);
-			if ( mSocket == null ) {
+			try {
+				if ( mSocket == null || mWriter == null ) {
+					return false ;
+				}
+				mWriter.Write( req.GetStopReqStr() ) ;
+				mWriter.Flush() ;
+				return true ;
+			} finally {
 				rwl.ReleaseWriterLock();
-				return false ;
 			}
-			mWriter.Write( req.GetStopReqStr() ) ;
-			mWriter.Flush() ;
-			rwl.ReleaseWriterLock();
-			return true ;
 		}
 
 		public bool Connect( DSystemStatus.DIPAddress ip )
@@ -191,6 +195,10 @@ namespace Dorriren.Core
 					if ( received > 0 ) {
 						mRecvSize = mRecvSize + received ;
 						ToFactory() ;
+					} else {
+						if ( mSocketDisconnected != null )
+							mSwitchForm.BeginInvoke( mSocketDisconnected, new object[] { this, new EventArgs() } ) ;
+						break ;
 					}
 				}
 			} catch ( SocketException ) {
