@@ -251,9 +251,12 @@ namespace Dorriren.Core {
         /// </summary>
         /// <param name="data">コピー元データ</param>
         public void Copy(DChartFourPriceData data) {
-            // mDataFlag, mRightExercisePrice and mPutOrCall are not copied, so the target keeps
-            // its own values for those fields.
+            // Every field, including mDataFlag, mRightExercisePrice and mPutOrCall, is taken
+            // from the source record.
             this.mRefreshFlag = data.mRefreshFlag;
+            this.mDataFlag = data.mDataFlag;
+            this.mRightExercisePrice = data.mRightExercisePrice;
+            this.mPutOrCall = data.mPutOrCall;
             // The code is upper-cased again here because this copy writes the field directly and
             // bypasses the property setter.
             this.mStockCode = data.mStockCode.ToUpper();
