@@ -11,7 +11,7 @@ namespace Dorriren.Core {
 		/// </summary>
 		public delegate void HeadLineDelegate(DNewsDetail detail);
 		/// <summary>
-		/// It is null-checked in RefreshData but invoked without a check in OnReverseTimer.
+		/// It is null-checked in RefreshData and in OnReverseTimer.
 		/// </summary>
 		private HeadLineDelegate mHeadLineCallBack;
 
@@ -128,10 +128,10 @@ namespace Dorriren.Core {
 						if (detail.ColorTimer <= 0) {		// 0以下になったら終了
 							detail.ColorTimer = 0;
 							detail.Status = DNewsModel.DNewsDetail.STATUS.SILENCE;
-							// This is reached once per detail when its timer expires. It throws if
+							// This is reached once per detail when its timer expires. It is skipped if
 							// HeadLineCallBack is unset. Example: a timer of 3000 with an interval
 							// of 1000 returns to SILENCE on the third tick.
-							HeadLineCallBack.Invoke(detail);
+							if (this.HeadLineCallBack != null) HeadLineCallBack.Invoke(detail);
 						}
 					}
 				}
