@@ -299,10 +299,12 @@ namespace Dorriren.Core
                 e.Graphics.DrawLine(printPen, x1, y1, x2, y2);
             else
             {
-                // In black and white mode the pen passed in is changed and keeps the black brush
-                // after this call returns.
-                printPen.Brush = Brushes.Black;
-                e.Graphics.DrawLine(printPen, x1, y1, x2, y2);
+                // In black and white mode a copy of the pen passed in is drawn with a black brush.
+                using (Pen tPen = (Pen)printPen.Clone())
+                {
+                    tPen.Brush = Brushes.Black;
+                    e.Graphics.DrawLine(tPen, x1, y1, x2, y2);
+                }
             }
         }
 
@@ -338,9 +340,12 @@ namespace Dorriren.Core
                 e.Graphics.DrawRectangle(printPen, x, y, w, h);
             else
             {
-                // As in DrawLine, the caller's pen stays black after this call.
-                printPen.Brush = Brushes.Black;
-                e.Graphics.DrawRectangle(printPen, x, y, w, h);
+                // As in DrawLine, a black copy of the caller's pen is used.
+                using (Pen tPen = (Pen)printPen.Clone())
+                {
+                    tPen.Brush = Brushes.Black;
+                    e.Graphics.DrawRectangle(tPen, x, y, w, h);
+                }
             }
         }
 
