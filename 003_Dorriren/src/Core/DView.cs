@@ -237,7 +237,8 @@ namespace Dorriren.Core
 			}
 		}
 		/// <summary>
-		/// Returns the non-container, non-minimized view with the lowest zOrder, or null if none.
+		/// Returns the non-container, non-minimized view, other than the active MDI child, with the
+		/// lowest zOrder, or null if none.
 		/// With "&gt;=", a tie goes to the later view in enumeration order.
 		/// </summary>
 		private DView getNewZOderView()
@@ -246,7 +247,7 @@ namespace Dorriren.Core
 			DView retview = null ;
 			DViewContainer viewe = DViewContainer.Instance ;
 			foreach( DView view in viewe ) {
-				if ( ! view.IsMdiContainer && view.WindowState != FormWindowState.Minimized ) {
+				if ( ! view.IsMdiContainer && view.WindowState != FormWindowState.Minimized && view != this.ActiveMdiChild ) {
 					if ( retview == null || no >= view.FormStatus.zOrder ) {
 						no = view.FormStatus.zOrder ;
 						retview = view ;
