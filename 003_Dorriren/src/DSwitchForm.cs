@@ -95,6 +95,11 @@ namespace Dorriren
 			//
 			protected override void Dispose( bool disposing )
 			{
+				if ( disposing )
+				{
+					mTimer.Stop();
+					mTimer.Dispose();
+				}
 				this.Disconnect();
 				// Takes this form out of the shared list so GetSwitchForm will create a new one
 				// for this bender.
