@@ -463,10 +463,11 @@ namespace Dorriren
 			public DIPAddress GetDGIPAddress( DConstFormStatus.DATA_BENDER bender )
 			{
 				try {
-					// mCurrent is a single index shared by all benders. An index that is out of
-					// range for this bender's list, or an empty list, throws and ends the
+					// mCurrent is a single index shared by all benders. An index past the end of
+					// this bender's list uses the first entry; an empty list throws and ends the
 					// application through ErrorExitSystem.
-					DIPAddress dgIpAddress = (DIPAddress)mDGIPArray[(int)bender][mCurrent];
+					int index = mCurrent < mDGIPArray[(int)bender].Count ? mCurrent : 0;
+					DIPAddress dgIpAddress = (DIPAddress)mDGIPArray[(int)bender][index];
 					return dgIpAddress;
 				}
 				catch (Exception ex)
