@@ -322,9 +322,10 @@ namespace Dorriren.Dorrora
 					mCurrentPCode[0] = SpecialChk( fd.Fid, fd.Val);
 
 					break;
-				// No callback is made for this field, and slot 1 of mCurrentPCode is not written
-				// here.
+				// No callback is made for this field. The gap marker is kept in slot 1 of
+				// mCurrentPCode until the current price (Fid 15) arrives.
 				case 14:		//現在値値抜け高値安
+					mCurrentPCode[1] = SpecialChk( fd.Fid, fd.Val);
 					break;
 				// The current price is the only field that reads the saved stop and gap markers.
 				// It combines them through SpecialChkD into one sign on the price.
