@@ -1717,8 +1717,7 @@ namespace Dorriren.Dorrora
 						case 3205:
 						// The value must start with eight digits, YYYYMMDD, and is rebuilt as
 						// YYYY/MM/DD. Text shorter than 8 chars throws
-						// ArgumentOutOfRangeException, which the FormatException handler below
-						// does not catch.
+						// ArgumentOutOfRangeException, which also falls through to MinValue.
 						string strDate = null;
 						strDate = fd.Val.Substring(0, 4) + "/" + fd.Val.Substring(4, 2) + "/" + fd.Val.Substring(6, 2);
 						// Convert.ToDateTime parses with the current culture. A bad date throws
@@ -1729,6 +1728,10 @@ namespace Dorriren.Dorrora
 				}
 			}
 			catch (FormatException)
+			{
+				// 日付ないから空で
+			}
+			catch (ArgumentOutOfRangeException)
 			{
 				// 日付ないから空で
 			}
