@@ -1192,6 +1192,9 @@ namespace Dorriren.Dorrora
 			catch ( FormatException )
 			{
 			}
+			catch ( ArgumentOutOfRangeException )
+			{
+			}
 			return dt;
 		}
 
@@ -1229,7 +1232,7 @@ namespace Dorriren.Dorrora
 			this.mVolumeDataTime = null;
 			this.mContractDataTime.Clear();
 			this.mRegstDataTime.Clear();
-			mCCBKStatusCode = null;
+			mCCBKStatusCode = CCBKStatusCode.NONE;
 		}
 
 		//その限月の更新が必要かどうか
