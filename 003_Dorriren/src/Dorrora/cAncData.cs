@@ -406,8 +406,7 @@ namespace Dorriren.Dorrora
                 }
 
                 // その他は全ニュースとみなす受信日時
-                if (newsA.ReceiveTime <= newsB.ReceiveTime) return 1;
-                return -1;
+                return newsB.ReceiveTime.CompareTo(newsA.ReceiveTime);
             }
         }
         #endregion
