@@ -473,7 +473,8 @@ namespace Dorriren.Dorrora
                 DNewsModel.DNewsDetail newsB = (DNewsModel.DNewsDetail)y;
 
                 // その他は全ニュースとみなす受信日時
-                if (newsA.ReceiveDate <= newsB.ReceiveDate) return 1;
+                if (newsA.ReceiveDate == newsB.ReceiveDate) return 0;
+                if (newsA.ReceiveDate < newsB.ReceiveDate) return 1;
                 return -1;
             }
         }
