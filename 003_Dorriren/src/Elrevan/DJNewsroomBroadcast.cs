@@ -294,8 +294,12 @@ namespace Dorriren.Elrevan
 				}
 				else
 				{	// GW受信時刻で並び替え
-					// Equal times return 1, so ties have no defined order; otherwise newest first.
-					if (n.NewsTime <= s.NewsTime)
+					// Equal times compare as equal; otherwise newest first.
+					if (n.NewsTime == s.NewsTime)
+					{
+						return 0;
+					}
+					if (n.NewsTime < s.NewsTime)
 					{
 						return 1;
 					}
