@@ -349,8 +349,8 @@ namespace Dorriren.Elrevan
 						case 3:
 							string dt;
 							// Field 3 is read as yyyyMMdd; a value shorter than eight characters
-							// throws ArgumentOutOfRangeException, which this catch does not
-							// handle.
+							// throws ArgumentOutOfRangeException, which is caught and gives the
+							// minimum date.
 							dt = item.Val.Substring(0, 4) + "/" + item.Val.Substring(4, 2) + "/" + item.Val.Substring(6, 2);
 							date = Convert.ToDateTime(dt);
 							return date;
@@ -358,6 +358,10 @@ namespace Dorriren.Elrevan
 				}
 			}
 			catch (FormatException)
+			{
+				return date;
+			}
+			catch (ArgumentOutOfRangeException)
 			{
 				return date;
 			}
