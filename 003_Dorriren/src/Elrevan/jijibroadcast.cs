@@ -289,9 +289,12 @@ namespace Dorriren.Elrevan
 				}
 				else
 				{	// GW受信時刻で並び替え
-					// Equal times return 1 rather than 0, so the result is not symmetric and ties
-					// have no stable order.
-					if (n.ReceiveTime <= s.ReceiveTime)
+					// Equal times return 0, so ties have no defined order.
+					if (n.ReceiveTime == s.ReceiveTime)
+					{
+						return 0;
+					}
+					else if (n.ReceiveTime < s.ReceiveTime)
 					{
 						return 1;
 					}
