@@ -838,7 +838,7 @@ namespace Dorriren.Profit
 					textSMAShortTerm.Focus();
 					return false;
 				}
-				if (Convert.ToInt32(this.textSMAShortTerm.Text) <= 1) {
+				if (!IsIntegerText(this.textSMAShortTerm.Text) || Convert.ToInt32(this.textSMAShortTerm.Text) <= 1) {
 					DialogResult dr = DPfSystemStatus.Instance.ShowMessage(
 						"チャートプラス:\n2以上の値を入力して下さい。",
 						Application.ProductName,
@@ -1135,6 +1135,18 @@ namespace Dorriren.Profit
 					this.textVolumeDistPrice.SelectionStart > 0)
 					e.Handled = false;
 			}
+		}
+
+		/// <summary>
+		/// Accepts only digits, at least one after trimming.
+		/// </summary>
+		private bool IsIntegerText(string s){
+			string t = s.Trim();
+			if (t.Length == 0) return false;
+			for ( int i = 0; i < t.Length; i++ ){
+				if (t[i] < '0' || t[i] > '9') return false;
+			}
+			return true;
 		}
 
 		/// <summary>
