@@ -1014,7 +1014,7 @@ namespace Dorriren.Profit
 						MessageBoxIcon.Exclamation);
 					textSMAShortTerm.Focus();
 					return false;
-				} else if (Convert.ToInt32(textSMAShortTerm.Text) <= 1) {
+				} else if (IsIntAtMostOrInvalid(textSMAShortTerm.Text, 1)) {
 					DialogResult ret = DSystemStatus.Instance.ShowMessage (
 						"チャートプラス:\n" +
 						"2以上の値を入力して下さい。",
@@ -1424,6 +1424,18 @@ namespace Dorriren.Profit
 						&& textVolumeDistPrice.Text.IndexOf(".") == -1
 						&& textVolumeDistPrice.SelectionStart > 0)
 					e.Handled = false;
+			}
+		}
+
+		/// 整数値が上限以下、または整数として読めない場合に true
+		private bool IsIntAtMostOrInvalid(string s, int max)
+		{
+			try {
+				return Convert.ToInt32(s) <= max;
+			} catch (FormatException) {
+				return true;
+			} catch (OverflowException) {
+				return true;
 			}
 		}
 
