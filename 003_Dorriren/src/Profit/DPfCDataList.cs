@@ -55,7 +55,7 @@ namespace Dorriren.Profit {
   private int DataRowCnt = 0;                                  //データ件数
   private int DataColCnt = 0;                                  //項目数
   /// <summary>
-  /// Raw cell strings in dataset column order, filled by RefreshList and read by ClipboardCopy.
+  /// Raw cell strings in dataset column order, filled by RefreshList.
   /// </summary>
   private string[,] mData = new string[0, 0];                  //デリミタ用
   private short mChartType = 0;                                 //チャート種別
@@ -469,7 +469,8 @@ namespace Dorriren.Profit {
     if (pdc.PageCount <= 1) {
       this.RowCount = 0;
       this.mDatCnt = 1;
-      // Counters are reset only on the first page. mPrintNextRow is reset only in PrintExcute.
+      this.mPrintNextRow = 0;
+      // Counters, including mPrintNextRow, are reset only on the first page.
       this.mDecFormat = getDecimalFormat(mChStatus.SearchCode);
     }
     DrawChartHeaderStr(pdc, e);
@@ -1317,13 +1318,14 @@ namespace Dorriren.Profit {
     mTermStartDate = mTermStart.Text;
     mTermEndDate = mTermEnd.Text;
 
+    //指定された印刷対象日付が入力テキストに沿っているか判定
+    if (!ChkDate()) return;
+
     //印刷を止められたら終了
     if (!ChkPrint()) return;
 
     DPrintDocumentEx pdc; //印刷ドキュメント
     PrintPreviewDialog prw = new PrintPreviewDialog();
-    //指定された印刷対象日付が入力テキストに沿っているか判定
-    if (!ChkDate()) return;
 
     //ヘッダなどの設定
     DPrintSettings pdc_Option = new DPrintSettings();
@@ -1374,8 +1376,7 @@ namespace Dorriren.Profit {
     // 横向き等は、印刷ダイアログ表示前に行うため、下記を記述。
     pdc.DefaultPageSettings.Landscape = false;
 
-    // Both counters must be zero before the dialog, because PrintPage only resets RowCount and
-    // mDatCnt.
+    // Both counters are set to zero before the dialog.
     RowCount = 0;
     mPrintNextRow = 0;
     // 印刷ダイアログを表示
@@ -1419,7 +1420,9 @@ namespace Dorriren.Profit {
         for (int rowCount = 0; rowCount < mSpread.MaxRows; rowCount++) {
           //列数分のループ
           for (int colCount = 0; colCount < mSpread.MaxCols; colCount++) {
-            strRows += mData[rowCount, colCount];
+            mSpread.Row = rowCount + 1;
+            mSpread.Col = colCount + 1;
+            strRows += mSpread.Text;
             if (colCount < mSpread.MaxCols - 1) {
               strRows += ",";
             }
@@ -1475,11 +1478,15 @@ namespace Dorriren.Profit {
     string StrTermStart = "";
     if (mTermStart.Text.Length == 8) {
       // Eight characters with a slash means single-digit month and day: "2005/8/1" becomes
-      // "2005/08/01". Non-digits here throw FormatException from Convert.ToInt16.
+      // "2005/08/01". Non-digits here leave the text as typed, so IsDate rejects it.
       if (mTermStart.Text.IndexOf("/") >= 0) { //2005/8/1
-        StrTermStart = mTermStart.Text.Substring(0, 5);
-        StrTermStart = StrTermStart + Convert.ToInt16(mTermStart.Text.Substring(5, 1)).ToString("00") + "/";
-        StrTermStart += Convert.ToInt16(mTermStart.Text.Substring(7)).ToString("00");
+        try {
+          StrTermStart = mTermStart.Text.Substring(0, 5);
+          StrTermStart = StrTermStart + Convert.ToInt16(mTermStart.Text.Substring(5, 1)).ToString("00") + "/";
+          StrTermStart += Convert.ToInt16(mTermStart.Text.Substring(7)).ToString("00");
+        } catch (FormatException) {
+          StrTermStart = mTermStart.Text;
+        }
       } else {
         StrTermStart = mTermStart.Text;   //20051201
       }
@@ -1505,9 +1512,13 @@ namespace Dorriren.Profit {
     string StrTermEnd = "";
     if (mTermEnd.Text.Length == 8) {
       if (mTermEnd.Text.IndexOf("/") >= 0) { //2005/8/1
-        StrTermEnd = mTermEnd.Text.Substring(0, 5);
-        StrTermEnd = StrTermEnd + Convert.ToInt16(mTermEnd.Text.Substring(5, 1)).ToString("00") + "/";
-        StrTermEnd += Convert.ToInt16(mTermEnd.Text.Substring(7)).ToString("00");
+        try {
+          StrTermEnd = mTermEnd.Text.Substring(0, 5);
+          StrTermEnd = StrTermEnd + Convert.ToInt16(mTermEnd.Text.Substring(5, 1)).ToString("00") + "/";
+          StrTermEnd += Convert.ToInt16(mTermEnd.Text.Substring(7)).ToString("00");
+        } catch (FormatException) {
+          StrTermEnd = mTermEnd.Text;
+        }
       } else {
         StrTermEnd = mTermEnd.Text;   //20051201
       }
@@ -1618,7 +1629,7 @@ namespace Dorriren.Profit {
 
   private void Spread_keyDown(object sender, AxFPSpread._DSpreadEvents_KeyDownEvent e) {
     // 67 is the C key code and a shift value of 2 is the Ctrl state.
-    if ((e.keyCode == 67) && e.shift == 2 && ((DPfSystemStatus)DSystemStatus.Instance).ServiceType != DPfSystemStatus.SERVICE_TYPE.TYPE_PERSONAL) {
+    if ((e.keyCode == 67) && e.shift == 2 && ((DPfSystemStatus)DSystemStatus.Instance).ServiceType == DPfSystemStatus.SERVICE_TYPE.TYPE_PERSONAL) {
         ClipboardCopy();
     }
   }
