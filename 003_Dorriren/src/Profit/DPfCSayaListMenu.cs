@@ -935,13 +935,15 @@ namespace Dorriren.Profit
 				}
 
 				// An index of 0 or -1 means the text is taken as the 8-digit form, which IsDate
-				// has already accepted. It is split by position 4-2-2 into year, month and day.
+				// has already accepted. Non-digits are dropped and the digits are split 4-2-2 into year, month and day.
 				if(strSTART.IndexOf("/") <= 0)
 				{
+					strSTART	= System.Text.RegularExpressions.Regex.Replace(strSTART, "[^0-9]", "");
 					strSTART	= strSTART.Substring(0,4) + "/" + strSTART.Substring(4,2) + "/" + strSTART.Substring(6,2);
 				}
 				if(strEND.IndexOf("/") <= 0)
 				{
+					strEND		= System.Text.RegularExpressions.Regex.Replace(strEND, "[^0-9]", "");
 					strEND		= strEND.Substring(0,4) + "/" + strEND.Substring(4,2) + "/" + strEND.Substring(6,2);
 				}
 
