@@ -296,11 +296,13 @@ namespace Dorriren.Profit
                 // 値を設定用TextBoxから値にセット
                 this.mAutoTopBottomPriceGrid = mScalePrmControl.ChkTopBottomPriceGrid;
                 // The boxes hold values rounded by "###0.00" in SetParameterData, so an untouched
-                // 1.23456 comes back as 1.23.
-                this.mTopPriceGrid = System.Convert.ToDouble(mScalePrmControl.TxtTopPriceGrid.Text.Trim());
-                this.mBottomPriceGrid = System.Convert.ToDouble(mScalePrmControl.TxtBottomPriceGrid.Text.Trim());
+                // 1.23456 comes back as 1.23. A box of a group that is off is not validated, and
+                // if it does not parse the previous value is kept.
+                double dVal;
+                if (double.TryParse(mScalePrmControl.TxtTopPriceGrid.Text.Trim(), out dVal)) this.mTopPriceGrid = dVal;
+                if (double.TryParse(mScalePrmControl.TxtBottomPriceGrid.Text.Trim(), out dVal)) this.mBottomPriceGrid = dVal;
                 this.mAutoWidthPriceGrid = mScalePrmControl.ChkWidthPriceGrid;
-                this.mWidthPriceGrid = System.Convert.ToDouble(mScalePrmControl.TxtWidthPriceGrid.Text.Trim());
+                if (double.TryParse(mScalePrmControl.TxtWidthPriceGrid.Text.Trim(), out dVal)) this.mWidthPriceGrid = dVal;
                 this.mBaseBottom = mScalePrmControl.ChkBaseBottom;
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;
             }
@@ -339,8 +341,8 @@ namespace Dorriren.Profit
             }
 
 
-            // Valchk_Width also parses the top and bottom boxes to get the range. The checks above
-            // test those boxes only when ChkTopBottomPriceGrid is on.
+            // Valchk_Width parses the top and bottom boxes to get the range only when
+            // ChkTopBottomPriceGrid is on, which is when the checks above test those boxes.
             if (mScalePrmControl.ChkWidthPriceGrid) {
                 //
                 // 目盛間隔の「スケールピッチ値指定」のテキストボックスで、空文字列の場合
@@ -420,14 +422,16 @@ namespace Dorriren.Profit
             double dVal = System.Convert.ToDouble(objText.Text);
             // The range is top minus bottom. For top 150.00 and bottom 140.00 the pitch must lie
             // in 0.01 to 10.00.
-            double dMinMax = System.Convert.ToDouble(mScalePrmControl.TxtTopPriceGrid.Text) - System.Convert.ToDouble(mScalePrmControl.TxtBottomPriceGrid.Text);
+            double dMinMax = double.MaxValue;
+            if (mScalePrmControl.ChkTopBottomPriceGrid)
+                dMinMax = System.Convert.ToDouble(mScalePrmControl.TxtTopPriceGrid.Text) - System.Convert.ToDouble(mScalePrmControl.TxtBottomPriceGrid.Text);
 
             // Both ends are allowed, so 0.01 and exactly the range pass. If the range is under
             // 0.01, every pitch fails.
             if (dVal < 0.01 || dMinMax < dVal)
             {
                 System.Windows.Forms.DialogResult result = Core.DSystemStatus.Instance.ShowMessage(
-                    "スケール設定:\n0.01～" + dMinMax.ToString("###0.00") + "の範囲で入力して下さい。", 
+                    "スケール設定:\n0.01～" + (dMinMax == double.MaxValue ? "" : dMinMax.ToString("###0.00")) + "の範囲で入力して下さい。", 
                     System.Windows.Forms.Application.ProductName, 
                     System.Windows.Forms.MessageBoxButtons.OK,
                     System.Windows.Forms.MessageBoxIcon.Warning
