@@ -474,18 +474,18 @@ namespace Dorriren.Profit
                 // 一般株
                 mAutoTopBottomPriceGrid	= mScalePrmControl1.ChkTopBottomPriceGrid;
                 // Parsed with the current culture. Limit texts are never read back, so they stay
-                // as they were passed in.
-                mTopPriceGrid			= Convert.ToDouble(mScalePrmControl1.TxtTopPriceGrid.Text.Trim());
-                mBottomPriceGrid		= Convert.ToDouble(mScalePrmControl1.TxtBottomPriceGrid.Text.Trim());
+                // as they were passed in. A box that does not parse keeps the previous value.
+                mTopPriceGrid			= ParseOrKeep(mScalePrmControl1.TxtTopPriceGrid.Text.Trim(), mTopPriceGrid);
+                mBottomPriceGrid		= ParseOrKeep(mScalePrmControl1.TxtBottomPriceGrid.Text.Trim(), mBottomPriceGrid);
                 mAutoWidthPriceGrid		= mScalePrmControl1.ChkWidthPriceGrid;
-                mWidthPriceGrid			= Convert.ToDouble(mScalePrmControl1.TxtWidthPriceGrid.Text.Trim());
+                mWidthPriceGrid			= ParseOrKeep(mScalePrmControl1.TxtWidthPriceGrid.Text.Trim(), mWidthPriceGrid);
                 mBaseBottom				= mScalePrmControl1.ChkBaseBottom;
 				// 先物
 				mAutoTopBottomPriceGrid2= mScalePrmControl2.ChkTopBottomPriceGrid;
-				mTopPriceGrid2			= Convert.ToDouble(mScalePrmControl2.TxtTopPriceGrid.Text.Trim());
-				mBottomPriceGrid2		= Convert.ToDouble(mScalePrmControl2.TxtBottomPriceGrid.Text.Trim());
+				mTopPriceGrid2			= ParseOrKeep(mScalePrmControl2.TxtTopPriceGrid.Text.Trim(), mTopPriceGrid2);
+				mBottomPriceGrid2		= ParseOrKeep(mScalePrmControl2.TxtBottomPriceGrid.Text.Trim(), mBottomPriceGrid2);
 				mAutoWidthPriceGrid2	= mScalePrmControl2.ChkWidthPriceGrid;
-				mWidthPriceGrid2		= Convert.ToDouble(mScalePrmControl2.TxtWidthPriceGrid.Text.Trim());
+				mWidthPriceGrid2		= ParseOrKeep(mScalePrmControl2.TxtWidthPriceGrid.Text.Trim(), mWidthPriceGrid2);
 				mBaseBottom2			= mScalePrmControl2.ChkBaseBottom;
 				this.DialogResult = DialogResult.OK;
             }
@@ -629,14 +629,19 @@ namespace Dorriren.Profit
 			System.Windows.Forms.TextBox objTop,
 			System.Windows.Forms.TextBox objBottom)
 		{
-			// Both bounds are inclusive, and 0.01 is the smallest width allowed.
+			// Both bounds are inclusive, and 0.01 is the smallest width allowed. Top and bottom
+			// are not validated when their group is off; if either does not parse, there is no
+			// upper bound.
 			double dblValue = Convert.ToDouble(objText.Text);
-			double dblCompare = Convert.ToDouble(objTop.Text) - Convert.ToDouble(objBottom.Text);
+			double dblTop, dblBottom;
+			double dblCompare = double.MaxValue;
+			if( double.TryParse(objTop.Text, out dblTop) && double.TryParse(objBottom.Text, out dblBottom) )
+				dblCompare = dblTop - dblBottom;
 			if(dblValue < 0.01 || dblCompare < dblValue)
 			{
 				System.Windows.Forms.DialogResult result;
 				// The upper bound is shown in the same "###0.00" form used in the boxes.
-				result = DSystemStatus.Instance.ShowMessage("スケール設定:\n0.01～" + dblCompare.ToString("###0.00") + "の範囲で入力して下さい。",Application.ProductName,
+				result = DSystemStatus.Instance.ShowMessage("スケール設定:\n0.01～" + (dblCompare == double.MaxValue ? "" : dblCompare.ToString("###0.00")) + "の範囲で入力して下さい。",Application.ProductName,
 					MessageBoxButtons.OK,MessageBoxIcon.Warning);
 				objText.Focus();
 				return true;
@@ -677,6 +682,16 @@ namespace Dorriren.Profit
 		#region privateメソッド
 
 		/// <summary>
+		/// ParseOrKeep
+		/// 数値変換(変換できない場合は現在値)
+		/// </summary>
+		private static double ParseOrKeep(string text, double current)
+		{
+			double value;
+			return double.TryParse(text, out value) ? value : current;
+		}
+
+		/// <summary>
 		/// AgainChanged
 		/// パラメータ更新判定
 		/// </summary>
@@ -711,14 +726,20 @@ namespace Dorriren.Profit
 			mCopyToCtrl.TxtWidthPriceGrid.Text = fromCtrl.TxtWidthPriceGrid.Text.Trim();
 			mCopyToCtrl.ChkBaseBottom = fromCtrl.ChkBaseBottom;
 			// バックアップ取得
-			mBackupAutoTopBottomPriceGrid  = fromCtrl.ChkTopBottomPriceGrid;
-			// The backup parses the source text after the target has already been overwritten. An
-			// empty or non-numeric source box throws here and leaves the backup partly updated.
-			mBackupTopPriceGrid            = Convert.ToDouble(fromCtrl.TxtTopPriceGrid.Text.Trim());
-			mBackupBottomPriceGrid         = Convert.ToDouble(fromCtrl.TxtBottomPriceGrid.Text.Trim());
-			mBackupAutoWidthPriceGrid      = fromCtrl.ChkWidthPriceGrid;
-			mBackupWidthPriceGrid          = Convert.ToDouble(fromCtrl.TxtWidthPriceGrid.Text.Trim());
-			mBackupBaseBottom			   = fromCtrl.ChkBaseBottom;
+			// The backup is taken only when all three source values parse; otherwise it keeps
+			// its previous values as a whole.
+			double top, bottom, width;
+			if( double.TryParse(fromCtrl.TxtTopPriceGrid.Text.Trim(), out top)
+				&& double.TryParse(fromCtrl.TxtBottomPriceGrid.Text.Trim(), out bottom)
+				&& double.TryParse(fromCtrl.TxtWidthPriceGrid.Text.Trim(), out width) )
+			{
+				mBackupAutoTopBottomPriceGrid  = fromCtrl.ChkTopBottomPriceGrid;
+				mBackupTopPriceGrid            = top;
+				mBackupBottomPriceGrid         = bottom;
+				mBackupAutoWidthPriceGrid      = fromCtrl.ChkWidthPriceGrid;
+				mBackupWidthPriceGrid          = width;
+				mBackupBaseBottom			   = fromCtrl.ChkBaseBottom;
+			}
 		}
 		#endregion
 	}
