@@ -429,8 +429,10 @@ namespace Dorriren.Profit {
 			// Validation must run before any field is written, so a rejected entry leaves
 			// SimulationParameter untouched.
 			if( CheckParam() ){
-				this.mFstatus.SimulationParameter.SimConfigSma = this.GetSimConfig( DConstChartParameter.VIEW_TYPE.BAR );
-				this.mFstatus.SimulationParameter.SimConfigIchimoku = this.GetSimConfig( DConstChartParameter.VIEW_TYPE.ICHIMOKU );
+				if( this.radioSmaSL.Enabled )
+					this.mFstatus.SimulationParameter.SimConfigSma = this.GetSimConfig( DConstChartParameter.VIEW_TYPE.BAR );
+				if( this.radioIchimokuCS.Enabled )
+					this.mFstatus.SimulationParameter.SimConfigIchimoku = this.GetSimConfig( DConstChartParameter.VIEW_TYPE.ICHIMOKU );
 				this.mFstatus.SimulationParameter.LossCutType = this.GetLossCutType();
 				// Reads the type just stored on the line above, so the parameters always match the
 				// chosen loss-cut mode.
