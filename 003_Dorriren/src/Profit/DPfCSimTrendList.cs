@@ -466,6 +466,7 @@ namespace Dorriren.Profit
 					mSpread.SetText(j + 1, i + 1, tmpValue);
 				}
 			}//row
+			mSpread.ReDraw = true;
 
 			return true;
 		}
