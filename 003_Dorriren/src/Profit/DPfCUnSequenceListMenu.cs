@@ -752,14 +752,14 @@ namespace Dorriren.Profit
 			if (this.mContractMonth != "" && this.mStockCode != "" && CheckParam())
 			{
 				result = DialogResult.OK;
-				// All six boxes are converted, not only those of the selected chart type, so each
-				// must hold a number. Reset fills every box, while CheckParam validates only the
+				// All six boxes are converted, not only those of the selected chart type; an empty
+				// box keeps its previous value. Reset fills every box, while CheckParam validates only the
 				// selected group and the term.
-				this.mPFPriceChangeFrame = System.Convert.ToInt16(this.txtPrice1.Text);
-				this.mPFPriceChangePrice = System.Convert.ToSingle(this.txtPrice2.Text);
-				this.mPFRatioChangeFrame = System.Convert.ToInt16(this.txtPercent1.Text);
-				this.mPFRatioChangePercent = System.Convert.ToSingle(this.txtPercent2.Text);
-				this.mNewPriceCount = System.Convert.ToInt16(this.txtNewPrice1.Text);
+				this.mPFPriceChangeFrame = this.txtPrice1.Text == "" ? this.mPFPriceChangeFrame : System.Convert.ToInt16(this.txtPrice1.Text);
+				this.mPFPriceChangePrice = this.txtPrice2.Text == "" ? this.mPFPriceChangePrice : System.Convert.ToSingle(this.txtPrice2.Text);
+				this.mPFRatioChangeFrame = this.txtPercent1.Text == "" ? this.mPFRatioChangeFrame : System.Convert.ToInt16(this.txtPercent1.Text);
+				this.mPFRatioChangePercent = this.txtPercent2.Text == "" ? this.mPFRatioChangePercent : System.Convert.ToSingle(this.txtPercent2.Text);
+				this.mNewPriceCount = this.txtNewPrice1.Text == "" ? this.mNewPriceCount : System.Convert.ToInt16(this.txtNewPrice1.Text);
 				this.mNonTimeChartTerm = System.Convert.ToInt16(this.txtPeriod.Text);
 			}
 			else
@@ -1303,15 +1303,17 @@ namespace Dorriren.Profit
 				return false;
 			}
 
-			// Without a slash the box holds digits only, because of the KeyPress filter, and
-			// IsDate has confirmed exactly eight of them. So "20200305" becomes "2020/03/05".
+			// Without a slash past the first character, the non-digits are dropped as IsDate
+			// does, and IsDate has confirmed exactly eight digits. So "20200305" becomes "2020/03/05".
 			if (dispPriodStart.IndexOf("/") <= 0)
 			{
+				dispPriodStart = System.Text.RegularExpressions.Regex.Replace(dispPriodStart, "[^0-9]", "");
 				dispPriodStart = dispPriodStart.Substring(0, 4) +"/"+ dispPriodStart.Substring(4, 2) +"/"+ dispPriodStart.Substring(6, 2);
 			}
 			
 			if (dispPriodEnd.IndexOf("/") <= 0)
 			{
+				dispPriodEnd = System.Text.RegularExpressions.Regex.Replace(dispPriodEnd, "[^0-9]", "");
 				dispPriodEnd = dispPriodEnd.Substring(0, 4) +"/"+ dispPriodEnd.Substring(4, 2) +"/"+ dispPriodEnd.Substring(6, 2);	   
 			}
 
