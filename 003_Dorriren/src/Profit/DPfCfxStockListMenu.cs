@@ -193,6 +193,7 @@ namespace Dorriren.Profit
 						// an index into ListData; the OK handler relies on this. A NULL column
 						// leaves that field as it was.
 						while(dr.Read()){
+							if (i >= ListData.Length) Array.Resize(ref ListData, i + 1);
 							if (dr.IsDBNull(0) != true) ListData[i].Stock_code = dr.GetString(0);					//銘柄コード
 							if (dr.IsDBNull(1) != true) ListData[i].Stock_name = dr.GetString(1);					//銘柄名
 							if (dr.IsDBNull(2) != true) ListData[i].TradeType  = dr.GetString(2);					//取引所コード
@@ -213,7 +214,7 @@ namespace Dorriren.Profit
 				DialogResult = DialogResult.Cancel;		//キャンセル
 			}
 			//初期フォーカス
-			list_chartMenu.SelectedIndex=0;
+			if (list_chartMenu.Items.Count > 0) list_chartMenu.SelectedIndex=0;
 
 		}
 		/// <summary>
