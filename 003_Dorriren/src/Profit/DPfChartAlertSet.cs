@@ -420,7 +420,7 @@ namespace Dorriren.Profit
 							stockAlertInfo.Stock_code = dr.GetString(1);
 
 							//銘柄名称
-							stockAlertInfo.Stock_name = dr.GetString(2);
+							stockAlertInfo.Stock_name = dr.IsDBNull(2) ? "" : dr.GetString(2);
 
 							//期限
 							stockAlertInfo.Contract_month = dr.GetInt32(3);
@@ -1084,6 +1084,12 @@ namespace Dorriren.Profit
 				mSpread.Text = st.Stock_name +" - " + this.ChgContractMonth(cMonth);							//表示スペースに渡された銘柄の名称を表示
 			
 			//-----設定値-----
+			mSpread.Col = 7;
+			mSpread.Text = "2";				//アラート設定なしを入れる
+
+			mSpread.Col = 8;
+			mSpread.Text = "0";				//表示を入れる
+
 			mSpread.Col = 2;
 			// The price resets to 0 with the new stock's decimal places.
 			mSpread.TypeFloatDecimalPlaces = this.GetDecimals(st.Stock_code);
@@ -1174,6 +1180,8 @@ namespace Dorriren.Profit
 				this.mMeigaraChangeBtn.Enabled	= true;					//銘柄変更は有効に
 				this.mMeigaraDeleteBtn.Enabled	= true;					//銘柄削除は有効に
 				this.mAlartPriceTbx.Enabled		= true;					//アラート価格入力部分は常に入力できる
+				this.mMeigaraChoiceGrp.Enabled	= true;
+				this.mAlertGrp.Enabled			= true;
 			}
 			else
 			{
