@@ -909,7 +909,7 @@ namespace Dorriren.Profit
 
                 OleDbCommand command1 = connection1.CreateCommand();
                 command1.CommandText =
-                    "Select ST.stock_name, ST.trade_type, ST.distribution_price, CI.contract_month, CINear.contract_month, ST.unit_magnification, (Select STM.places_of_decimals From STOCK_M AS STM WHERE STM.stock_code = ST.unit_pair_stock_code) as unit_magnification_decimal,  ST.places_of_decimals, ST.config_type, ST.unit_type, ST.exchange_code " +
+                    "Select ST.stock_name, ST.trade_type, ST.distribution_price, CI.contract_month, CINear.contract_month, ST.unit_magnification, (Select STM.places_of_decimals From STOCK_M AS STM WHERE STM.stock_code = ST.unit_pair_stock_code) as unit_magnification_decimal,  ST.places_of_decimals, ST.config_type, ST.unit_type, ST.unit_pair_stock_code " +
                     "From ( STOCK_M AS ST Left outer Join  " +
                     "  (Select *  " +
                     "  From CONTRACT_INFO " +
