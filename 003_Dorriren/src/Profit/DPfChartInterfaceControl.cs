@@ -234,6 +234,7 @@ namespace Dorriren.Profit
 			mIndicatorButton.KeyDown += new KeyEventHandler(IndicatorButton_KeyDown);
 			mDataListButton.KeyDown += new KeyEventHandler(DataListButton_KeyDown);
 			mScaleButton.KeyDown += new KeyEventHandler(ScaleButton_KeyDown);
+			mSimResultButton.KeyDown -= new KeyEventHandler(SimResultButton_KeyDown);
 			mSimResultButton.KeyDown += new KeyEventHandler(SimResultButton_KeyDown);
 			mReloadButton.KeyDown += new KeyEventHandler(ReloadButton_KeyDown);
 
