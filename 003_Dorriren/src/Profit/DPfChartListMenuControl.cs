@@ -1044,8 +1044,10 @@ namespace Dorriren.Profit
 		/// cmbMarket インデックス値変更イベント
 		/// </summary>
 		private void cmbMarket_SelectedIndexChanged(object sender, System.EventArgs e) {
-			lstMenu.Items.Clear();
-			CreateStockListMenu_fx(((DStockListMaker.ChartCombBoxBuf_fx)cmbMarket.SelectedItem).Code,mStockListMode);
+			if(cmbMarket.SelectedItem is DStockListMaker.ChartCombBoxBuf_fx) {
+				lstMenu.Items.Clear();
+				CreateStockListMenu_fx(((DStockListMaker.ChartCombBoxBuf_fx)cmbMarket.SelectedItem).Code,mStockListMode);
+			}
 			if(this.CmbMarketSelectedIndexChanged != null)
 				this.CmbMarketSelectedIndexChanged(this,e);
 		}
@@ -1168,7 +1170,7 @@ namespace Dorriren.Profit
 				Cursor.Current = Cursors.Default;
 				return (double)-1;
 			}
-			else if(!IsDecimalPplaces(txtMagnification.Text.Trim(),txtMagnification.Text.Trim().Length)){
+			else if(txtMagnification.Text.Trim() == "." || !IsDecimalPplaces(txtMagnification.Text.Trim(),txtMagnification.Text.Trim().Length)){
 				DialogResult result = DSystemStatus.Instance.ShowMessage("銘柄選択:\n倍率は小数点2位までが有効です。",
 					Application.ProductName,
 					MessageBoxButtons.OK,
