@@ -469,9 +469,10 @@ namespace Dorriren.Profit
 
             try
             {
-                // The SayaViewType key is parsed even when it is empty, so an empty value throws
-                // FormatException and takes the error-exit path below.
-                SayaViewType = (DConstChartParameter.VIEW_TYPE)(Convert.ToInt16(layout.Item("SayaViewType")));
+                // The SayaViewType key is parsed only when it is not empty, so a missing entry
+                // keeps the default view type.
+                if (layout.Item("SayaViewType") != "")
+                    SayaViewType = (DConstChartParameter.VIEW_TYPE)(Convert.ToInt16(layout.Item("SayaViewType")));
 
                 // A "None" or empty overlay or indicator entry resets that parameter to a new,
                 // blank one, replacing the constructor defaults.
