@@ -212,8 +212,8 @@ namespace Dorriren.Profit
 								formStatus.ChartInterface.AshiOverDay = true;
 								break;
 							case "GRGEN":
-							// GRYEN is not listed here, unlike the other branches, so for that
-							// pair the contract-type result above stands.
+							// GRYEN is listed here as in the other branches.
+							case "GRYEN":
 							case "GRIDX":
 							case "GRNYEN":
 							case "GRGENI":
@@ -481,8 +481,8 @@ namespace Dorriren.Profit
 			}
 
 			// Average bars, date mode, chart-plus, data list, indicators and explanation mode
-			// apply only to a single spread series. The two-instrument views turn them off;
-			// Indicator is not reset here and keeps its previous value.
+			// apply only to a single spread series. The two-instrument views turn them off,
+			// Indicator included.
 			switch(formStatus.SayaViewType)
 			{
 				case DConstChartParameter.VIEW_TYPE.SAYA_CANDLE:
@@ -502,6 +502,7 @@ namespace Dorriren.Profit
 					formStatus.ChartInterface.DateMode = false;					// 日足モード
 					formStatus.ChartInterface.ChartPlus = false;				// チャート＋情報エリア
 					formStatus.ChartInterface.DataList = false;					// データリスト
+					formStatus.ChartInterface.Indicator = false;				// インジケータ
 					formStatus.ChartInterface.ExplanatoryMode = false;			// 説明モード
 					break;
 			}
