@@ -286,12 +286,14 @@ namespace Dorriren.Profit
 				}
 			} else {
 				// When the form is hidden, the count goes down while it is positive, and the print
-				// is started whenever the count is zero.
-				if(mMayPrintCount>0){ mMayPrintCount--; }
-				if(mMayPrintCount==0){
-					mRecievePrintData = true;
-					DPfPrintManager mgr = DPfPrintManager.Instance;
-					mgr.StartPrint((DPfChartView)this);
+				// is started on the tick where the count drops to zero.
+				if(mMayPrintCount>0){
+					mMayPrintCount--;
+					if(mMayPrintCount==0){
+						mRecievePrintData = true;
+						DPfPrintManager mgr = DPfPrintManager.Instance;
+						mgr.StartPrint((DPfChartView)this);
+					}
 				}
 			}
 		}
