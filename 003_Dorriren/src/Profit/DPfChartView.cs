@@ -894,7 +894,7 @@ namespace Dorriren.Profit
                 else
                     dLastDT = DSystemStatus.Instance.DGToday;
 
-                if (dLastDT <= dTempEnd)
+                if (dLastDT.Date <= dTempEnd)
                 {
                     req.RenewTime = DFormatDateTime.ToString(dLastDT, "yyyyMMdd HHmmss");
                 }
@@ -966,7 +966,7 @@ namespace Dorriren.Profit
                     return null;
 
                 DateTime dLastDT = DFormatDateTime.ToDateTime(lastUpdateStr);
-                if (dLastDT <= dTempEnd)
+                if (dLastDT.Date <= dTempEnd)
                 {
                     // Unlike the four-price path, this passes the raw last-update string on
                     // unchanged. It is already in "yyyyMMdd HHmmss" form from GetLastDate.
