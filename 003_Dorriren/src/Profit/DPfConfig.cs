@@ -478,15 +478,15 @@ namespace Dorriren.Profit
 
 			if(cptTime != "")
 			{
-				if(System.DateTime.Now.ToString("dddd") != cmbDay.Text
-					|| System.DateTime.Now.Date.ToString() != cmbDate.Text)
+				if(!(rdBtnDay.Checked && (int)System.DateTime.Now.DayOfWeek == cmbDay.SelectedIndex)
+					&& !(rdBtnDate.Checked && System.DateTime.Now.Day.ToString() == cmbDate.Text))
 				{
 					isCptBoot = false;
 				}
 				else
 				{
 					if((int)System.DateTime.Now.DayOfWeek == cmbDay.SelectedIndex
-						|| System.DateTime.Now.Date.ToString() == cmbDate.SelectedText)
+						|| System.DateTime.Now.Day.ToString() == cmbDate.Text)
 					{
 						cptBasisDate = Convert.ToDateTime(
 							DFormatDateTime.ToString(System.DateTime.Now, "yyyy/MM/dd") + " "
