@@ -119,7 +119,8 @@ namespace Dorriren.Profit{
 		/// </summary>
 		public void Initialize(){
 			CreateStockList_fx();
-			this.cmbMarket.SelectedIndex = 0;
+			if(this.cmbMarket.Items.Count != 0)
+				this.cmbMarket.SelectedIndex = 0;
 			CreateCheckStockListMenu(0,this.mStockListMode);
 		}
 
@@ -334,8 +335,9 @@ namespace Dorriren.Profit{
 				foreach(menuBuf stock in buf)
 					if(stock.Update_flag == 1)
 						return true;
-				buf.Clear();
 			}
+			foreach(ArrayList buf in this.mStockListBuf)
+				buf.Clear();
 			return false;
 		}
 
