@@ -332,9 +332,9 @@ namespace Dorriren.Profit
 					strSql += "delete_time ";
 					strSql += ") Values(";
 					strSql += SpaceCnv(detail.ApplyDate) + ", ";
-					// A double added to the SQL uses current-culture formatting, so with a comma
-					// decimal separator 0.08 becomes "0,08", which breaks the value list.
-					strSql += detail.ConsumptionTax + ", ";
+					// The double is written with invariant-culture formatting, so 0.08 stays "0.08"
+					// even where the decimal separator is a comma.
+					strSql += Convert.ToString(detail.ConsumptionTax, CultureInfo.InvariantCulture) + ", ";
 					strSql += FormatDateTimeString(detail.DeleteTime);
 					strSql += ")";
 				}
@@ -342,7 +342,7 @@ namespace Dorriren.Profit
 					// テーブルに該当データがあるので、Update
 					strSql = "Update CONSUMPTION_TAX_M Set ";
 					strSql += "apply_date = " + SpaceCnv(detail.ApplyDate) + ", ";
-					strSql += "consumption_tax = " + detail.ConsumptionTax + ", ";
+					strSql += "consumption_tax = " + Convert.ToString(detail.ConsumptionTax, CultureInfo.InvariantCulture) + ", ";
 					strSql += "delete_time = " + FormatDateTimeString(detail.DeleteTime) + " ";
 					strSql += "Where apply_date = '" + EscapeSql(detail.ApplyDate) + "'";
 				}
