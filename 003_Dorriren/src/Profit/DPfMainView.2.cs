@@ -777,7 +777,7 @@ namespace Dorriren.Profit
 		//アイコンデータ生成
 		private void MakeIconData()
 		{
-			if(IconData == null)
+			if(IconData != null)
 			{
 				for(int i = 0; i < IconData.Length; i++)
 					IconData[i].No = i;
