@@ -759,6 +759,8 @@ namespace Dorriren.Profit
 
 		public static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
 		{
+			MessageBox.Show(e.Exception.ToString(), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			Application.Exit();
 		}
 	}
 }
