@@ -89,11 +89,10 @@ namespace Dorriren.Profit
             layout.Add("WindowState", ((int)WindowState).ToString());
             // Only the splitter's Y is saved; LayoutCall rebuilds the point with X fixed at 0.
             layout.Add("SplitY", SplitterLocation.Y.ToString());
-            // This reads the field, not the UserFont property, so it depends on the font having
-            // been set or read through the property before saving; a null field here throws.
-            layout.Add("FontName", mUserFont.Name);
-            layout.Add("FontSize", mUserFont.Size.ToString());
-            layout.Add("FontStyle", ((int)mUserFont.Style).ToString());
+            // This reads the UserFont property, so an unset font falls back to the base font.
+            layout.Add("FontName", UserFont.Name);
+            layout.Add("FontSize", UserFont.Size.ToString());
+            layout.Add("FontStyle", ((int)UserFont.Style).ToString());
 
             return true;
         }
