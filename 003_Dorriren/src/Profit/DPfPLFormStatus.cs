@@ -119,11 +119,11 @@ namespace Dorriren.Profit
             // here.
             layout.Add("DashLine", mRowDashLine.ToString());
             layout.Add("UnitMode", mUnitMode.ToString());
-            // Like DPfNSikyoFormStatus, this reads the field directly, so a user font that was
-            // never set makes it null and the call throws.
-            layout.Add("FontName", mUserFont.Name);
-            layout.Add("FontSize", mUserFont.Size.ToString());
-            layout.Add("FontStyle", ((int)mUserFont.Style).ToString());
+            // The font is read through UserFont, so a user font that was never set falls back
+            // to the base font.
+            layout.Add("FontName", UserFont.Name);
+            layout.Add("FontSize", UserFont.Size.ToString());
+            layout.Add("FontStyle", ((int)UserFont.Style).ToString());
             layout.Add("ViewChart", VCLEntry.ViewChart);
             layout.Add("VC_Width", VCLEntry.VC_Width);
             layout.Add("VC_Height", VCLEntry.VC_Height);
