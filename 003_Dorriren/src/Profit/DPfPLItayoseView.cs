@@ -628,7 +628,7 @@ namespace Dorriren.Profit
 				{
 					foreach (ItayoseInfo info in mRecieveDataList)
 					{
-						if (info.contractIndex == d.ContractMonthIndex && info.contractName == d.Val)
+						if (info.contractIndex == d.ContractMonthIndex && info.contractName == d.Val.Trim())
 							return;
 					}
 
@@ -1777,7 +1777,7 @@ namespace Dorriren.Profit
 					{
 						string prePrice = "";
 
-						if (info.previousPrice != null)
+						if (info.previousPrice != null && GetPrePrice(info) != null)
 							prePrice = Convert.ToString(Convert.ToDouble(GetPrePrice(info).Val) - Convert.ToDouble(info.previousPrice.Val)).Trim();
 
 						mSpread.Text = FontFormat(DisplayPrevRatioOnSpread(prePrice, info.previousRate.Status, stockInfo.decimalPoint), ((IFontable_fs)FormStatus).UserFont);
@@ -2566,25 +2566,25 @@ namespace Dorriren.Profit
 					break;
 				case ColFormat.Morning2:
 					if (info.morning2 != null && info.previousPrice != null)
-						preRate = Convert.ToString(Convert.ToDouble(info.morning2.Val) - Convert.ToDouble(info.previousRate.Val)).Trim();
+						preRate = Convert.ToString(Convert.ToDouble(info.morning2.Val) - Convert.ToDouble(info.previousPrice.Val)).Trim();
 					DisplayValue(info.morning2, preRate, DataType.Agree, (int)col, row);
 					DisplayValue(info.morning2, preRate, DataType.Rate, (int)ColFormat.Zenjitsuhi, row);
 					break;
 				case ColFormat.Morning3:
 					if (info.morning3 != null && info.previousPrice != null)
-						preRate = Convert.ToString(Convert.ToDouble(info.morning3.Val) - Convert.ToDouble(info.previousRate.Val)).Trim();
+						preRate = Convert.ToString(Convert.ToDouble(info.morning3.Val) - Convert.ToDouble(info.previousPrice.Val)).Trim();
 					DisplayValue(info.morning3, preRate, DataType.Agree, (int)col, row);
 					DisplayValue(info.morning3, preRate, DataType.Rate, (int)ColFormat.Zenjitsuhi, row);
 					break;
 				case ColFormat.After1:
 					if (info.after1 != null && info.previousPrice != null)
-						preRate = Convert.ToString(Convert.ToDouble(info.after1.Val) - Convert.ToDouble(info.previousRate.Val)).Trim();
+						preRate = Convert.ToString(Convert.ToDouble(info.after1.Val) - Convert.ToDouble(info.previousPrice.Val)).Trim();
 					DisplayValue(info.after1, preRate, DataType.Agree, (int)col, row);
 					DisplayValue(info.after1, preRate, DataType.Rate, (int)ColFormat.Zenjitsuhi, row);
 					break;
 				case ColFormat.After2:
 					if (info.after2 != null && info.previousPrice != null)
-						preRate = Convert.ToString(Convert.ToDouble(info.after2.Val) - Convert.ToDouble(info.previousRate.Val)).Trim();
+						preRate = Convert.ToString(Convert.ToDouble(info.after2.Val) - Convert.ToDouble(info.previousPrice.Val)).Trim();
 					DisplayValue(info.after2, preRate, DataType.Agree, (int)col, row);
 					DisplayValue(info.after2, preRate, DataType.Rate, (int)ColFormat.Zenjitsuhi, row);
 					break;
