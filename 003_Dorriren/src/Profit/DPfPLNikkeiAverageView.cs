@@ -524,8 +524,8 @@ namespace Dorriren.Profit
 									printManager2.StartPrint( this);
 								}
 								this.FontChange();
-								// ReDraw stays off here, unlike the other completion paths.
-								this.mSpread.ReDraw = false;
+								// ReDraw is turned back on here, as in the other completion paths.
+								this.mSpread.ReDraw = true;
 								//ツールバーのボタンを押せるようにする。
 								DPfMainView mdiParent=(DPfMainView)this.MdiParent;
 								mdiParent.SetToolBtn( true, this.RealMode);
