@@ -916,7 +916,7 @@ namespace Dorriren.Profit
 								{
 									// The same name for the same index means the row already
 									// exists, so the method stops without redrawing.
-									if (n.contractName == d.Val)
+									if (n.contractName == d.Val.Trim())
 									{
 										return;
 									}
@@ -1512,7 +1512,7 @@ namespace Dorriren.Profit
 						{
 							if (n.contractIndex == d.ContractMonthIndex)
 							{
-								if (n.previousPrice != null && n.currentPrice != null)
+								if (n.previousPrice != null && n.currentPrice != null && String_chk(n.currentPrice.Val) && String_chk(n.previousPrice.Val))
 								{
 									double r1 = Convert.ToDouble(UnitConvert(n.currentPrice.Val, false));
 									double r2 = Convert.ToDouble(UnitConvert(n.previousPrice.Val, true));
@@ -1582,7 +1582,7 @@ namespace Dorriren.Profit
 			// that no stale difference stays.
 			if (((DPfPLFormStatus)FormStatus).UnitMode)
 				if (info.previousPrice != null && info.currentPrice != null)
-					if (String_chk(info.currentPrice.Val) && String_chk(info.previousPrice.Val))
+					if (String_chk(info.currentPrice.Val) && String_chk(info.previousPrice.Val) && info.previousRate != null)
 					{
 						double r1 = Convert.ToDouble(UnitConvert(info.currentPrice.Val, false));
 						double r2 = Convert.ToDouble(UnitConvert(info.previousPrice.Val, true));
