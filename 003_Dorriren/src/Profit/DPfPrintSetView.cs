@@ -853,6 +853,7 @@ namespace Dorriren.Profit {
 			frmPe.ShowDialog();
 
 			while(!loopFlg){
+				chkFlg = false;
 				if(frmPe.IsSet){
 
 					//編集フラグを立てる(Newの場合はここで。Changeの場合は変更されているか確かめてから)
@@ -890,10 +891,11 @@ namespace Dorriren.Profit {
 								break;
 							} else {										//上書きしない
 								// Declining the overwrite reopens the editor with the rejected
-								// input. This call returns without its own refresh, because the
-								// nested call does it.
-								EditPrintEntry(frmPe.TempPe, writeCase);
-								return;
+								// input. The loop then checks the new input against the list again.
+								frmPe = new DPfPrintEntrySetView(frmPe.TempPe,ChkAutoPeCount(), GetNum());
+								frmPe.ShowDialog();
+								chkFlg = true;
+								break;
 							}
 						}
 					} //foreach
