@@ -99,14 +99,14 @@ namespace Dorriren.Profit
 							}
 							else
 							{
-								// This branch reads column 3 as the decimal places, while the
-								// branch above reads that column as the unit and takes the
-								// decimals from column 4.
+								// This branch reads column 3 as the unit and column 4 as the
+								// decimal places, the same as the branch above.
 								DPfSSPView.DSnapShotItem item = new DPfSSPView.DSnapShotItem();
 								if (!reader.IsDBNull(0)) item.StockCode = reader.GetString(0).Trim();
 								if (!reader.IsDBNull(1)) item.StockName = reader.GetString(1).Trim();
 								if (!reader.IsDBNull(2)) item.TradeType = new DTradeType(reader.GetString(2).Trim());
-								if (!reader.IsDBNull(3)) item.PlacesOfDecimals = reader.GetInt32(3);
+								if (!reader.IsDBNull(3)) item.UnitType = reader.GetString(3).Trim();
+								if (!reader.IsDBNull(4)) item.PlacesOfDecimals = reader.GetInt32(4);
 								item.PeriodStatus = DPfSSPView.DSnapShotItem.PERIOD_STATUS.NEAR;
 
 								item.RowIndex = index;
