@@ -851,7 +851,7 @@ namespace Dorriren.Profit
             ArrayList categoryViewArray =
                 DViewContainer.Instance.GetCategoryViewArray(
                     DConstFormStatus.CATEGORY.SNAPSHOT_FOREX);
-            // No open forex snapshot views: a new view is created. Otherwise every
+            // No open forex snapshot views: a new view is created. Otherwise the first
             // snapshot-category view found in the container replaces the first forex view,
             // carrying that view's font over.
             if (categoryViewArray.Count == 0)
@@ -880,6 +880,7 @@ namespace Dorriren.Profit
                         view = fs.ReplaceView(
                             (DView) categoryViewArray[0],
                             MdiParent);
+                        break;
                     }
                 }
             }
