@@ -586,7 +586,7 @@ namespace Dorriren.Profit
 
 			//チャートへのリンク作成を行います
 			//チャート化フラグ、かつ動的チャートへのフォーマット対応している場合のみ
-			if (si.ChartFlag.Equals("1") && slm.IsEnabledStock(lstList, si.StockCode) == true)
+			if ("1".Equals(si.ChartFlag) && slm.IsEnabledStock(lstList, si.StockCode) == true)
 			{
 				DPfChartNormalFormStatus dfs = new DPfChartNormalFormStatus(si.StockCode, si.StockName, si.TradeType.TradeTypeStr, tyear_code, Dorriren.Core.DConstChartParameter.CONTRACT_TYPE.DESIGNATE, new DChartInterface(), DConstFormStatus.DI_TYPE.MDI, DConstFormStatus.VIEW_TYPE.NOMAL);
 				DView dv = dfs.CreateView(this.MdiParent);
@@ -1021,8 +1021,8 @@ namespace Dorriren.Profit
 				DPLModel pm = (DPLModel)model;
 				DSnapShotItem si = this.Find(pm.StockCode);
 				// si may be null if the stock code was removed by a master refresh. The dialog
-				// uses si.StockName directly.
-				DialogResult r = DSystemStatus.Instance.ShowMessage("リクエストタイムアウト:\n" + si.StockName + "\nリトライしますか？", Application.ProductName, 
+				// then shows the stock code instead of the name.
+				DialogResult r = DSystemStatus.Instance.ShowMessage("リクエストタイムアウト:\n" + (si != null ? si.StockName : pm.StockCode) + "\nリトライしますか？", Application.ProductName, 
 						MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 				if (r == DialogResult.No) 
 				{
@@ -1553,11 +1553,11 @@ namespace Dorriren.Profit
                     //成行は0が送られてくるので文字部分ではずす
                     if (zero_sub > 0)
                     {
-                        // Remove(start, count) is called with start = zero_sub - 1 and count =
-                        // zero_sub. For "A100" zero_sub is 1, so one character at index 0 is
-                        // removed, leaving "100". This reads through the Price property, which
-                        // returns the same mPrice object.
-                        d = Convert.ToDouble(Price.Val.Remove(zero_sub - 1, zero_sub));
+                        // Remove(0, zero_sub) drops the leading non-digit prefix. For "A100"
+                        // zero_sub is 1, so one character at index 0 is removed, leaving "100".
+                        // This reads through the Price property, which returns the same mPrice
+                        // object.
+                        d = Convert.ToDouble(Price.Val.Remove(0, zero_sub));
                     }
                     else
                     {
@@ -1616,9 +1616,8 @@ namespace Dorriren.Profit
 					if (zero_sub > 0)
 					{
 						// Same removal as in GetPrice. For "A100" zero_sub is 1 and "100" is
-						// converted. An ArgumentOutOfRangeException from Remove is not caught
-						// here; only FormatException is.
-						d = Convert.ToDouble(mPrice2.Val.Remove(zero_sub - 1, zero_sub));
+						// converted.
+						d = Convert.ToDouble(mPrice2.Val.Remove(0, zero_sub));
 					}
 					else
 					{
@@ -1858,6 +1857,10 @@ namespace Dorriren.Profit
                         }
 
                         sub = i + 1;
+                    }
+                    else
+                    {
+                        break;
                     }
                 }
                 return sub;
