@@ -64,9 +64,8 @@ namespace Dorriren.Profit
 							// the item falls to NORMAL.
 							if (!ofadr.IsDBNull(7)) snapShotItem.ContractMonth = ofadr.GetInt32(7).ToString();				//限月 可能値は、1:期近、 2:期先
 							// TradeType is only set when column 2 is non-null, so a NULL trade
-							// type makes this line throw a NullReferenceException, which neither
-							// catch handles.
-							if (snapShotItem.TradeType.ContractMonthExist)
+							// type is treated as having no contract month and falls to NORMAL.
+							if (snapShotItem.TradeType != null && snapShotItem.TradeType.ContractMonthExist)
 							{
 								if (System.Convert.ToInt32(snapShotItem.ContractMonth) == (int)DSnapShotItem.PERIOD_STATUS.NEAR)
 								{
