@@ -462,6 +462,7 @@ namespace Dorriren.Profit
 					{
 						while(drv03_reader.Read())
 						{
+							if(drv03_reader.IsDBNull(0)) continue;
 							string ip_port = drv03_reader.GetString(0).Trim();
 
 							string[] ip_port_array = ip_port.Split(':');
