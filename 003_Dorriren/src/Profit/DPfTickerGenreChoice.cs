@@ -309,9 +309,13 @@ namespace Dorriren.Profit
 			int meigaraIndex = mMeigaraLbx.SelectedIndex;		// 銘柄
 			int gengetsuIndex = mGengetsuLbx.SelectedIndex;	// 限月
 			
-			// The return values are filled from the current rows before the checks below. They
-			// only count as chosen once AddMeigaraFlag is set.
-			FindReturnedItem(genreIndex, meigaraIndex, gengetsuIndex);
+			// The return values are filled from the current rows before the checks below when a
+			// category and an instrument are selected. They only count as chosen once
+			// AddMeigaraFlag is set.
+			if (genreIndex > -1 && meigaraIndex > -1)
+			{
+				FindReturnedItem(genreIndex, meigaraIndex, gengetsuIndex);
+			}
 
 			if (genreIndex <= -1)
 			{
