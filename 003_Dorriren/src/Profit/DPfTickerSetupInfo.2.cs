@@ -141,9 +141,9 @@ namespace Dorriren.Profit
 						strSql += "'" + (item.StockCode == null ? null : item.StockCode.Replace("'", "''")) + "', ";
 						strSql += "'" + (contractMonth == null ? null : contractMonth.Replace("'", "''")) + "', ";
 						strSql += item.AlertType + ", ";
-						// The double is concatenated with the current culture's formatting, so the
-						// decimal separator follows the user's locale.
-						strSql += item.AlartPrice + " ";
+						// The double is formatted with the invariant culture, so the decimal
+						// separator is always a period whatever the user's locale.
+						strSql += item.AlartPrice.ToString(System.Globalization.CultureInfo.InvariantCulture) + " ";
 						strSql += ")";
 					exec.Execute(strSql);
 					++rowIndex;
