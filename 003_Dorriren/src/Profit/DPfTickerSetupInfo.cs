@@ -509,12 +509,12 @@ namespace Dorriren.Profit
 				//*****数値文字列のチェック
 				if (price != "" ) {
 					// Any text that fails to parse or overflows becomes 0, which ChkTicSet treats
-					// as no alert price. Parsed values are rounded to two places, so 1.2345 is
-					// stored as 1.23.
+					// as no alert price. Parsed values are rounded to the instrument's decimal
+					// places.
 					double temp = 0;
 					try {
 						temp = double.Parse(price);
-						temp = System.Math.Round(temp, 2);
+						temp = System.Math.Round(temp, GetDecimals(data.StockCode));
 					} 
 					catch (System.FormatException) {
 						temp = 0;
