@@ -311,6 +311,7 @@ namespace Dorriren.Profit
                         // 文字との幅も考えねばならないかな。
                         x += soubaLen.Width + SPACE_WIDTH;
                     }
+                if( x == 0 ) break;
             }
             #endregion
 
@@ -1414,11 +1415,11 @@ namespace Dorriren.Profit
 			ArrayList	array = new ArrayList();
 
 			foreach( DPfTickerSetupInfo.TickerMeigara item in fixedMeigaraList )
-				if( item.StockCode == stockCode )
+				if( item != null && item.StockCode == stockCode )
 					array.Add( item );
 
 			foreach( DPfTickerSetupInfo.TickerMeigara item in tickerMeigaraList )
-				if( item.StockCode == stockCode )
+				if( item != null && item.StockCode == stockCode )
 					array.Add( item );
 
 			return	array;
