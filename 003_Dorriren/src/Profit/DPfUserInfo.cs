@@ -109,7 +109,11 @@ namespace Dorriren.Profit
 			public int dwLength;
 			public int dwMemoryLoad;
 			public int dwTotalPhys;
-			//以下略
+			public IntPtr dwAvailPhys;
+			public IntPtr dwTotalPageFile;
+			public IntPtr dwAvailPageFile;
+			public IntPtr dwTotalVirtual;
+			public IntPtr dwAvailVirtual;
 		}
 
 		public DPfUserInfo()
