@@ -282,8 +282,8 @@ namespace Dorriren.Profit
 				case 80:	//CF_MIN_BAR
 				case 81:	//CF_MIN_LINE
 					Chart.RealTimeMode=false;
-					// Unlike the matching cases 45 and 46, these leave ChartType at the value set
-					// earlier instead of setting it to 0.
+					// Like the matching cases 45 and 46, these set ChartType to 0.
+					Chart.ChartType=0;
 					Chart.PutSayaChart(Convert.ToInt16(DConstChartParameter.VIEW_TYPE.FOUR_PRICE_MinuteBar),stockCode,0,0,stockCode,1,0);
 					break;
 				case 49:	//BACK CHART
