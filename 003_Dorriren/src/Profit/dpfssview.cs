@@ -641,12 +641,11 @@ namespace Dorriren.Profit
 					if (nstring > 0)
 					{
 						// When the value holds a non-digit character (other than one decimal
-						// point), the text from the character just before the last such position
-						// is cut off before parsing, so only the leading numeric part is shown;
-						// for "123.5X", IsDigitStringCnt returns 6 and Remove(5, 6) would exceed
-						// the length and throw, which is not a FormatException and is not caught
-						// here.
-						dnum = System.Convert.ToDouble(Price.Val.Remove(nstring - 1, nstring));
+						// point), the text up to and including the last such character is cut
+						// off before parsing, so a leading prefix is dropped: for "A100",
+						// IsDigitStringCnt returns 1 and Remove(0, 1) leaves "100". A trailing one
+						// leaves no number, and the text is shown as received.
+						dnum = System.Convert.ToDouble(Price.Val.Remove(0, nstring));
 					}
 					else
 					{
