@@ -94,7 +94,7 @@ namespace EvvaNix
         {
             lock (this)
             {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = (this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count)
                 {
@@ -132,7 +132,7 @@ namespace EvvaNix
         {
             lock (this)
             {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = (this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count)
                 {
@@ -163,7 +163,7 @@ namespace EvvaNix
         {
             lock (this)
             {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = (this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count)
                 {
