@@ -167,7 +167,7 @@ namespace GXDLLib
                 // Count is taken before RemoveAt, so it still includes the helper being removed.
                 // For example, with 2 helpers, removing one leaves 1 and the connection stays;
                 // with 1 helper, removing it leaves none.
-                int Count = this.m_aEventSinkHelpers.Count;
+                int Count = (this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < Count)
                 {
@@ -211,7 +211,7 @@ namespace GXDLLib
         {
             lock (this)
             {
-                int Count = this.m_aEventSinkHelpers.Count;
+                int Count = (this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < Count)
                 {
@@ -247,7 +247,7 @@ namespace GXDLLib
         {
             lock (this)
             {
-                int Count = this.m_aEventSinkHelpers.Count;
+                int Count = (this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < Count)
                 {
@@ -284,7 +284,7 @@ namespace GXDLLib
         {
             lock (this)
             {
-                int Count = this.m_aEventSinkHelpers.Count;
+                int Count = (this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < Count)
                 {
@@ -320,7 +320,7 @@ namespace GXDLLib
         {
             lock (this)
             {
-                int Count = this.m_aEventSinkHelpers.Count;
+                int Count = (this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < Count)
                 {
@@ -356,7 +356,7 @@ namespace GXDLLib
         {
             lock (this)
             {
-                int Count = this.m_aEventSinkHelpers.Count;
+                int Count = (this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < Count)
                 {
