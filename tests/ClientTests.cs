@@ -57,6 +57,35 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AConnectionThatTheServerClosesIsReportedAsLost()
+		{
+			bool? certified = null;
+			bool lost = false;
+			EventHandler handler = delegate { lost = true; };
+			DSwitchFormArray.Instance.AddSocketDisconnected(handler);
+			try
+			{
+				// the message of the lost connection waits for a click: it is closed
+				using (new System.Threading.Timer(delegate
+				{
+					foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+					{
+						open.BeginInvoke(new MethodInvoker(open.Close));
+					}
+				}, null, 1000, 1000))
+				{
+					Pump(view => Certify(view, delegate(bool flag) { certified = flag; server.Feed.Stop(); }), () => lost);
+				}
+			}
+			finally
+			{
+				DSwitchFormArray.Instance.RemoveSocketDisconnected(handler);
+			}
+			Assert.True(certified);
+			Assert.True(lost, "no notice of the lost connection");
+		}
+
+		[Fact]
 		public void DailyBarsFromTheFeedAreStoredInTheChartDatabaseWithCDate()
 		{
 			int bars = 0;
