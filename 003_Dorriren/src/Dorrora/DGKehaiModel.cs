@@ -809,7 +809,7 @@ namespace Dorriren.Dorrora
 						// The value is read as four digits of year, then two of month, then two of
 						// day, joined with slashes for Convert.ToDateTime. A value shorter than
 						// eight characters makes Substring throw ArgumentOutOfRangeException,
-						// which this catch does not cover.
+						// which also gives DateTime.MinValue.
 						string sYMD = fd.Val.Substring(0,4) + "/" 
 							+ fd.Val.Substring(4,2) + "/" 
 							+ fd.Val.Substring(6,2);
@@ -821,6 +821,9 @@ namespace Dorriren.Dorrora
 				}
 			}
 			catch(System.FormatException)
+			{
+			}
+			catch(System.ArgumentOutOfRangeException)
 			{
 			}
 			return ret;
