@@ -1220,6 +1220,9 @@ namespace Dorriren.Dorrora
 			catch (FormatException)
 			{
 			}
+			catch (ArgumentOutOfRangeException)
+			{
+			}
 			return dt;
 		}
 
