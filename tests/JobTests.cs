@@ -128,6 +128,33 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ALivePriceWhoseDateFieldIsBlankStillReachesTheBoard()
+		{
+			Stock gold = server.Feed.Data.Stocks["GOLD"];
+			double moved = gold.Boards.Values.Max(b => b.Last) + 10;
+			DView board = null;
+			Steps(() => (board = Open(new DPfPLZarabaFormStatus("GOLD", "金", MDI, NOMAL))) != null,
+				() => Cells(Grids(board)[0]).Any(r => r[3] == gold.Boards[gold.FarMonth()].Last.ToString("#,0")),
+				delegate
+				{
+					// a live record of the first month's row with its date (5) left blank, handed to the models as
+					// the switch form hands them what it receives
+					DPLData data = new DPLData();
+					data.StockCode = "GOLD";
+					data.RealType = DConstRealType.REALTYPE.PRICE;
+					data[0] = new DPLData.FieldData { SubIndex = 1, Fid = 5, Val = "" };
+					data[1] = new DPLData.FieldData { SubIndex = 1, Fid = 32, Val = "" };
+					data[2] = new DPLData.FieldData { SubIndex = 1, Fid = 33, Val = moved.ToString("F" + gold.Decimals, System.Globalization.CultureInfo.InvariantCulture) };
+					foreach (DModel model in DModelContainer.Instance.GetModelArrayClone())
+					{
+						model.ReceiveBroadCastData(new ArrayList { data });
+					}
+					return true;
+				},
+				() => Cells(Grids(board)[0]).Any(r => r[3] == moved.ToString("#,0")));
+		}
+
+		[Fact]
 		public void TheSnapshotListShowsTheFarMonthPriceOfEachOfItsStocks()
 		{
 			MarketData data = server.Feed.Data;
