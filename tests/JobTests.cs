@@ -325,6 +325,31 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AChartWhoseDisplayPeriodEndsTodayShowsItsBarsAfterADownloadToday()
+		{
+			// a download earlier today, after midnight
+			LastDownload(DateTime.Now);
+			DView chart = null;
+			// チャート ▸ 新規チャート...: 金, 先限つなぎ, daily bars, 表示期間 from 30 days ago to today
+			Steps(delegate
+			{
+				DPfChartNormalFormStatus fs = Chart("GOLD", "金", DConstChartParameter.CONTRACT_TYPE.FAR, "0");
+				fs.DisplayPriodMode = true;
+				fs.DisplayPriodStart = DateTime.Today.AddDays(-30).ToString("yyyy/MM/dd");
+				fs.DisplayPriodEnd = DateTime.Today.ToString("yyyy/MM/dd");
+				chart = Open(fs);
+				// the chart control as on the shown window (it reports its drawing through its window)
+				IntPtr handle = Find(chart, "mChart").Handle;
+				return true;
+			}, delegate
+			{
+				// the bars since the download are none; today's bar comes as the prices move
+				server.Feed.MovePrices();
+				return Find(chart, "mLastOpeningPriceLabel").Text != "";
+			});
+		}
+
+		[Fact]
 		public void ChartsSavedAsAMyChartUnderANameAreCalledBackAsTheSameCharts()
 		{
 			LastDownload(DateTime.Now);
