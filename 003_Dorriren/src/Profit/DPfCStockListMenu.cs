@@ -648,11 +648,18 @@ namespace Dorriren.Profit
             //yyyymmdd型文字列の場合、yyyy/mm/ddに変換
             DialogResult ret;
             // This runs only after IsDate accepted the text, so a string without an inner '/' here
-            // is the 8-digit form. For example, "20150307" becomes "2015/03/07".
+            // holds exactly eight digits once the non-digits are dropped as IsDate does. For
+            // example, "20150307" becomes "2015/03/07".
             if (sDateStart.IndexOf("/") <= 0)
+            {
+                sDateStart = System.Text.RegularExpressions.Regex.Replace(sDateStart, "[^0-9]", "");
                 sDateStart = sDateStart.Substring(0, 4) + "/" + sDateStart.Substring(4, 2) + "/" + sDateStart.Substring(6, 2);
+            }
             if (sDateEnd.IndexOf("/") <= 0)
+            {
+                sDateEnd = System.Text.RegularExpressions.Regex.Replace(sDateEnd, "[^0-9]", "");
                 sDateEnd = sDateEnd.Substring(0, 4) + "/" + sDateEnd.Substring(4, 2) + "/" + sDateEnd.Substring(6, 2);
+            }
 
             // Equal start and end dates are allowed. Only a start later than the end is rejected.
             if (DateTime.Parse(sDateStart) > DateTime.Parse(sDateEnd))
