@@ -234,7 +234,8 @@ namespace Dorriren.Profit
             this.InitializeEvent();
 
             this.chartMenu.InitialMarketCmb(mode);
-            this.chartMenu.cmbMarket.SelectedIndex = 0;
+            if (this.chartMenu.cmbMarket.Items.Count != 0)
+                this.chartMenu.cmbMarket.SelectedIndex = 0;
             this.chartMenu.grpCon.Visible = false;
             this.pnlDisplayPriod.Visible=false;
             this.label1.Visible =        false;
