@@ -3,6 +3,9 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
+using Dorriren.Core;
+using Dorriren.Profit;
 using Xunit;
 
 namespace Tests
@@ -33,6 +36,22 @@ namespace Tests
 				"{0}|{1}|{2:yyyy/MM/dd} 00:00:00|{3:0.0}|{4:0.0}|{5:0.0}|{6:0.0}|{7}", code, m.Key, b.Time, b.Open, b.High, b.Low, b.Close, b.Volume)))));
 			Assert.Equal(history, Sql("chart.mdb", "SELECT stock_code, contract_month, occur_time, opening_price, highest_price, lowest_price, closing_price, volume " +
 				"FROM FOUR_PRICE WHERE four_price_type = '1-Day' AND contract_type = 2 ORDER BY stock_code, contract_month, occur_time"));
+		}
+
+		[Fact]
+		public void TheStockSettingDialogOpensWithAnEmptyMarketListWhenNoGroupHasAChartedStock()
+		{
+			// ダウンロード ▸ 銘柄設定 offers only the snapshot groups that hold a stock with a chart; here none does
+			Sql("user.mdb", "UPDATE STOCK_M SET chart_flag = '0'");
+			int markets = -1;
+			Pump(delegate(IView view)
+			{
+				using (DPfDownLoadStockList dialog = new DPfDownLoadStockList("Started_Downloading_2003_09_19_14_06"))
+				{
+					markets = dialog.Controls.OfType<ComboBox>().Single().Items.Count;
+				}
+			}, () => true);
+			Assert.Equal(0, markets);
 		}
 	}
 }
