@@ -1668,10 +1668,10 @@ namespace Dorriren.Profit
 				DPLModel dplModel = (DPLModel)model;
 				DSnapShotItem si = Find(dplModel.StockCode);
 
-				// Reads StockName from the row found for the model, so the stock must still be in
-				// the list. Answering No removes the model and stops its requests; Yes leaves it
+				// When the stock is no longer in the list, the stock code is shown instead of
+				// its name. Answering No removes the model and stops its requests; Yes leaves it
 				// in place.
-				DialogResult res = DSystemStatus.Instance.ShowMessage("リクエストタイムアウト:\n" + si.StockName + "\nリトライしますか？", Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+				DialogResult res = DSystemStatus.Instance.ShowMessage("リクエストタイムアウト:\n" + (si != null ? si.StockName : dplModel.StockCode) + "\nリトライしますか？", Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 				if (res == DialogResult.No)
 				{
 					RemoveModel(model);
@@ -1924,7 +1924,7 @@ namespace Dorriren.Profit
 				cm = si.ContractMonth;
 
 			//SoubahyoOnlyFlg
-			if (si.ChartFlag.Equals("1") && slm.IsEnabledStock(dlc_stocklist, si.StockCode))
+			if ("1".Equals(si.ChartFlag) && slm.IsEnabledStock(dlc_stocklist, si.StockCode))
 			{
 				DPfChartNormalFormStatus daily_ts_fstatus = new DPfChartNormalFormStatus(
 					si.StockCode, si.StockName,
