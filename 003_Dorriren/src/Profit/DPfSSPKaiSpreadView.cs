@@ -781,8 +781,8 @@ namespace Dorriren.Profit
 					//リンクメニューで選択したSS（フォーム選択）を作る
 					foreach( DView dv in DViewContainer.Instance )
 					{
-						// Every snapshot-category view found replaces the first forex snapshot
-						// view. The last one assigned to view is the one shown.
+						// The first snapshot-category view found replaces the first forex
+						// snapshot view, carrying that view's font over.
 						if( dv.FormStatus.Category
 							 == 	DConstFormStatus.CATEGORY.SNAPSHOT)
 						{
@@ -792,6 +792,7 @@ namespace Dorriren.Profit
 																						DConstFormStatus.VIEW_TYPE.NOMAL);
 							((IFontable_fs)formStatus).UserFont		= ((IFontable_fs)dv.FormStatus).UserFont;
 							view = formStatus.ReplaceView((DView)array[0], MdiParent);
+							break;
 						}
 					}
 				}
