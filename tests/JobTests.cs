@@ -171,6 +171,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheSnapshotListOfAStockWithoutContractMonthsShowsItsPriceWithItsDecimals()
+		{
+			// 米ドル/円 has no contract months; its price has 2 decimals (STOCK_M: unit 円, places_of_decimals 2)
+			Sql("user.mdb", "INSERT INTO SNAP_SHOT_M VALUES ('SS09', 'fdialogue', '為替', 9, NULL)");
+			Sql("user.mdb", "INSERT INTO SNAP_SHOT_LIST_M VALUES ('SS09', 'USDJPY', 1, NULL)");
+			Stock yen = server.Feed.Data.Stocks["USDJPY"];
+			string last = yen.Boards[yen.FarMonth()].Last.ToString("#,0.00");
+			string[][] cells = Show(new DPfSSPRKaiListFormStatus("SS09", MDI, NOMAL), 3, last);
+			// 銘柄名 | 限月 | 最新値
+			Assert.Equal(new[] { "米ドル/円", "-", last }, cells[2].Skip(1).Take(3));
+		}
+
+		[Fact]
 		public void TheNewsListShowsTodaysHeadlinesNewestFirst()
 		{
 			// a headline of today at 0:00 besides the server's, whose later ones are out only after their time
