@@ -1,5 +1,6 @@
 namespace Dorriren.Profit{
 	using System;
+	using System.Globalization;
 	using Dorriren.Core;
 	public class DPfMCLoginAFModel : DMCLoginModel
     {
@@ -196,7 +197,7 @@ namespace Dorriren.Profit{
                     szSQL += SpaceCnv(detail.StockName) + ", ";
                     szSQL += SpaceCnv(detail.TradeType) + ", ";
                     szSQL += SpaceCnv(detail.Unit) + ", ";
-                    szSQL += detail.IntervalsWidth + ", ";
+                    szSQL += Convert.ToString(detail.IntervalsWidth, CultureInfo.InvariantCulture) + ", ";
                     szSQL += detail.PlacesOfDecimals + ", ";
                     szSQL += SpaceCnv(detail.GenreCode) + ", ";
                     szSQL += SpaceCnv(detail.HostStockCode) + ", ";
@@ -213,15 +214,15 @@ namespace Dorriren.Profit{
                     szSQL += SpaceCnv(detail.PriceListFlag) + ", ";
                     szSQL += SpaceCnv(detail.TickerFlag) + ", ";
                     szSQL += SpaceCnv(detail.TenkawaFlag) + ", ";
-                    szSQL += detail.DistributionPrice + ", ";
+                    szSQL += Convert.ToString(detail.DistributionPrice, CultureInfo.InvariantCulture) + ", ";
                     szSQL += SpaceCnv(detail.OrderType) + ", ";
                     szSQL += SpaceCnv(detail.OptionBaseStockCode) + ", ";
-                    szSQL += detail.OptionUnitWidth + ", ";
+                    szSQL += Convert.ToString(detail.OptionUnitWidth, CultureInfo.InvariantCulture) + ", ";
                     szSQL += SpaceCnv(detail.NewsGenreCode) + ", ";
                     szSQL += SpaceCnv(detail.NewsStockCode) + ", ";
                     szSQL += detail.DispOrder + ", ";
                     szSQL += FormatDateTimeString(detail.DeleteTime) + ", ";
-                    szSQL += detail.UnitMagnification + ", ";
+                    szSQL += Convert.ToString(detail.UnitMagnification, CultureInfo.InvariantCulture) + ", ";
                     szSQL += SpaceCnv(detail.UnitPairStockCode) + ", ";
                     szSQL += SpaceCnv(detail.ExchangeCode) + ", ";
                     szSQL += SpaceCnv(detail.TradeCode) + ", ";
@@ -239,7 +240,7 @@ namespace Dorriren.Profit{
                     szSQL += "stock_name = " + SpaceCnv(detail.StockName) + ", ";
                     szSQL += "trade_type = " + SpaceCnv(detail.TradeType) + ", ";
                     szSQL += "unit = " + SpaceCnv(detail.Unit) + ", ";
-                    szSQL += "intervals_width = " + detail.IntervalsWidth + ", ";
+                    szSQL += "intervals_width = " + Convert.ToString(detail.IntervalsWidth, CultureInfo.InvariantCulture) + ", ";
                     szSQL += "places_of_decimals = " + detail.PlacesOfDecimals + ", ";
                     szSQL += "genre_code = " + SpaceCnv(detail.GenreCode) + ", ";
                     szSQL += "host_stock_code = " + SpaceCnv(detail.HostStockCode) + ", ";
@@ -256,15 +257,15 @@ namespace Dorriren.Profit{
                     szSQL += "soubahyou_flag = " + SpaceCnv(detail.PriceListFlag) + ", ";
                     szSQL += "ticker_flag = " + SpaceCnv(detail.TickerFlag) + ", ";
                     szSQL += "tenkawa_flag = " + SpaceCnv(detail.TenkawaFlag) + ", ";
-                    szSQL += "distribution_price = " + detail.DistributionPrice + ", ";
+                    szSQL += "distribution_price = " + Convert.ToString(detail.DistributionPrice, CultureInfo.InvariantCulture) + ", ";
                     szSQL += "order_type = " + SpaceCnv(detail.OrderType) + ", ";
                     szSQL += "option_base_stock_code = " + SpaceCnv(detail.OptionBaseStockCode) + ", ";
-                    szSQL += "option_unit_width = " + detail.OptionUnitWidth + ", ";
+                    szSQL += "option_unit_width = " + Convert.ToString(detail.OptionUnitWidth, CultureInfo.InvariantCulture) + ", ";
                     szSQL += "news_genre_code = " + SpaceCnv(detail.NewsGenreCode) + ", ";
                     szSQL += "news_stock_code = " + SpaceCnv(detail.NewsStockCode) + ", ";
                     szSQL += "disp_order = " + detail.DispOrder + ", ";
                     szSQL += "delete_time = " + FormatDateTimeString(detail.DeleteTime) + ", ";
-                    szSQL += "unit_magnification = " + detail.UnitMagnification + ", ";
+                    szSQL += "unit_magnification = " + Convert.ToString(detail.UnitMagnification, CultureInfo.InvariantCulture) + ", ";
                     szSQL += "unit_pair_stock_code = " + SpaceCnv(detail.UnitPairStockCode) + ", ";
                     szSQL += "exchange_code = " + SpaceCnv(detail.ExchangeCode) + ", ";
                     szSQL += "trade_code = " + SpaceCnv(detail.TradeCode) + ", ";
