@@ -86,6 +86,16 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AFeedServerRowWithoutAnAddressIsSkippedAndTheCertificationIsStillAnswered()
+		{
+			// a blank address from the maintenance is stored as Null (SpaceCnv)
+			Sql("user.mdb", "INSERT INTO IP_M VALUES (NULL, '0', NULL, 'ローカル配信2')");
+			bool? certified = null;
+			Pump(view => Certify(view, flag => certified = flag), () => certified != null);
+			Assert.True(certified);
+		}
+
+		[Fact]
 		public void DailyBarsFromTheFeedAreStoredInTheChartDatabaseWithCDate()
 		{
 			int bars = 0;
