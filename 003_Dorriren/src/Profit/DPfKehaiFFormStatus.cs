@@ -118,11 +118,10 @@ namespace Dorriren.Profit
 			layout.Add( "SelectIndex", mSelectConIndex.ToString() ) ;
 			layout.Add( "ContractMonth" , mSelectConMonth.ToString() ) ;
 
-			// Reads the field, not UserFont, so this throws if UserFont was never read or set
-			// since construction or since a load with no font name.
-			layout.Add( "FontName"   , mUserFont.Name								) ;
-			layout.Add( "FontSize"   , mUserFont.Size.ToString()					) ;
-			layout.Add( "FontStyle"  , ((int)mUserFont.Style).ToString()			) ;
+			// Read through UserFont, so a user font that was never set falls back to the base font.
+			layout.Add( "FontName"   , UserFont.Name								) ;
+			layout.Add( "FontSize"   , UserFont.Size.ToString()					) ;
+			layout.Add( "FontStyle"  , ((int)UserFont.Style).ToString()			) ;
 
 			// The linked chart layout is stored as raw strings and written back unchanged.
 			layout.Add( "ViewChart" , VCLEntry.ViewChart ) ;
