@@ -434,7 +434,7 @@ namespace Dorriren.Profit
 
 					// サーバーにアクセスしてレスポンスを返す
 					HttpWebRequest wReq = (HttpWebRequest)WebRequest.Create(
-						wApUrl + "?id=" + id + "&pw=" + pw + "&ver=" + Application.ProductVersion
+						wApUrl + "?id=" + Uri.EscapeDataString(id) + "&pw=" + Uri.EscapeDataString(pw) + "&ver=" + Application.ProductVersion
 						 + "&rv=" + wAugCofig.ReleaseVersion + "&ri=" + wAugCofig.ReleaseIndex
 						 );
 					HttpWebResponse wRes = (HttpWebResponse)wReq.GetResponse();
