@@ -211,7 +211,8 @@ namespace Dorriren.Profit
 				case DConstFormStatus.ID.PROFIT_CHART_SAYA:
 				default:
 					GetcmbMarket_fx();
-					cmbMarket.SelectedIndex = 0;
+					if(cmbMarket.Items.Count != 0)
+						cmbMarket.SelectedIndex = 0;
 					rdoFar.Visible = ChkDomestic();
 					break;
 			}
@@ -223,7 +224,8 @@ namespace Dorriren.Profit
 			InitializeComponent();
 			//各GRPボタンの表示設定
 			GetcmbMarket_fx();
-			cmbMarket.SelectedIndex = 0;
+			if(cmbMarket.Items.Count != 0)
+				cmbMarket.SelectedIndex = 0;
 			rdoFar.Visible = ChkDomestic();
 			MagnificationMode = false;
 			ContractMode = ChkContract();
@@ -233,7 +235,8 @@ namespace Dorriren.Profit
 			cmbMarket.Items.Clear();
 			GetcmbMarket_fx(mode);
 			//各GRPボタンの表示設定
-			cmbMarket.SelectedIndex = 0;
+			if(cmbMarket.Items.Count != 0)
+				cmbMarket.SelectedIndex = 0;
 			rdoFar.Visible = ChkDomestic();
 		}
 
@@ -709,7 +712,7 @@ namespace Dorriren.Profit
 					}
 					// If the code is in no group, the first group and its first instrument are
 					// selected.
-					if (p==false){
+					if (p==false && cmbMarket.Items.Count != 0){
 						cmbMarket.SelectedIndex = 0;
 						lstMenu.SelectedIndex = 0;	
 					}
@@ -769,7 +772,7 @@ namespace Dorriren.Profit
 					break;
 				}
 			}
-			if (p==false){
+			if (p==false && cmbMarket.Items.Count != 0){
 				cmbMarket.SelectedIndex = 0;
 				lstMenu.SelectedIndex = 0;	
 			}
