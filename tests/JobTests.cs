@@ -128,6 +128,33 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ALivePriceWhoseDateFieldIsBlankStillReachesTheBoard()
+		{
+			Stock gold = server.Feed.Data.Stocks["GOLD"];
+			double moved = gold.Boards.Values.Max(b => b.Last) + 10;
+			DView board = null;
+			Steps(() => (board = Open(new DPfPLZarabaFormStatus("GOLD", "金", MDI, NOMAL))) != null,
+				() => Cells(Grids(board)[0]).Any(r => r[3] == gold.Boards[gold.FarMonth()].Last.ToString("#,0")),
+				delegate
+				{
+					// a live record of the first month's row with its date (5) left blank, handed to the models as
+					// the switch form hands them what it receives
+					DPLData data = new DPLData();
+					data.StockCode = "GOLD";
+					data.RealType = DConstRealType.REALTYPE.PRICE;
+					data[0] = new DPLData.FieldData { SubIndex = 1, Fid = 5, Val = "" };
+					data[1] = new DPLData.FieldData { SubIndex = 1, Fid = 32, Val = "" };
+					data[2] = new DPLData.FieldData { SubIndex = 1, Fid = 33, Val = moved.ToString("F" + gold.Decimals, System.Globalization.CultureInfo.InvariantCulture) };
+					foreach (DModel model in DModelContainer.Instance.GetModelArrayClone())
+					{
+						model.ReceiveBroadCastData(new ArrayList { data });
+					}
+					return true;
+				},
+				() => Cells(Grids(board)[0]).Any(r => r[3] == moved.ToString("#,0")));
+		}
+
+		[Fact]
 		public void TheSnapshotListShowsTheFarMonthPriceOfEachOfItsStocks()
 		{
 			MarketData data = server.Feed.Data;
@@ -141,6 +168,19 @@ namespace Tests
 				Assert.Equal((stock.FarMonth() % 10000 / 100).ToString("00") + "/" + (stock.FarMonth() % 100).ToString("00"), cells[2 + i][2]);
 				Assert.Equal(stock.Boards[stock.FarMonth()].Last.ToString("#,0"), cells[2 + i][3]);
 			}
+		}
+
+		[Fact]
+		public void TheSnapshotListOfAStockWithoutContractMonthsShowsItsPriceWithItsDecimals()
+		{
+			// 米ドル/円 has no contract months; its price has 2 decimals (STOCK_M: unit 円, places_of_decimals 2)
+			Sql("user.mdb", "INSERT INTO SNAP_SHOT_M VALUES ('SS09', 'fdialogue', '為替', 9, NULL)");
+			Sql("user.mdb", "INSERT INTO SNAP_SHOT_LIST_M VALUES ('SS09', 'USDJPY', 1, NULL)");
+			Stock yen = server.Feed.Data.Stocks["USDJPY"];
+			string last = yen.Boards[yen.FarMonth()].Last.ToString("#,0.00");
+			string[][] cells = Show(new DPfSSPRKaiListFormStatus("SS09", MDI, NOMAL), 3, last);
+			// 銘柄名 | 限月 | 最新値
+			Assert.Equal(new[] { "米ドル/円", "-", last }, cells[2].Skip(1).Take(3));
 		}
 
 		[Fact]
@@ -295,6 +335,31 @@ namespace Tests
 			// 日付 | 始値 | 高値 | 安値 | 終値 | 出来高, from row 1
 			Assert.Equal(server.Feed.Data.DailyBars(gold, gold.FarMonth()).Where(b => b.Time > download).Select(b => string.Join("|", b.Time.ToString("yyyy/MM/dd"), b.Open, b.High, b.Low, b.Close, b.Volume)),
 				list.Skip(1).Select(r => string.Join("|", r[1], r[3], r[4], r[5], r[6], r[7])));
+		}
+
+		[Fact]
+		public void AChartWhoseDisplayPeriodEndsTodayShowsItsBarsAfterADownloadToday()
+		{
+			// a download earlier today, after midnight
+			LastDownload(DateTime.Now);
+			DView chart = null;
+			// チャート ▸ 新規チャート...: 金, 先限つなぎ, daily bars, 表示期間 from 30 days ago to today
+			Steps(delegate
+			{
+				DPfChartNormalFormStatus fs = Chart("GOLD", "金", DConstChartParameter.CONTRACT_TYPE.FAR, "0");
+				fs.DisplayPriodMode = true;
+				fs.DisplayPriodStart = DateTime.Today.AddDays(-30).ToString("yyyy/MM/dd");
+				fs.DisplayPriodEnd = DateTime.Today.ToString("yyyy/MM/dd");
+				chart = Open(fs);
+				// the chart control as on the shown window (it reports its drawing through its window)
+				IntPtr handle = Find(chart, "mChart").Handle;
+				return true;
+			}, delegate
+			{
+				// the bars since the download are none; today's bar comes as the prices move
+				server.Feed.MovePrices();
+				return Find(chart, "mLastOpeningPriceLabel").Text != "";
+			});
 		}
 
 		[Fact]

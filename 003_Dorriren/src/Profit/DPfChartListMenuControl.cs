@@ -211,7 +211,8 @@ namespace Dorriren.Profit
 				case DConstFormStatus.ID.PROFIT_CHART_SAYA:
 				default:
 					GetcmbMarket_fx();
-					cmbMarket.SelectedIndex = 0;
+					if(cmbMarket.Items.Count != 0)
+						cmbMarket.SelectedIndex = 0;
 					rdoFar.Visible = ChkDomestic();
 					break;
 			}
@@ -223,7 +224,8 @@ namespace Dorriren.Profit
 			InitializeComponent();
 			//各GRPボタンの表示設定
 			GetcmbMarket_fx();
-			cmbMarket.SelectedIndex = 0;
+			if(cmbMarket.Items.Count != 0)
+				cmbMarket.SelectedIndex = 0;
 			rdoFar.Visible = ChkDomestic();
 			MagnificationMode = false;
 			ContractMode = ChkContract();
@@ -233,7 +235,8 @@ namespace Dorriren.Profit
 			cmbMarket.Items.Clear();
 			GetcmbMarket_fx(mode);
 			//各GRPボタンの表示設定
-			cmbMarket.SelectedIndex = 0;
+			if(cmbMarket.Items.Count != 0)
+				cmbMarket.SelectedIndex = 0;
 			rdoFar.Visible = ChkDomestic();
 		}
 
@@ -709,7 +712,7 @@ namespace Dorriren.Profit
 					}
 					// If the code is in no group, the first group and its first instrument are
 					// selected.
-					if (p==false){
+					if (p==false && cmbMarket.Items.Count != 0){
 						cmbMarket.SelectedIndex = 0;
 						lstMenu.SelectedIndex = 0;	
 					}
@@ -769,7 +772,7 @@ namespace Dorriren.Profit
 					break;
 				}
 			}
-			if (p==false){
+			if (p==false && cmbMarket.Items.Count != 0){
 				cmbMarket.SelectedIndex = 0;
 				lstMenu.SelectedIndex = 0;	
 			}
@@ -1044,8 +1047,10 @@ namespace Dorriren.Profit
 		/// cmbMarket インデックス値変更イベント
 		/// </summary>
 		private void cmbMarket_SelectedIndexChanged(object sender, System.EventArgs e) {
-			lstMenu.Items.Clear();
-			CreateStockListMenu_fx(((DStockListMaker.ChartCombBoxBuf_fx)cmbMarket.SelectedItem).Code,mStockListMode);
+			if(cmbMarket.SelectedItem is DStockListMaker.ChartCombBoxBuf_fx) {
+				lstMenu.Items.Clear();
+				CreateStockListMenu_fx(((DStockListMaker.ChartCombBoxBuf_fx)cmbMarket.SelectedItem).Code,mStockListMode);
+			}
 			if(this.CmbMarketSelectedIndexChanged != null)
 				this.CmbMarketSelectedIndexChanged(this,e);
 		}
@@ -1168,7 +1173,7 @@ namespace Dorriren.Profit
 				Cursor.Current = Cursors.Default;
 				return (double)-1;
 			}
-			else if(!IsDecimalPplaces(txtMagnification.Text.Trim(),txtMagnification.Text.Trim().Length)){
+			else if(txtMagnification.Text.Trim() == "." || !IsDecimalPplaces(txtMagnification.Text.Trim(),txtMagnification.Text.Trim().Length)){
 				DialogResult result = DSystemStatus.Instance.ShowMessage("銘柄選択:\n倍率は小数点2位までが有効です。",
 					Application.ProductName,
 					MessageBoxButtons.OK,

@@ -641,12 +641,11 @@ namespace Dorriren.Profit
 					if (nstring > 0)
 					{
 						// When the value holds a non-digit character (other than one decimal
-						// point), the text from the character just before the last such position
-						// is cut off before parsing, so only the leading numeric part is shown;
-						// for "123.5X", IsDigitStringCnt returns 6 and Remove(5, 6) would exceed
-						// the length and throw, which is not a FormatException and is not caught
-						// here.
-						dnum = System.Convert.ToDouble(Price.Val.Remove(nstring - 1, nstring));
+						// point), the text up to and including the last such character is cut
+						// off before parsing, so a leading prefix is dropped: for "A100",
+						// IsDigitStringCnt returns 1 and Remove(0, 1) leaves "100". A trailing one
+						// leaves no number, and the text is shown as received.
+						dnum = System.Convert.ToDouble(Price.Val.Remove(0, nstring));
 					}
 					else
 					{
@@ -1669,10 +1668,10 @@ namespace Dorriren.Profit
 				DPLModel dplModel = (DPLModel)model;
 				DSnapShotItem si = Find(dplModel.StockCode);
 
-				// Reads StockName from the row found for the model, so the stock must still be in
-				// the list. Answering No removes the model and stops its requests; Yes leaves it
+				// When the stock is no longer in the list, the stock code is shown instead of
+				// its name. Answering No removes the model and stops its requests; Yes leaves it
 				// in place.
-				DialogResult res = DSystemStatus.Instance.ShowMessage("リクエストタイムアウト:\n" + si.StockName + "\nリトライしますか？", Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+				DialogResult res = DSystemStatus.Instance.ShowMessage("リクエストタイムアウト:\n" + (si != null ? si.StockName : dplModel.StockCode) + "\nリトライしますか？", Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 				if (res == DialogResult.No)
 				{
 					RemoveModel(model);
@@ -1925,7 +1924,7 @@ namespace Dorriren.Profit
 				cm = si.ContractMonth;
 
 			//SoubahyoOnlyFlg
-			if (si.ChartFlag.Equals("1") && slm.IsEnabledStock(dlc_stocklist, si.StockCode))
+			if ("1".Equals(si.ChartFlag) && slm.IsEnabledStock(dlc_stocklist, si.StockCode))
 			{
 				DPfChartNormalFormStatus daily_ts_fstatus = new DPfChartNormalFormStatus(
 					si.StockCode, si.StockName,
