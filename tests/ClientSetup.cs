@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The client (003) against the stand-in server on free ports, each test in a fresh folder: a copy of the
+	// The client (Dorriren) against the stand-in server on free ports, each test in a fresh folder: a copy of the
 	// client's files (eprofit.exe and its libraries, databases and configs, built beside the tests) whose user.mdb
 	// points IP_M at those ports, and a fresh HOME. In-process work runs through Pump; StartClient runs the
 	// client as its own process, whose windows are found and typed into with xdotool.

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The client (003) against the stand-in server (ClientSetup). Under Mono, Application.StartupPath is the
+	// The client (Dorriren) against the stand-in server (ClientSetup). Under Mono, Application.StartupPath is the
 	// folder of the process's exe (Environment.GetCommandLineArgs()[0]) in every AppDomain, so the start runs
 	// as its own process `mono eprofit.exe`, whose windows are found and typed into with xdotool.
 	public class ClientTests : ClientSetup

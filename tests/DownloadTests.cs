@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-	// チャート ▸ ダウンロード ▸ ダウンロード実行 of the client (003), run as its own process `mono eprofit.exe -dl` in the test's
+	// チャート ▸ ダウンロード ▸ ダウンロード実行 of the client (Dorriren), run as its own process `mono eprofit.exe -dl` in the test's
 	// folder (ClientSetup; the downloader stand-in is copied there from the solution's bin/): it starts GxDownloader.exe
 	// beside itself, which fetches the stand-in server's download files.
 	public class DownloadTests : ClientSetup

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-	// AxCommunicator (002) hosting the downloader stand-in, against DownloadService of the stand-in server on
+	// AxCommunicator (AxGXDLLib) hosting the downloader stand-in, against DownloadService of the stand-in server on
 	// its own port, with the data copied beside the tests (downloads.txt, downloads/).
 	public class DownloaderTests : IDisposable
 	{

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-	// GxTicker (006) chooses between starting the client and signalling a running one by the client's mutex.
+	// GxTicker chooses between starting the client and signalling a running one by the client's mutex.
 	// Mono shares no named mutex between processes, so the client's mutex is held by this test's thread, and
 	// the running client is a native process named "eprofit" (a copy of sleep).
 	public class GxTickerTests

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The updater (001) against a listener of this test that answers ver=AUG with one file entry
+	// The updater (AutoUpgrade) against a listener of this test that answers ver=AUG with one file entry
 	// "releaseIndex,downloadUrl,fileName,execFlag,requiredBytes". The file served is the stand-in server's exe,
 	// which ends at once under another name.
 	public class UpdaterTests

@@ -1,5 +1,5 @@
 // Part of the GxDownloader stand-in (see Program.cs): the hidden form that holds the downloader control
-// AxCommunicator (002), as examples/DownloaderExample does, against the download list and data servers of IP_M.
+// AxCommunicator (AxGXDLLib), as examples/DownloaderExample does, against the download list and data servers of IP_M.
 using System;
 using System.Windows.Forms;
 using AxGXDLLib;

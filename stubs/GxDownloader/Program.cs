@@ -1,5 +1,5 @@
 // Stand-in for GxDownloader.exe, the maker's downloader program (not in the first commit) that the client starts
-// beside itself (StartDLexe, 003_Dorriren/src/Profit/DPfMainView_File.cs) with one argument:
+// beside itself (StartDLexe, Dorriren/src/Profit/DPfMainView_File.cs) with one argument:
 //   -ed, -eda  download (by hand, timed): DownloadForm fetches the files after the last download
 //              (PRICE_MAINTENANCE) from the download service of IP_M types 4 and 5; their daily bars of the
 //              download-target stocks (chart STOCK_M.download_flag '1') go into FOUR_PRICE as the feed's bars do:

@@ -1,5 +1,5 @@
 // Stand-in for the market-data server's encoders: each method writes one record in the
-// layout that the client's Creator for its type reads (003_Dorriren/src/Core/*Creator.cs,
+// layout that the client's Creator for its type reads (Dorriren/src/Core/*Creator.cs,
 // Profit/DPfMCLogin*Creator.cs), field by field in the Creator's read order.
 using System;
 using System.Collections.Generic;

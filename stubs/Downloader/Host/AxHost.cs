@@ -1,5 +1,5 @@
 // Stand-in for the hosting that System.Windows.Forms.AxHost does for AxCommunicator; compiled as source into
-// 002_AxGXDLLib, where this AxGXDLLib.AxHost is the AxHost that AxCommunicator's code names. Mono has no COM:
+// AxGXDLLib, where this AxGXDLLib.AxHost is the AxHost that AxCommunicator's code names. Mono has no COM:
 // its AxHost throws NotSupportedException when the handle is made, and its ConnectionPointCookie throws in
 // its constructor and again in its finalizer. This one does what AxHost does when the control's handle is
 // made: it creates the control object by its CLSID (a class whose [Guid] is that CLSID, in a loaded assembly
