@@ -76,7 +76,7 @@ namespace Dorriren.Core
 		/// <summary>
 		/// Carries the genre search code from the menu table, separate from SearchCode.
 		/// </summary>
-		public string GenreSearchCode //#650
+		public string GenreSearchCode
 		{
 			get
 			{
@@ -235,7 +235,7 @@ namespace Dorriren.Core
 		/// </summary>
 		private string mMainMenuID	= "";		// メニューID
 		private string mMenuName	= "";		// メニュー名称
-		private string mGenreSearchCode = ""; //#650
+		private string mGenreSearchCode = "";
 		private string mSearchCode	= "";		// 銘柄コード
 		private string mTradeType	= "";		// 取引区分
 		private string mUnitType	= "";		// 数量単位

@@ -21,7 +21,7 @@ namespace Dorriren.Core
 			public string MenuID;				// メニューID
 			public string MenuName;
 			public string ParentID;
-			public string GenreSearchCode; //#650
+			public string GenreSearchCode;
 			public string SearchCode;
 			public string TradeType;
 			public string UnitType;
@@ -163,7 +163,7 @@ namespace Dorriren.Core
 					buf.MenuID		= "" ;
 					buf.MenuName	= "" ;
 					buf.ParentID	= "" ;
-					buf.GenreSearchCode =""; //#650
+					buf.GenreSearchCode ="";
 					buf.SearchCode	= "" ;
 					buf.TradeType	= "" ;
 					buf.UnitType	= "" ;
@@ -351,7 +351,7 @@ namespace Dorriren.Core
 				{
 					// メニューの生成		
 					DMenuItemEx curItem = new DMenuItemEx(buff.MenuName, mainMenuID, 
-						buff.GenreSearchCode, buff.SearchCode, buff.TradeType, buff.UnitType); //#650
+						buff.GenreSearchCode, buff.SearchCode, buff.TradeType, buff.UnitType);
 				
 					// サーチコードが""の時には、イベント発生させない
 					if(buff.SearchCode.Length > 0)
