@@ -12,41 +12,35 @@ namespace EvvaNix {
         // メソッド: GetChartPlus
         // 説明: 追加チャート指標設定取得
         // 備考: ・上段指標種類の追加が行われた場合は不定値(初期値0)を返送します。
-        //      ・フィードバックID:115
         [System.Runtime.InteropServices.DispIdAttribute(12)]
         void GetChartPlus(out short UpChartType, out short SmaShortTerm, out short SmaLongTerm, out short BollingerFreq, out float BollingerSD, out short EnvelopeFreq, out float EnvelopePercent, out short VolumeDistType, out float VolumeDistPercent, out float VolumeDistPrice, out short VolumeDistPeriod);
         
         // メソッド: PutChartPlus
         // 説明: 追加チャート指標設定設定
-        // 備考: ・フィードバックID:116
         [System.Runtime.InteropServices.DispIdAttribute(13)]
         void PutChartPlus([System.Runtime.InteropServices.InAttribute()] short UpChartType, [System.Runtime.InteropServices.InAttribute()] short SmaShortTerm, [System.Runtime.InteropServices.InAttribute()] short SmaLongTerm, [System.Runtime.InteropServices.InAttribute()] short BollingerFreq, [System.Runtime.InteropServices.InAttribute()] float BollingerSD, [System.Runtime.InteropServices.InAttribute()] short EnvelopeFreq, [System.Runtime.InteropServices.InAttribute()] float EnvelopePercent, [System.Runtime.InteropServices.InAttribute()] short VolumeDistType, [System.Runtime.InteropServices.InAttribute()] float VolumeDistPercent, [System.Runtime.InteropServices.InAttribute()] float VolumeDistPrice, [System.Runtime.InteropServices.InAttribute()] short VolumeDistPeriod);
         
         // メソッド: GetIndicater1
         // 説明: テクニカル指標1設定取得
-        // 備考: ・フィードバックID:118
-        //      ・取得される内容については、テクニカル指標部分の設定項目一覧を確認。
+        // 備考: ・取得される内容については、テクニカル指標部分の設定項目一覧を確認。
         [System.Runtime.InteropServices.DispIdAttribute(14)]
         void GetIndicater1(out short IndicaterType, out short RsiShortTerm, out short RsiLongTerm, out short RsiSmoothShortTerm, out short RsiSmoothLongTerm, out short StochastK, out short StochastD, out short StochastSD, out short RciShortTerm, out short RciLongTerm, out short MaDeviationShortTerm, out short MaDeviationLongTerm, out short MacdShortTerm, out short MacdLongTerm, out short MacdMa, out short VolRatioShortTerm, out short VolRatioLongTerm);
         
         // メソッド: PutIndicater1
         // 説明: テクニカル指標1設定設定
-        // 備考: ・フィードバックID:119
-        //      ・設定する内容については、テクニカル指標部分の設定項目一覧を確認。
+        // 備考: ・設定する内容については、テクニカル指標部分の設定項目一覧を確認。
         [System.Runtime.InteropServices.DispIdAttribute(15)]
         void PutIndicater1([System.Runtime.InteropServices.InAttribute()] short IndicaterType, [System.Runtime.InteropServices.InAttribute()] short RsiShortTerm, [System.Runtime.InteropServices.InAttribute()] short RsiLongTerm, [System.Runtime.InteropServices.InAttribute()] short RsiSmoothShortTerm, [System.Runtime.InteropServices.InAttribute()] short RsiSmoothLongTerm, [System.Runtime.InteropServices.InAttribute()] short StochastK, [System.Runtime.InteropServices.InAttribute()] short StochastD, [System.Runtime.InteropServices.InAttribute()] short StochastSD, [System.Runtime.InteropServices.InAttribute()] short RciShortTerm, [System.Runtime.InteropServices.InAttribute()] short RciLongTerm, [System.Runtime.InteropServices.InAttribute()] short MaDeviationShortTerm, [System.Runtime.InteropServices.InAttribute()] short MaDeviationLongTerm, [System.Runtime.InteropServices.InAttribute()] short MacdShortTerm, [System.Runtime.InteropServices.InAttribute()] short MacdLongTerm, [System.Runtime.InteropServices.InAttribute()] short MacdMa, [System.Runtime.InteropServices.InAttribute()] short VolRatioShortTerm, [System.Runtime.InteropServices.InAttribute()] short VolRatioLongTerm);
         
         // メソッド: GetIndicater2
         // 説明: テクニカル指標2設定取得
-        // 備考: ・フィードバックID:121
-        //      ・取得される内容については、テクニカル指標部分の設定項目一覧を確認。
+        // 備考: ・取得される内容については、テクニカル指標部分の設定項目一覧を確認。
         [System.Runtime.InteropServices.DispIdAttribute(16)]
         void GetIndicater2(out short IndicaterType, out short RsiShortTerm, out short RsiLongTerm, out short RsiSmoothShortTerm, out short RsiSmoothLongTerm, out short StochastK, out short StochastD, out short StochastSD, out short RciShortTerm, out short RciLongTerm, out short MaDeviationShortTerm, out short MaDeviationLongTerm, out short MacdShortTerm, out short MacdLongTerm, out short MacdMa, out short VolRatioShortTerm, out short VolRatioLongTerm);
         
         // メソッド: PutIndicater2
         // 説明: テクニカル指標2設定設定
-        // 備考: ・フィードバックID:122
-        //      ・設定する内容については、テクニカル指標部分の設定項目一覧を確認。
+        // 備考: ・設定する内容については、テクニカル指標部分の設定項目一覧を確認。
         [System.Runtime.InteropServices.DispIdAttribute(17)]
         void PutIndicater2([System.Runtime.InteropServices.InAttribute()] short IndicaterType, [System.Runtime.InteropServices.InAttribute()] short RsiShortTerm, [System.Runtime.InteropServices.InAttribute()] short RsiLongTerm, [System.Runtime.InteropServices.InAttribute()] short RsiSmoothShortTerm, [System.Runtime.InteropServices.InAttribute()] short RsiSmoothLongTerm, [System.Runtime.InteropServices.InAttribute()] short StochastK, [System.Runtime.InteropServices.InAttribute()] short StochastD, [System.Runtime.InteropServices.InAttribute()] short StochastSD, [System.Runtime.InteropServices.InAttribute()] short RciShortTerm, [System.Runtime.InteropServices.InAttribute()] short RciLongTerm, [System.Runtime.InteropServices.InAttribute()] short MaDeviationShortTerm, [System.Runtime.InteropServices.InAttribute()] short MaDeviationLongTerm, [System.Runtime.InteropServices.InAttribute()] short MacdShortTerm, [System.Runtime.InteropServices.InAttribute()] short MacdLongTerm, [System.Runtime.InteropServices.InAttribute()] short MacdMa, [System.Runtime.InteropServices.InAttribute()] short VolRatioShortTerm, [System.Runtime.InteropServices.InAttribute()] short VolRatioLongTerm);
         
@@ -132,7 +126,6 @@ namespace EvvaNix {
         
         // メソッド: GetPrintSreen
         // 説明: プリント出力イメージ
-        // 備考: ・フィードバックID:246
         [System.Runtime.InteropServices.DispIdAttribute(36)]
         void GetPrintSreen([System.Runtime.InteropServices.InAttribute()] int ihdcp, [System.Runtime.InteropServices.InAttribute()] int widthp, [System.Runtime.InteropServices.InAttribute()] int heightp);
         
@@ -149,33 +142,28 @@ namespace EvvaNix {
         
         // メソッド: Initialize
         // 説明: 初期化
-        // 備考: ・フィードバックID:165
         [System.Runtime.InteropServices.DispIdAttribute(40)]
         void Initialize([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string AppPath);
         
         // メソッド: HScrollInit
         // 説明: 横スケールリセット
-        // 備考: ・フィードバックID:173
         [System.Runtime.InteropServices.DispIdAttribute(41)]
         void HScrollInit();
         
         // メソッド: SetRealFourPriceData
         // 説明: 株価始値高値安値終値情報データ設定
-        // 備考: ・フィードバックID:185
-        //      ・sayaTargetは1〜3の値を設定します。
+        // 備考: ・sayaTargetは1〜3の値を設定します。
         [System.Runtime.InteropServices.DispIdAttribute(43)]
         void SetRealFourPriceData([System.Runtime.InteropServices.InAttribute()] ref int[] contract_month, [System.Runtime.InteropServices.InAttribute()] ref int[] date, [System.Runtime.InteropServices.InAttribute()] ref int[] time, [System.Runtime.InteropServices.InAttribute()] ref double[] openPrice, [System.Runtime.InteropServices.InAttribute()] ref double[] hiPrice, [System.Runtime.InteropServices.InAttribute()] ref double[] lowPrice, [System.Runtime.InteropServices.InAttribute()] ref double[] closePrice, [System.Runtime.InteropServices.InAttribute()] ref double[] volume, [System.Runtime.InteropServices.InAttribute()] ref int[] occurDate, [System.Runtime.InteropServices.InAttribute()] ref int[] occurTime, [System.Runtime.InteropServices.InAttribute()] short count, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string StockCode, [System.Runtime.InteropServices.InAttribute()] ref int[] sayaTarget);
         
         // メソッド: SetRealInnerFactorData
         // 説明: 株価対当内訳情報データ設定
-        // 備考: ・フィードバックID:204
         [System.Runtime.InteropServices.DispIdAttribute(44)]
         void SetRealInnerFactorData([System.Runtime.InteropServices.InAttribute()] ref int[] contract_month, [System.Runtime.InteropServices.InAttribute()] ref int[] date, [System.Runtime.InteropServices.InAttribute()] ref int[] time, [System.Runtime.InteropServices.InAttribute()] ref double[] MatchVolume, [System.Runtime.InteropServices.InAttribute()] ref double[] TradeItems, [System.Runtime.InteropServices.InAttribute()] ref double[] SelfSale, [System.Runtime.InteropServices.InAttribute()] ref double[] SelfBuy, [System.Runtime.InteropServices.InAttribute()] ref double[] StoreSale, [System.Runtime.InteropServices.InAttribute()] ref double[] StoreBuy, [System.Runtime.InteropServices.InAttribute()] ref int[] occurDate, [System.Runtime.InteropServices.InAttribute()] ref int[] occurTime, [System.Runtime.InteropServices.InAttribute()] short count, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string StockCode);
         
         // メソッド: SetLineColor
         // 説明: 各種線の色、種類、太さを設定する
-        // 備考: ・フィードバックID:224
-        //      ・指標線の色を変更する場合は、SAYAとならない値を設定
+        // 備考: ・指標線の色を変更する場合は、SAYAとならない値を設定
         //      ・デフォルトに戻す為の方法がありません。
         //      Type:1:新規売り、2:手仕舞い、3:指標1線、4:指標2線、5:バランス、6:MACD線、7:上値抵抗線、8;下値支持線、9:直近安値、10:直近高値、11:上値希望標準、12:下値希望標準、13:X線、14:Y線
         [System.Runtime.InteropServices.DispIdAttribute(55)]
@@ -188,7 +176,6 @@ namespace EvvaNix {
         
         // メソッド: SetPVColor
         // 説明: 建玉線の色を設定する
-        // 備考: ・フィードバックID:228
         [System.Runtime.InteropServices.DispIdAttribute(57)]
         void SetPVColor([System.Runtime.InteropServices.InAttribute()] short i, [System.Runtime.InteropServices.InAttribute()] int fore);
         
@@ -199,7 +186,6 @@ namespace EvvaNix {
         
         // メソッド: SetMLColor
         // 説明: 移動平均線の色を設定する
-        // 備考: ・フィードバックID:231
         [System.Runtime.InteropServices.DispIdAttribute(59)]
         void SetMLColor([System.Runtime.InteropServices.InAttribute()] int fore);
         
@@ -210,7 +196,6 @@ namespace EvvaNix {
         
         // メソッド: ChartDraw
         // 説明: チャート描画
-        // 備考: ・フィードバックID:240
         [System.Runtime.InteropServices.DispIdAttribute(66)]
         void ChartDraw([System.Runtime.InteropServices.InAttribute()] int left, [System.Runtime.InteropServices.InAttribute()] int top, [System.Runtime.InteropServices.InAttribute()] int right, [System.Runtime.InteropServices.InAttribute()] int bottom);
         
@@ -226,7 +211,7 @@ namespace EvvaNix {
         
         // メソッド: PutTechnicalParameter
         // 説明: チャートシミュレーションパラメータ設定／BBオンフィードバック#125　フォーマット
-        // 備考: ・フィードバックID:255　スケールチェンジ（Parameter1：小節単位 Parameter2：固定か）
+        // 備考: ・スケールチェンジ（Parameter1：小節単位 Parameter2：固定か）
         [System.Runtime.InteropServices.DispIdAttribute(78)]
         void PutTechnicalParameter([System.Runtime.InteropServices.InAttribute()] short TechnicalChartType, [System.Runtime.InteropServices.InAttribute()] short TargetChart, [System.Runtime.InteropServices.InAttribute()] float Parameter1, [System.Runtime.InteropServices.InAttribute()] float Parameter2, [System.Runtime.InteropServices.InAttribute()] float Parameter3, [System.Runtime.InteropServices.InAttribute()] float Parameter4, [System.Runtime.InteropServices.InAttribute()] float Parameter5);
         
@@ -238,8 +223,7 @@ namespace EvvaNix {
         // メソッド: GetGridUpperMargin
         // 説明: 指定した表示セクションのグリッド上下のマージン値を取得
         // 戻り値: セクションが存在しない場合負の値が返送されます
-        // 備考: ・フィードバックID:280
-        //      ・sectionは指標セクションInt[0-5]:0価格,1出来高,2上指標,3下指標1,4下指標2,5投資配分
+        // 備考: ・sectionは指標セクションInt[0-5]:0価格,1出来高,2上指標,3下指標1,4下指標2,5投資配分
         //      ・マージン値は負の数も設定可
         [System.Runtime.InteropServices.DispIdAttribute(83)]
         void GetGridUpperMargin([System.Runtime.InteropServices.InAttribute()] short section, out short margin);
@@ -253,8 +237,7 @@ namespace EvvaNix {
         // メソッド: GetGridLowerMargin
         // 説明: 指定した表示セクションのグリッド下マージン値を取得
         // 戻り値: セクションが存在しない場合負の値が返送されます
-        // 備考: ・フィードバックID:282
-        //      ・sectionは指標セクションInt[0-5]:0価格,1出来高,2上指標,3下指標1,4下指標2,5投資配分
+        // 備考: ・sectionは指標セクションInt[0-5]:0価格,1出来高,2上指標,3下指標1,4下指標2,5投資配分
         [System.Runtime.InteropServices.DispIdAttribute(85)]
         void GetGridLowerMargin([System.Runtime.InteropServices.InAttribute()] short section, out short margin);
         
@@ -267,8 +250,7 @@ namespace EvvaNix {
         // メソッド: GetLeftMarginTerm
         // 説明: グラフ左マージン期間 ビジネスサーバー通過期間
         // 戻り値: プロパティに取得値を返す
-        // 備考: ・フィードバックID:291
-        //      ・価格線の左端からグラフ左端間マージンの期間
+        // 備考: ・価格線の左端からグラフ左端間マージンの期間
         [System.Runtime.InteropServices.DispIdAttribute(88)]
         void GetLeftMarginTerm(out short Term);
         
@@ -281,15 +263,13 @@ namespace EvvaNix {
         // メソッド: GetRightMarginTerm
         // 説明: グラフ右マージン期間 ビジネスサーバー通過期間
         // 戻り値: プロパティに取得値を返す
-        // 備考: ・フィードバックID:292
-        //      ・最終日付線からグラフ右端間マージンの期間
+        // 備考: ・最終日付線からグラフ右端間マージンの期間
         [System.Runtime.InteropServices.DispIdAttribute(90)]
         void GetRightMarginTerm(out short Term);
         
         // メソッド: PutRightMarginTerm
         // 説明: グラフ右マージン期間 ビジネスサーバー通過期間設定
-        // 備考: ・フィードバックID:293
-        //      ・Term:期間　Integerで値設定
+        // 備考: ・Term:期間　Integerで値設定
         [System.Runtime.InteropServices.DispIdAttribute(91)]
         void PutRightMarginTerm([System.Runtime.InteropServices.InAttribute()] short Term);
         
@@ -360,8 +340,7 @@ namespace EvvaNix {
         
         // メソッド: SetRealInnerFactorData2
         // 説明: 株価対当内訳情報データ設定2
-        // 備考: ・フィードバックID:0
-        //      ・新規売・回買・新規買・回売・新規買建・買建
+        // 備考: ・新規売・回買・新規買・回売・新規買建・買建
         [System.Runtime.InteropServices.DispIdAttribute(105)]
         void SetRealInnerFactorData2([System.Runtime.InteropServices.InAttribute()] ref int[] contract_month, [System.Runtime.InteropServices.InAttribute()] ref int[] date, [System.Runtime.InteropServices.InAttribute()] ref int[] time, [System.Runtime.InteropServices.InAttribute()] ref double[] MatchVolume, [System.Runtime.InteropServices.InAttribute()] ref double[] NewSale, [System.Runtime.InteropServices.InAttribute()] ref double[] ReSale, [System.Runtime.InteropServices.InAttribute()] ref double[] NewBuy, [System.Runtime.InteropServices.InAttribute()] ref double[] RePurchase, [System.Runtime.InteropServices.InAttribute()] ref double[] NewBuyPower, [System.Runtime.InteropServices.InAttribute()] ref double[] BuyPower, [System.Runtime.InteropServices.InAttribute()] ref double[] SelfSale, [System.Runtime.InteropServices.InAttribute()] ref double[] SelfBuy, [System.Runtime.InteropServices.InAttribute()] ref double[] StoreSale, [System.Runtime.InteropServices.InAttribute()] ref double[] StoreBuy, [System.Runtime.InteropServices.InAttribute()] ref int[] occurDate, [System.Runtime.InteropServices.InAttribute()] ref int[] occurTime, [System.Runtime.InteropServices.InAttribute()] short count, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string StockCode);
         
@@ -387,7 +366,6 @@ namespace EvvaNix {
         
         // メソッド: GetPrintSreen2
         // 説明: プリント出力イメージ
-        // 備考: ・フィードバックID:246
         [System.Runtime.InteropServices.DispIdAttribute(115)]
         void GetPrintSreen2([System.Runtime.InteropServices.InAttribute()] int ihdcp, [System.Runtime.InteropServices.InAttribute()] int left, [System.Runtime.InteropServices.InAttribute()] int top, [System.Runtime.InteropServices.InAttribute()] int right, [System.Runtime.InteropServices.InAttribute()] int bottom, [System.Runtime.InteropServices.InAttribute()] short bwFlag);
         
@@ -426,13 +404,11 @@ namespace EvvaNix {
         
         // メソッド: PutDisplayPriod
         // 説明: グラフ表示期間設定 期間は数値のみ対応
-        // 備考: ・フィードバックID:0
         [System.Runtime.InteropServices.DispIdAttribute(141)]
         void PutDisplayPriod([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string start, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string end);
         
         // メソッド: GetDisplayPriod
         // 説明: グラフ表示期間取得　数値のみ対応
-        // 備考: ・フィードバックID:0
         [System.Runtime.InteropServices.DispIdAttribute(142)]
         void GetDisplayPriod([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] out string start, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] out string end);
         
