@@ -620,7 +620,7 @@ namespace Dorriren.Profit
             mSpread.Col2 = (int) COL_FORMAT.NET_CHANGE;
             // Only fc from this call is kept. It sets the price and change foreground across the
             // current selection before the block below applies the status-aware colours.
-            int flag = SelectRateColorSilent(
+            int signSilent = SelectRateColorSilent(
                 snapShotItem.NetChange,
                 out Color fc,
                 out Color bc);
@@ -628,7 +628,7 @@ namespace Dorriren.Profit
 
             // This result overrides the previous colours. Reverse (highlight) colours are used
             // when the change status is not normal.
-            int flag2 = SelectRateColor(
+            int sign = SelectRateColor(
                 snapShotItem.NetChange,
                 out fc,
                 out bc);
@@ -893,7 +893,7 @@ namespace Dorriren.Profit
 
         protected virtual string ContractMonthEdit(DSnapShotItem snapShotItem)
         {
-            string str1 = "-";
+            string contractMonth = "-";
             // "-" is kept when the trade type has no contract month, the month is empty, or it
             // cannot be parsed as a date. Otherwise the month is shown as yy/MM.
             if (snapShotItem.TradeType != null &&
@@ -904,7 +904,7 @@ namespace Dorriren.Profit
                 {
                     try
                     {
-                        str1 = DFormatDateTime.ToString(
+                        contractMonth = DFormatDateTime.ToString(
                             DFormatDateTime.ToDate(snapShotItem.ContractMonth),
                             "yy/MM");
                     }
@@ -914,7 +914,7 @@ namespace Dorriren.Profit
                 }
             }
 
-            return str1;
+            return contractMonth;
         }
 
         /// <summary>
@@ -1036,16 +1036,16 @@ namespace Dorriren.Profit
                     document.PosY += pen.Width + ROW_HEADER_LINE_MARGIN_Y;
 
                     mSpread.Row = 1;
-                    StringFormat format1 = new StringFormat();
-                    format1.Alignment = StringAlignment.Near;
-                    StringFormat format2 = new StringFormat();
-                    format2.Alignment = StringAlignment.Far;
-                    float num1 =
+                    StringFormat leftFormat = new StringFormat();
+                    leftFormat.Alignment = StringAlignment.Near;
+                    StringFormat rightFormat = new StringFormat();
+                    rightFormat.Alignment = StringAlignment.Far;
+                    float posX =
                         e.MarginBounds.Left + LEFT_RIGHT_MARGIN;
                     // One percent of the usable print width. PRINT_COL_WIDTH values act as
                     // percentages and add up to 100. For example, a 700-unit margin width gives
                     // (700 - 20) / 100 = 6.8 per unit, so the name column takes 19 * 6.8 = 129.2.
-                    float num2 =
+                    float colScale =
                         (e.MarginBounds.Width - LEFT_RIGHT_MARGIN * 2) / 100f;
                     mSpread.Col = (int) COL_FORMAT.STOCK_NAME;
                     document.DrawString(
@@ -1053,113 +1053,113 @@ namespace Dorriren.Profit
                         mSpread.Text,
                         document.PrintSettings.RowHeaderFont,
                         Brushes.Black,
-                        num1,
+                        posX,
                         document.PosY,
-                        format1);
-                    num1 +=
-                        (float) PRINT_COL_WIDTH.STOCK_NAME * num2;
+                        leftFormat);
+                    posX +=
+                        (float) PRINT_COL_WIDTH.STOCK_NAME * colScale;
                     mSpread.Col = (int) COL_FORMAT.CONTRACT_MONTH;
                     document.DrawString(
                         e,
                         mSpread.Text,
                         document.PrintSettings.RowHeaderFont,
                         Brushes.Black,
-                        num1,
+                        posX,
                         document.PosY,
-                        format1);
-                    num1 +=
-                        (float) PRINT_COL_WIDTH.CONTRACT_MONTH * num2;
+                        leftFormat);
+                    posX +=
+                        (float) PRINT_COL_WIDTH.CONTRACT_MONTH * colScale;
                     mSpread.Col = (int) COL_FORMAT.PRICE;
-                    // Right-aligned columns advance before drawing, so num1 is the right edge of
-                    // the column and format2 (Far) aligns the text to it. Left-aligned columns
+                    // Right-aligned columns advance before drawing, so posX is the right edge of
+                    // the column and rightFormat (Far) aligns the text to it. Left-aligned columns
                     // draw first and advance afterwards.
-                    num1 +=
-                        (float) PRINT_COL_WIDTH.PRICE * num2;
+                    posX +=
+                        (float) PRINT_COL_WIDTH.PRICE * colScale;
                     document.DrawString(
                         e,
                         mSpread.Text,
                         document.PrintSettings.RowHeaderFont,
                         Brushes.Black,
-                        num1,
+                        posX,
                         document.PosY,
-                        format2);
+                        rightFormat);
                     mSpread.Col = (int) COL_FORMAT.NET_CHANGE;
-                    num1 +=
-                        (float) PRINT_COL_WIDTH.NET_CHANGE * num2;
+                    posX +=
+                        (float) PRINT_COL_WIDTH.NET_CHANGE * colScale;
                     document.DrawString(
                         e,
                         mSpread.Text,
                         document.PrintSettings.RowHeaderFont,
                         Brushes.Black,
-                        num1,
+                        posX,
                         document.PosY,
-                        format2);
+                        rightFormat);
                     mSpread.Col = (int) COL_FORMAT.OPEN_PRICE;
-                    num1 +=
-                        (float) PRINT_COL_WIDTH.OPEN_PRICE * num2;
+                    posX +=
+                        (float) PRINT_COL_WIDTH.OPEN_PRICE * colScale;
                     document.DrawString(
                         e,
                         mSpread.Text,
                         document.PrintSettings.BodyFont,
                         Brushes.Black,
-                        num1,
+                        posX,
                         document.PosY,
-                        format2);
+                        rightFormat);
                     mSpread.Col = (int) COL_FORMAT.HIGH_PRICE;
-                    num1 +=
-                        (float) PRINT_COL_WIDTH.HIGH_PRICE * num2;
+                    posX +=
+                        (float) PRINT_COL_WIDTH.HIGH_PRICE * colScale;
                     document.DrawString(
                         e,
                         mSpread.Text,
                         document.PrintSettings.BodyFont,
                         Brushes.Black,
-                        num1,
+                        posX,
                         document.PosY,
-                        format2);
+                        rightFormat);
                     mSpread.Col = (int) COL_FORMAT.LOW_PRICE;
-                    num1 +=
-                        (float) PRINT_COL_WIDTH.LOWPRICE * num2;
+                    posX +=
+                        (float) PRINT_COL_WIDTH.LOWPRICE * colScale;
                     document.DrawString(
                         e,
                         mSpread.Text,
                         document.PrintSettings.BodyFont,
                         Brushes.Black,
-                        num1,
+                        posX,
                         document.PosY,
-                        format2);
+                        rightFormat);
                     mSpread.Col = (int) COL_FORMAT.VOLUME;
-                    num1 +=
-                        (float) PRINT_COL_WIDTH.VOLUME * num2;
+                    posX +=
+                        (float) PRINT_COL_WIDTH.VOLUME * colScale;
                     document.DrawString(
                         e,
                         mSpread.Text,
                         document.PrintSettings.BodyFont,
                         Brushes.Black,
-                        num1,
+                        posX,
                         document.PosY,
-                        format2);
+                        rightFormat);
                     mSpread.Col = (int) COL_FORMAT.DATE;
-                    num1 +=
-                        (float) PRINT_COL_WIDTH.DATE * num2;
+                    posX +=
+                        (float) PRINT_COL_WIDTH.DATE * colScale;
                     document.DrawString(
                         e,
                         mSpread.Text,
                         document.PrintSettings.RowHeaderFont,
                         Brushes.Black,
-                        num1,
+                        posX,
                         document.PosY,
-                        format2);
+                        rightFormat);
                     mSpread.Col = (int) COL_FORMAT.TIME;
-                    num1 +=
-                        (float) PRINT_COL_WIDTH.TIME * num2;
+                    posX +=
+                        (float) PRINT_COL_WIDTH.TIME * colScale;
                     document.DrawString(
                         e,
                         mSpread.Text,
                         document.PrintSettings.RowHeaderFont,
                         Brushes.Black,
-                        num1,
+                        posX,
                         document.PosY,
-                        format2);
+                        rightFormat);
                     document.PosY +=
                         document.PrintSettings.RowHeaderFont.GetHeight(e.Graphics) +
                         ROW_HEADER_LINE_MARGIN_Y;
@@ -1173,17 +1173,17 @@ namespace Dorriren.Profit
                     //二つ目の罫線
                     document.PosY +=
                         pen.Width + ROW_HEADER_MARGIN_Y;
-                    float num4 =
+                    float rowHeight =
                         document.PrintSettings.BodyFont.GetHeight(e.Graphics) +
                         ROW_MARGIN_Y;
                     // mRow is kept in a field so printing carries on from the first row not yet
                     // printed when the next page is requested. It starts at 2 to skip the header
                     // row, which is drawn separately above.
-                    while (mRow <= mSpread.MaxRows && document.PosY + num4 < document.DrawBottom)
+                    while (mRow <= mSpread.MaxRows && document.PosY + rowHeight < document.DrawBottom)
                     {
                         mSpread.Row = mRow;
                         // 銘柄名表示
-                        num1 =
+                        posX =
                             e.MarginBounds.Left + LEFT_RIGHT_MARGIN;
                         mSpread.Col = (int) COL_FORMAT.STOCK_NAME;
                         document.DrawString(
@@ -1191,12 +1191,12 @@ namespace Dorriren.Profit
                             mSpread.Text,
                             document.PrintSettings.BodyFont,
                             Brushes.Black,
-                            num1,
+                            posX,
                             document.PosY,
-                            format1);
+                            leftFormat);
                         // 限月表示
-                        num1 +=
-                            (float) PRINT_COL_WIDTH.STOCK_NAME * num2;
+                        posX +=
+                            (float) PRINT_COL_WIDTH.STOCK_NAME * colScale;
                         mSpread.Col = (int) COL_FORMAT.CONTRACT_MONTH;
                         document.DrawString(
                             e,
@@ -1204,116 +1204,116 @@ namespace Dorriren.Profit
                             document.PrintSettings.BodyFont,
                             new SolidBrush(Get_PrintForeColor(
                                 mSpread.Text)),
-                            num1,
+                            posX,
                             document.PosY,
-                            format1);
+                            leftFormat);
                         // 最新値
-                        num1 +=
-                            (float) PRINT_COL_WIDTH.CONTRACT_MONTH * num2;
+                        posX +=
+                            (float) PRINT_COL_WIDTH.CONTRACT_MONTH * colScale;
                         mSpread.Col = (int) COL_FORMAT.PRICE;
-                        num1 +=
-                            (float) PRINT_COL_WIDTH.PRICE * num2;
+                        posX +=
+                            (float) PRINT_COL_WIDTH.PRICE * colScale;
                         document.DrawString(
                             e,
                             mSpread.Text,
                             document.PrintSettings.BodyFont,
                             new SolidBrush(Get_PrintForeColor(
                                 mSpread.Text)),
-                            num1,
+                            posX,
                             document.PosY,
-                            format2);
+                            rightFormat);
                         // 前日比
                         mSpread.Col = (int) COL_FORMAT.NET_CHANGE;
-                        num1 +=
-                            (float) PRINT_COL_WIDTH.NET_CHANGE * num2;
+                        posX +=
+                            (float) PRINT_COL_WIDTH.NET_CHANGE * colScale;
                         document.DrawString(
                             e,
                             mSpread.Text,
                             document.PrintSettings.BodyFont,
                             new SolidBrush(Get_PrintForeColor(
                                 mSpread.Text)),
-                            num1,
+                            posX,
                             document.PosY,
-                            format2);
+                            rightFormat);
                         // 始値
                         mSpread.Col = (int) COL_FORMAT.OPEN_PRICE;
-                        num1 +=
-                            (float) PRINT_COL_WIDTH.OPEN_PRICE * num2;
+                        posX +=
+                            (float) PRINT_COL_WIDTH.OPEN_PRICE * colScale;
                         document.DrawString(
                             e,
                             mSpread.Text,
                             document.PrintSettings.BodyFont,
                             new SolidBrush(Get_PrintForeColor(
                                 mSpread.Text)),
-                            num1,
+                            posX,
                             document.PosY,
-                            format2);
+                            rightFormat);
                         // 高値
                         mSpread.Col = (int) COL_FORMAT.HIGH_PRICE;
-                        num1 +=
-                            (float) PRINT_COL_WIDTH.HIGH_PRICE * num2;
+                        posX +=
+                            (float) PRINT_COL_WIDTH.HIGH_PRICE * colScale;
                         document.DrawString(
                             e,
                             mSpread.Text,
                             document.PrintSettings.BodyFont,
                             new SolidBrush(Get_PrintForeColor(
                                 mSpread.Text)),
-                            num1,
+                            posX,
                             document.PosY,
-                            format2);
+                            rightFormat);
                         // 安値
                         mSpread.Col = (int) COL_FORMAT.LOW_PRICE;
-                        num1 +=
-                            (float) PRINT_COL_WIDTH.LOWPRICE * num2;
+                        posX +=
+                            (float) PRINT_COL_WIDTH.LOWPRICE * colScale;
                         document.DrawString(
                             e,
                             mSpread.Text,
                             document.PrintSettings.BodyFont,
                             new SolidBrush(Get_PrintForeColor(
                                 mSpread.Text)),
-                            num1,
+                            posX,
                             document.PosY,
-                            format2);
+                            rightFormat);
                         // 出来高
                         mSpread.Col = (int) COL_FORMAT.VOLUME;
-                        num1 +=
-                            (float) PRINT_COL_WIDTH.VOLUME * num2;
+                        posX +=
+                            (float) PRINT_COL_WIDTH.VOLUME * colScale;
                         document.DrawString(
                             e,
                             mSpread.Text,
                             document.PrintSettings.BodyFont,
                             new SolidBrush(Get_PrintForeColor(
                                 mSpread.Text)),
-                            num1,
+                            posX,
                             document.PosY,
-                            format2);
+                            rightFormat);
                         // 日付
                         mSpread.Col = (int) COL_FORMAT.DATE;
-                        num1 +=
-                            (float) PRINT_COL_WIDTH.DATE * num2;
+                        posX +=
+                            (float) PRINT_COL_WIDTH.DATE * colScale;
                         document.DrawString(
                             e,
                             mSpread.Text,
                             document.PrintSettings.BodyFont,
                             new SolidBrush(Get_PrintForeColor(
                                 mSpread.Text)),
-                            num1,
+                            posX,
                             document.PosY,
-                            format2);
+                            rightFormat);
                         // 時間
                         mSpread.Col = (int) COL_FORMAT.TIME;
-                        num1 +=
-                            (float) PRINT_COL_WIDTH.TIME * num2;
+                        posX +=
+                            (float) PRINT_COL_WIDTH.TIME * colScale;
                         document.DrawString(
                             e,
                             mSpread.Text,
                             document.PrintSettings.BodyFont,
                             new SolidBrush(Get_PrintForeColor(
                                 mSpread.Text)),
-                            num1,
+                            posX,
                             document.PosY,
-                            format2);
-                        document.PosY += num4;
+                            rightFormat);
+                        document.PosY += rowHeight;
                         ++mRow;
                     }
 
