@@ -668,12 +668,12 @@ namespace Dorriren.Profit
             st.AutoWidthPriceGrid = false;
             st.BaseBottomFlag = false;
 
-            this.Chart.SetUseChartMaxMinPrice(sec1, (int)0);
-            this.Chart.SetUseChartMaxMinPrice(sec2, (int)0);
-            this.Chart.SetUseChartBasePrice2(sec1, (int)0);
-            this.Chart.SetUseChartBasePrice2(sec2, (int)0);
-            this.Chart.SetUseChartGridUnit2(sec1, (int)0);
-            this.Chart.SetUseChartGridUnit2(sec2, (int)0);
+            this.Chart.SetUseChartMaxMinPrice(sec1, 0);
+            this.Chart.SetUseChartMaxMinPrice(sec2, 0);
+            this.Chart.SetUseChartBasePrice2(sec1, 0);
+            this.Chart.SetUseChartBasePrice2(sec2, 0);
+            this.Chart.SetUseChartGridUnit2(sec1, 0);
+            this.Chart.SetUseChartGridUnit2(sec2, 0);
         }
 
 

@@ -155,7 +155,7 @@ namespace Dorriren.Profit{
 								// unticked again returns to 0, so only rows that differ from the
 								// loaded value are saved. For example, a loaded "1" unticked gives
 								// "0" with flag 1, and reticked gives "1" with flag 0.
-								stock.Update_flag	= (stock.Update_flag == 1 ? (int)0 : (int)1);
+								stock.Update_flag	= (stock.Update_flag == 1 ? 0 : 1);
 							}
 							return;
 						}

@@ -111,7 +111,7 @@ namespace Dorriren.Profit
 			mSpread.Row2 = mSpread.MaxRows;
 			mSpread.FontSize = 12;
 			mSpread.set_ColWidth(-1, GetSprColWidth());
-			mSpread.set_RowHeight(-1, (double)10.5);
+			mSpread.set_RowHeight(-1, 10.5);
 			// Row 1 and column 1 are set to 0.5 so they act as thin borders; the data begins at
 			// index 2.
 			mSpread.set_RowHeight(1, 0.5);
