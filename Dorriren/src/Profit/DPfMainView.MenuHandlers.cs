@@ -288,7 +288,7 @@ namespace Dorriren.Profit
         System.Diagnostics.Process p = System.Diagnostics.Process.Start (Application.StartupPath + "\\" + name, str);
         // The running name is recorded without its extension, so it matches the form used in the
         // duplicate check.
-        int i1 = mExeNameList.Add(name.Substring(0, name.Length - 4));
+        mExeNameList.Add(name.Substring(0, name.Length - 4));
       }
       catch{}
     }
