@@ -580,7 +580,7 @@ namespace Dorriren.Profit
 			mSpread.ReDraw = false;
 			mSpread.BlockMode = true;
 			mSpread.Col = 1;
-			mSpread.Col2 = 3;
+			mSpread.Col2 = DPfTickerSetUpInfo.SPREAD_MAX_COL;
 			mSpread.Row = 1;
 			mSpread.Row2 = DPfTickerSetUpInfo.MAX_INDEX_NUMBER;
 			mSpread.Action = FPSpread.ActionConstants.ActionClear;
