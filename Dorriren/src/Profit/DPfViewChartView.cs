@@ -293,9 +293,9 @@ namespace Dorriren.Profit
         public void ColorChange(DSetupColor setupcolor)
         {
             mSetClr = setupcolor;
-            // 83 is the id that ChartColorChange checks for the grid; its fourth entry sets the
-            // control's background.
-            ChartColorChange(mSetClr, "grid", 83);
+            // DLID_GRID is the id that ChartColorChange checks for the grid; its fourth entry sets
+            // the control's background.
+            ChartColorChange(mSetClr, "grid", Convert.ToInt16(DConstChartParameter.DRAWLOGIC_ID.DLID_GRID));
             ChartColorChange(setupcolor, "view_chart", Convert.ToInt16(DConstChartParameter.DRAWLOGIC_ID.DLID_VIEW_CHART));
             ChartColorChange(setupcolor, "view_chart_grid", Convert.ToInt16(DConstChartParameter.DRAWLOGIC_ID.DLID_GRID_VIEW_CHART));
         }

@@ -15,8 +15,8 @@ namespace Dorriren.Profit
             // ids that reach only the default branch, so the sample never keeps stale grid colors.
             // Any per-indicator grid key applied below comes later and can override them if it
             // targets the same place.
-            this.ChartColorChange(this.mSetClr, "chart_grid", 50);
-            this.ChartColorChange(this.mSetClr, "grid", 83);
+            this.ChartColorChange(this.mSetClr, "chart_grid", System.Convert.ToInt16(Core.DConstChartParameter.DRAWLOGIC_ID.DLID_GRID_CHARTGRID));
+            this.ChartColorChange(this.mSetClr, "grid", System.Convert.ToInt16(Core.DConstChartParameter.DRAWLOGIC_ID.DLID_GRID));
 
             // Each case groups the line id with its grid id, so picking either the line or its
             // grid in the dialog refreshes both. A new DRAWLOGIC_ID that gets no case falls to the
@@ -298,20 +298,17 @@ namespace Dorriren.Profit
                     this.ChartColorChange(this.mSetClr, "view_chart_grid", System.Convert.ToInt16(Core.DConstChartParameter.DRAWLOGIC_ID.DLID_GRID_VIEW_CHART));
                     
                     break;
-                // These two cases use bare numbers rather than DRAWLOGIC_ID members, and the date
-                // grid key is sent to 75 whichever of the two was selected. If the enum values
-                // behind 36 or 75 ever change, these labels will not follow them, and they could
-                // also collide with an enum case at compile time.
-                case 36:
-                case 75:
+                // The date grid key is sent to DLID_GRID_DATE whichever of the two was selected.
+                case (int)Core.DConstChartParameter.DRAWLOGIC_ID.DLID_DATE:
+                case (int)Core.DConstChartParameter.DRAWLOGIC_ID.DLID_GRID_DATE:
                     this.ChartColorChange(this.mSetClr, "rousoku", System.Convert.ToInt16(Core.DConstChartParameter.DRAWLOGIC_ID.DLID_CANDLE));
-                    this.ChartColorChange(this.mSetClr, "date_grid", 75);
+                    this.ChartColorChange(this.mSetClr, "date_grid", System.Convert.ToInt16(Core.DConstChartParameter.DRAWLOGIC_ID.DLID_GRID_DATE));
                     break;
                 case (int)Core.DConstChartParameter.DRAWLOGIC_ID.DLID_TRENDLINE1_STOP:
                     this.ChartColorChange(this.mSetClr, "rousoku", System.Convert.ToInt16(Core.DConstChartParameter.DRAWLOGIC_ID.DLID_CANDLE));
-                    // The trend line key is sent to the fixed id 35, not to DLID_TRENDLINE1_STOP,
+                    // The trend line key is sent to DLID_TREND_LINE, not to DLID_TRENDLINE1_STOP,
                     // which is the value matched by this case.
-                    this.ChartColorChange(this.mSetClr, "trend_line", 35);
+                    this.ChartColorChange(this.mSetClr, "trend_line", System.Convert.ToInt16(Core.DConstChartParameter.DRAWLOGIC_ID.DLID_TREND_LINE));
                     break;
                 case (int)Core.DConstChartParameter.DRAWLOGIC_ID.DLID_ALERT_LINE:
                     this.ChartColorChange(this.mSetClr, "rousoku", System.Convert.ToInt16(Core.DConstChartParameter.DRAWLOGIC_ID.DLID_CANDLE));
