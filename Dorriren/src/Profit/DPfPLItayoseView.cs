@@ -1670,7 +1670,7 @@ namespace Dorriren.Profit
 							switch (colum)
 							{
 								// The change is not updated while the latest session shows CLEAR.
-								// The Morning1 column and any other column are skipped here.
+								// The Morning1 column and any other column but the change column are skipped here.
 								case ColFormat.Morning2:
 									if (info.morning2.SpecialSign == DPLModel.DPLDetails.SPECIAL_SIGN.CLEAR) return;
 									break;
