@@ -54,10 +54,6 @@ namespace Dorriren.Profit {
   public int RowCount = 0;                                     //明細行数
   private int DataRowCnt = 0;                                  //データ件数
   private int DataColCnt = 0;                                  //項目数
-  /// <summary>
-  /// Raw cell strings in dataset column order, filled by RefreshList.
-  /// </summary>
-  private string[,] mData = new string[0, 0];                  //デリミタ用
   private short mChartType = 0;                                 //チャート種別
   private Font printFont;
   private int PageWidth;
@@ -258,7 +254,6 @@ namespace Dorriren.Profit {
 
     mSpread.MaxCols = DataColCnt;
     mSpread.MaxRows = DataRowCnt;
-    mData = new string[DataRowCnt,DataColCnt];
 
     // With BlockMode on, the Col/Col2/Row/Row2 range set below receives the alignment and cell
     // type for all rows at once.
@@ -303,7 +298,6 @@ namespace Dorriren.Profit {
           mSpread.SetText(colCnt + 1, 0, dCol.ToString());
         }
         mSpread.SetText(colCnt + 1, rowCnt + 1, tekey);
-        mData[rowCnt, colCnt] = tekey;
       }
 
       // 出来高がある場合、最終列以外、出来高は列を削除する。(バーチャートの場合、2列となっているので。)
