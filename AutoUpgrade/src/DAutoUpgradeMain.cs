@@ -180,7 +180,7 @@ namespace AutoUpgrade
 			string path = "";
 			if(args.Length >= 5){	//--- 第二引数から
 				loginName = args[0];
-				passWord = args[1];
+				passWord = args[1] == "-" ? Console.In.ReadLine() : args[1];	//--- "-" は標準入力で渡される
 				mode = args[2];
 				url = args[3];
 				path = args[4];

@@ -448,7 +448,7 @@ public partial class DPfMainView : Dorriren.Core.DSubMenuView
 				// 引数リスト
 				// ====================================================================
 				// ① ユーザＩＤ
-				// ② パスワード
+				// ② "-" （パスワードはコマンドラインに載せず、標準入力で渡す）
 				// ③ 自動バージョンアップ画面モード
 				// ④ ログインURL
 				// ⑤ 引数文字列 ( ファイル名*起動引数 をダブルクォートで括ったもの)
@@ -457,7 +457,7 @@ public partial class DPfMainView : Dorriren.Core.DSubMenuView
 
 				argList 
 					= DSystemStatus.Instance.UserID			// ①  ユーザＩＤ
-					+ " " + DSystemStatus.Instance.Password	// ②  パスワード
+					+ " -"					// ②  パスワードは標準入力で渡す
 					+ " " + ((DPfSystemStatus)DSystemStatus.Instance).AutoUpGradeViewMode		// ③
 					+ " " + ((DPfSystemStatus)DSystemStatus.Instance).LoginUrl		// ④
 					+ " \"" + tempName				// ⑤
@@ -466,7 +466,9 @@ public partial class DPfMainView : Dorriren.Core.DSubMenuView
 					+ "\"";
 
 				//プロセスを起動する
-				Process p = Process.Start(Application.StartupPath + @"\AutoUpGrade.exe", argList);
+				Process p = Process.Start(new ProcessStartInfo(Application.StartupPath + @"\AutoUpGrade.exe", argList) { UseShellExecute = false, RedirectStandardInput = true });
+				p.StandardInput.WriteLine(DSystemStatus.Instance.Password);
+				p.StandardInput.Close();
 
 				ExitSystem();
 
