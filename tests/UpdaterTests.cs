@@ -14,8 +14,8 @@ namespace Tests
 {
 	// The updater (AutoUpgrade) against a listener of this test that answers ver=AUG with one file entry
 	// "releaseIndex,downloadUrl,fileName,execFlag,requiredBytes". The file served is the stand-in server's exe,
-	// which ends at once under another name.
-	public class UpdaterTests
+	// which ends at once under another name; and the updater that the client, started as a user does (ClientSetup), starts.
+	public class UpdaterTests : ClientSetup
 	{
 		[Fact]
 		public void TheFileEntryIsDownloadedWithItsReleaseIndexRunAndItsExecFlagKept()
@@ -74,6 +74,28 @@ namespace Tests
 			{
 				listener.Close();
 			}
+		}
+
+		// The user takes the upgrade offer (a release above the index of the client's AutoUpGrade.config): the updater
+		// that the client starts has no password on its command line, which other local processes can read, and still
+		// signs in with it (it gets the update list and ends, without its error message).
+		[Fact]
+		public void TheClientStartsTheUpdaterWithoutThePasswordOnItsCommandLine()
+		{
+			string config = Path.Combine(folder, "AutoUpGrade.config");
+			File.WriteAllText(config, File.ReadAllText(config).Replace("<releaseindex>1<", "<releaseindex>0<"));
+			Func<string> updater = () => Directory.GetDirectories("/proc").Select(delegate(string d)
+			{
+				try { return File.ReadAllText(d + "/cmdline").Replace('\0', ' '); } catch (Exception) { return ""; }
+			}).FirstOrDefault(c => c.Contains(folder) && c.Contains("AutoUpGrade.exe"));
+			StartClient();
+			SignIn("user0001", "pass0001");
+			Assert.True(WaitFor(() => !Shown("ログイン") && Shown("eprofit")), "no upgrade question");
+			Run("xdotool", "key Return");
+			string line = null;
+			Assert.True(WaitFor(() => (line = updater()) != null), "no updater");
+			Assert.DoesNotContain("pass0001", line);
+			Assert.True(WaitFor(() => updater() == null), "the updater did not end");
 		}
 	}
 }
