@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Dorriren.Core;
@@ -52,6 +54,50 @@ namespace Tests
 				}
 			}, () => true);
 			Assert.Equal(0, markets);
+		}
+
+		[Fact]
+		public void ATimedDownloadCancelledYesterdayStartsAtItsMinuteTodayWhenTheCompactionCheckRollsOverFirst()
+		{
+			// the main window left running since yesterday, whose download and compaction checks are done for yesterday,
+			// ticks today: the compaction's check first (its weekday is not today), then the download's at its minute, which
+			// starts the downloader with -eda; in this process it is looked for beside the runner, so the client shows
+			// its setup error box (titled with its product name) instead
+			List<string> boxes = new List<string>();
+			Pump(delegate(IView view)
+			{
+				DPfMainView main = (DPfMainView)MdiParent;
+				// the settings as GetDLSetting reads them: the download's time is this minute, kept until the ticks
+				if (DateTime.Now.Second > 50) Thread.Sleep(10000);
+				main.uDLSetting.chart_down = "1";
+				main.uDLSetting.chart_downtime = DateTime.Today.AddHours(DateTime.Now.Hour).AddMinutes(DateTime.Now.Minute);
+				main.uDLSetting.chart_notice = "0";
+				main.uDLSetting.compact_flag = "1";
+				main.uDLSetting.compact_cycle = "D" + (int)DateTime.Today.AddDays(1).DayOfWeek;
+				Action<string, object> set = (name, value) => typeof(DPfMainView).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, value);
+				set("mSaveDate", DateTime.Today.AddDays(-1));
+				set("mCptSaveDate", DateTime.Today.AddDays(-1));
+				set("mDownDateTime", main.uDLSetting.chart_downtime.AddDays(-1));
+				set("mAutoDLCancelFlag", true);
+				set("mAutoCptCancelFlag", true);
+				using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 300 })
+				{
+					answer.Tick += delegate
+					{
+						foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray())
+						{
+							boxes.Add(box.Text);
+							box.Close();
+						}
+					};
+					answer.Start();
+					foreach (string tick in new string[] { "timerCPT_Tick", "timerDL_Tick" })
+					{
+						typeof(DPfMainView).GetMethod(tick, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+					}
+				}
+			}, () => true);
+			Assert.Equal(new List<string> { "eprofit" }, boxes);
 		}
 	}
 }

@@ -173,12 +173,14 @@ namespace Dorriren.Profit
 		private void AutoDLCheck()
 		{
 			// Once a run is cancelled or done, checks stay off until the date changes; the first
-			// tick of a new day clears the flag and records the new date.
+			// tick of a new day clears the flag, records the new date and rebuilds the scheduled
+			// times for today.
 			if(mAutoDLCancelFlag == true)
 				if(mSaveDate.Date != DateTime.Today)
 				{
 					mAutoDLCancelFlag = false;
 					mSaveDate = DateTime.Today;
+					SetDLAutoTime();
 				}
 				else
 					return;
@@ -231,13 +233,14 @@ namespace Dorriren.Profit
 
 		private void AutoCptCheck()
 		{
-			// This shares mSaveDate with the download check, so whichever check rolls over first
-			// records today's date for both.
+			// As in the download check, but with its own date, mCptSaveDate, so each check rolls
+			// over to a new day on its own.
 			if(mAutoCptCancelFlag == true)
-				if(mSaveDate.Date != DateTime.Today)
+				if(mCptSaveDate.Date != DateTime.Today)
 				{
 					mAutoCptCancelFlag = false;
-					mSaveDate = DateTime.Today;
+					mCptSaveDate = DateTime.Today;
+					SetDLAutoTime();
 				}
 				else
 					return;
@@ -318,7 +321,7 @@ namespace Dorriren.Profit
 				mAutoMsging = false;
 				if(myResult == DialogResult.No)
 				{
-					mSaveDate = DateTime.Today;
+					mCptSaveDate = DateTime.Today;
 					mAutoCptCancelFlag = true;
 					return;
 				}

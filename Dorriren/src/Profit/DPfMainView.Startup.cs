@@ -163,6 +163,7 @@ namespace Dorriren.Profit
 		private		bool			mAutoMsging			= false;
 
 		private 	DateTime			mSaveDate			= DateTime.Now.Date;
+		private 	DateTime			mCptSaveDate		= DateTime.Now.Date;
 		private		DateTime			mDownDateTime		= DateTime.Now;
 		private		DateTime			mCompactDateTime	= DateTime.Now;
 
