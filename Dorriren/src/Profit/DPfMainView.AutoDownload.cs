@@ -240,7 +240,6 @@ namespace Dorriren.Profit
 				{
 					mAutoCptCancelFlag = false;
 					mCptSaveDate = DateTime.Today;
-					SetDLAutoTime();
 				}
 				else
 					return;
@@ -282,8 +281,10 @@ namespace Dorriren.Profit
 						return;
 				}
 
-				// As with downloads, a tick after the scheduled minute gives up compaction for
-				// today instead of running it late.
+				// The scheduled time is rebuilt for today first, as the days between compaction days
+				// return above. As with downloads, a tick after the scheduled minute gives up
+				// compaction for today instead of running it late.
+				SetDLAutoTime();
 				if(Convert.ToDateTime(DFormatDateTime.ToString(DateTime.Now, "yyyy/MM/dd HH:mm"))>Convert.ToDateTime(DFormatDateTime.ToString(mCompactDateTime, "yyyy/MM/dd HH:mm")))
 				{
 					mAutoCptCancelFlag = true;
