@@ -363,6 +363,48 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ANewChartBeyondTheMostChartsThatMayBeOpenShowsTheWarningAndOpensNoWindow()
+		{
+			LastDownload(DateTime.Now);
+			string warned = null;
+			int before = 0;
+			int after = 0;
+			// the stock dialog is answered OK with the stock it shows first; the warning box is read and closed
+			Timer answer = new Timer { Interval = 100 };
+			answer.Tick += delegate
+			{
+				foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
+				{
+					if (open is DPfCStockListMenu)
+					{
+						((Button)Find(open, "btnOk")).PerformClick();
+					}
+					else if (open.GetType().Name == "MessageBoxForm")
+					{
+						warned = (string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
+						open.Close();
+					}
+				}
+			};
+			Pump(delegate(IView view)
+			{
+				// as many charts as may be open (6)
+				for (int i = 0; i < DSystemStatus.Instance.GetMaxOpenCount(DConstFormStatus.CATEGORY.CHART); i++)
+				{
+					Open(Chart("GOLD", "金", DConstChartParameter.CONTRACT_TYPE.FAR, "0"));
+				}
+				before = DViewContainer.Instance.Count;
+				answer.Start();
+				// チャート ▸ 新規チャート...
+				((EventHandler)Delegate.CreateDelegate(typeof(EventHandler), MdiParent, typeof(DPfMainView).GetMethod("MenuChartItemNew_Click", BindingFlags.NonPublic | BindingFlags.Instance)))(null, EventArgs.Empty);
+				after = DViewContainer.Instance.Count;
+			}, () => true);
+			answer.Dispose();
+			Assert.StartsWith("最大表示数:\nチャート", warned);
+			Assert.Equal(before, after);
+		}
+
+		[Fact]
 		public void ChartsSavedAsAMyChartUnderANameAreCalledBackAsTheSameCharts()
 		{
 			LastDownload(DateTime.Now);

@@ -580,7 +580,8 @@ namespace Dorriren.Profit
 						{
 							string strParams = DPfWebTradeFormStatus.CreateParams("", "", "", "");
 							view = NavigateTradeWeb(menuItem, strParams);
-							view.WindowState = view.FormStatus.WindowState;
+							if (view != null)
+								view.WindowState = view.FormStatus.WindowState;
 						}
 						else
 						{
@@ -752,8 +753,8 @@ namespace Dorriren.Profit
 					chart.Show();
 					chart.RequestStart();
 					this.SetMdiClientEvent(chart);
+					chart.WindowState = chart.FormStatus.WindowState;
 				}
-				chart.WindowState = chart.FormStatus.WindowState;
 			}
 		}
 #endregion
