@@ -38,6 +38,14 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// The first line of the PDF's text, laid out as on the page, that starts with start (runs of white space taken as one).
+		/// </summary>
+		private static string Line(string pdf, string start)
+		{
+			return Run("pdftotext", "-layout \"" + pdf + "\" -").Split('\n').Select(l => Regex.Replace(l.Trim(), @"\s+", " ")).FirstOrDefault(l => l.StartsWith(start));
+		}
+
+		/// <summary>
 		/// Opens the view of fs (made in the client's context, as its constructor reads the user DB) and prints it through the main window's print routine, without its printer dialog, once text
 		/// gives what the page must hold (null while the view's data has not come); returns the PDF that holds it.
 		/// </summary>
@@ -67,6 +75,18 @@ namespace Tests
 			Stock gold = server.Feed.Data.Stocks["GOLD"];
 			string printed = Print(() => new DPfPLZarabaFormStatus("GOLD", "金", DConstFormStatus.DI_TYPE.MDI, DConstFormStatus.VIEW_TYPE.NOMAL), board => ((IPrintable)board).ReceivePrintData ? gold.Boards[gold.FarMonth()].Last.ToString("#,0") : null);
 			Assert.NotNull(printed);
+			File.Delete(printed);
+		}
+
+		[Fact]
+		public void APrintedClickSnapshotPrintsTheBidUnderTheBidHeading()
+		{
+			Board gold = server.Feed.Data.Stocks["GOLD"].Boards[server.Feed.Data.Stocks["GOLD"].FarMonth()];
+			string printed = Print(() => new DPfSSPClickListFormStatus("SS01", DConstFormStatus.DI_TYPE.MDI, DConstFormStatus.VIEW_TYPE.NOMAL), view => ((IPrintable)view).ReceivePrintData ? view.Text : null);
+			Assert.NotNull(printed);
+			// the headings 直近値, 買気配 (bid), 売気配 (ask), and SS01's first row, 金 (far month), in the same order below them
+			Assert.StartsWith("銘柄名 直近値 買気配 売気配 ", Line(printed, "銘柄名"));
+			Assert.StartsWith("金 " + gold.Last.ToString("#,0") + " " + gold.BuyPrice[0].ToString("#,0") + " " + gold.SellPrice[0].ToString("#,0") + " ", Line(printed, "金 "));
 			File.Delete(printed);
 		}
 

@@ -1195,17 +1195,17 @@ namespace Dorriren.Profit
 							posx, document.PosY, sfRight);
 
 
-						//売り気配
-						this.mSpread.Col = (int)COL_FORMAT.Urikehai;
-						posx += (float)PRINT_COL_WIDTH.URIKEHAI * cellWidth;
+						//買い気配
+						this.mSpread.Col = (int)COL_FORMAT.Kaikehai;
+						posx += (float)PRINT_COL_WIDTH.KAIKEHAI * cellWidth;
 						
 						document.DrawString(e, this.mSpread.Text, document.PrintSettings.BodyFont, new System.Drawing.SolidBrush(Get_PrintForeColor(this.mSpread.Text)), 
 							posx, document.PosY, sfRight);
 
 
-						//買い気配
-						this.mSpread.Col = (int)COL_FORMAT.Kaikehai;
-						posx += (float)PRINT_COL_WIDTH.KAIKEHAI * cellWidth;
+						//売り気配
+						this.mSpread.Col = (int)COL_FORMAT.Urikehai;
+						posx += (float)PRINT_COL_WIDTH.URIKEHAI * cellWidth;
 						
 						document.DrawString(e, this.mSpread.Text, document.PrintSettings.BodyFont, new System.Drawing.SolidBrush(Get_PrintForeColor(this.mSpread.Text)), 
 							posx, document.PosY, sfRight);
