@@ -91,6 +91,18 @@ namespace Tests
 		}
 
 		[Fact]
+		public void APrintedFxSnapshotPrintsTheBidUnderTheBidHeading()
+		{
+			Board gold = server.Feed.Data.Stocks["GOLD"].Boards[server.Feed.Data.Stocks["GOLD"].FarMonth()];
+			string printed = Print(() => new DPfSSPfxListFormStatus("SS01", DConstFormStatus.DI_TYPE.MDI, DConstFormStatus.VIEW_TYPE.NOMAL), view => ((IPrintable)view).ReceivePrintData ? view.Text : null);
+			Assert.NotNull(printed);
+			// the headings 前日比, 買気配 (bid), 売気配 (ask), and SS01's first row, 金 (far month), in the same order below them
+			Assert.StartsWith("銘柄名 前日比 買気配 売気配 ", Line(printed, "銘柄名"));
+			Assert.Matches("^金 \\S+ " + gold.BuyPrice[0].ToString("#,0") + " " + gold.SellPrice[0].ToString("#,0") + " ", Line(printed, "金 "));
+			File.Delete(printed);
+		}
+
+		[Fact]
 		public void APrintedChartCarriesItsHeaderAndTheProgramGoesOn()
 		{
 			// チャート ▸ 新規チャート: 金, 先限つなぎ, daily bars; the chart control draws into the page's device context

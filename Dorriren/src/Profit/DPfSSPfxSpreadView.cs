@@ -853,11 +853,8 @@ namespace Dorriren.Profit
 								pd.PosY,
 								stringFormatRight);
 
-							// Data rows print Urikehai before Kaikehai, while the header prints
-							// Kaikehai first, so under those two headers the printed values appear
-							// in the opposite order.
-							mSpread.Col                 = (int)COL_FORMAT.Urikehai;
-							printPosX              += (float)colTemp * (int)PRINT_COL_WIDTH.URIKEHAI;
+							mSpread.Col                 = (int)COL_FORMAT.Kaikehai;
+							printPosX              += (float)colTemp * (int)PRINT_COL_WIDTH.KAIKEHAI;
 							pd.DrawString(
 								e,
 								mSpread.Text,
@@ -868,8 +865,8 @@ namespace Dorriren.Profit
 								stringFormatRight);
 
 
-							mSpread.Col                 = (int)COL_FORMAT.Kaikehai;
-							printPosX              += (float)colTemp * (int)PRINT_COL_WIDTH.KAIKEHAI;
+							mSpread.Col                 = (int)COL_FORMAT.Urikehai;
+							printPosX              += (float)colTemp * (int)PRINT_COL_WIDTH.URIKEHAI;
 							pd.DrawString(
 								e,
 								mSpread.Text,
