@@ -103,6 +103,34 @@ namespace Tests
 		}
 
 		[Fact]
+		public void APrintedClickSnapshotCarriesALiveUpdateThatBlanksTheBid()
+		{
+			// 金's best buy quote withdrawn: the stand-in's next price step sends 金's bid blank, after the bid that it replaces
+			Board gold = server.Feed.Data.Stocks["GOLD"].Boards[server.Feed.Data.Stocks["GOLD"].FarMonth()];
+			bool moved = false;
+			string printed = Print(() => new DPfSSPClickListFormStatus("SS01", DConstFormStatus.DI_TYPE.MDI, DConstFormStatus.VIEW_TYPE.NOMAL), delegate(DView view)
+			{
+				if (!((IPrintable)view).ReceivePrintData)
+					return null;
+				if (!moved)
+				{
+					gold.BuyPrice[0] = 0;
+					server.Feed.MovePrices();
+					moved = true;
+				}
+				// the row's 買気配 cell (grid row 2, column 2) once the update has reached it
+				AxFPSpread.AxvaSpread grid = (AxFPSpread.AxvaSpread)view.Controls.Find("mSpread", true)[0];
+				grid.Row = 2;
+				grid.Col = 2;
+				return grid.Text.Trim() == "-" ? view.Text : null;
+			});
+			Assert.NotNull(printed);
+			// 金's row with the new last price, no bid and the new ask
+			Assert.StartsWith("金 " + gold.Last.ToString("#,0") + " - " + gold.SellPrice[0].ToString("#,0") + " ", Line(printed, "金 "));
+			File.Delete(printed);
+		}
+
+		[Fact]
 		public void APrintedChartCarriesItsHeaderAndTheProgramGoesOn()
 		{
 			// チャート ▸ 新規チャート: 金, 先限つなぎ, daily bars; the chart control draws into the page's device context

@@ -1726,7 +1726,7 @@ namespace Dorriren.Profit
 				return cmp;
 			}
 			
-			if (close.Val.Trim() != "")
+			if (d.Val.Trim() != "" && close.Val.Trim() != "")
 			{
 				dTemp = System.Convert.ToDouble(d.Val) - System.Convert.ToDouble(close.Val);
 			}
